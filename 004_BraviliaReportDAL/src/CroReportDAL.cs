@@ -1,10 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using Bravilia.Framework.IDAL;
-using Bravilia.Framework.DALFactory;
 using Bravilia.Report.Configuration;
-using Bravilia.Utilities;
 using System.Security.Cryptography;
 using System.Configuration;
 using Bravilia.Framework.Data;

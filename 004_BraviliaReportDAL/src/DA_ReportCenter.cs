@@ -8,8 +8,6 @@ using System.Data;
 using System.Data.Common;
 using System.Configuration;
 using Bravilia.Report.Configuration;
-using Bravilia.Utilities;
-using Bravilia.Utilities.Extensions;
 using System.Data.SqlClient;
 
 namespace Bravilia.Report.DAL

@@ -13,7 +13,7 @@ namespace Bravilia.Report.DAL
     /// Every method reads through db. The dbcenter field is built from the "centerConnection" key
     /// and is not used by any method here.
     /// </summary>
-    public class ReportDA
+    public partial class ReportDA
     {
         /// <summary>
         /// Field initializers run before either constructor body, so db is always first built from
@@ -376,7 +376,7 @@ namespace Bravilia.Report.DAL
             long tid = 0;
             if (id.IndexOf('_')>=0)
             {
-                tid = Convert.ToInt64( id.Substring(0, id.IndexOf('_') - 1));
+                tid = Convert.ToInt64( id.Substring(0, id.IndexOf('_')));
             }
             else
                 tid = Convert.ToInt64(id);
