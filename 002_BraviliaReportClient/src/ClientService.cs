@@ -8,6 +8,7 @@ using System.IO;
 using System.Xml;
 using System.Net;
 using System.Net.Sockets;
+using XmlEntity = Bravilia.Report.Client.AdWebService.XmlEntity;
 namespace Bravilia.Report.Client
 {
     /// <summary>

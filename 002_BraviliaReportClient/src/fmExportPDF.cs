@@ -167,11 +167,7 @@ namespace Bravilia.Report.Client
                             byte[] bts = ws.GetPdfByteReport(id + "_" + ybId + "_" + printId);
                             if (bts != null && bts.Length > 0)
                             {
-                                string filePathName = Path.Combine(dir, fileName);
-                                // FileMode.Create overwrites any existing file of the same name.
-                                FileStream fs = File.Open(filePathName, FileMode.Create);
-                                fs.Write(bts, 0, bts.Length);
-                                fs.Close();
+                                SaveReport(dir, fileName, bts);
                             }
                             else
                             {
@@ -207,6 +203,18 @@ namespace Bravilia.Report.Client
                 }
             }
                );
+        }
+
+        /// <summary>
+        /// Writes the report's PDF as the file; FileMode.Create overwrites any existing file of the
+        /// same name.
+        /// </summary>
+        protected virtual void SaveReport(string dir, string fileName, byte[] bts)
+        {
+            string filePathName = Path.Combine(dir, fileName);
+            FileStream fs = File.Open(filePathName, FileMode.Create);
+            fs.Write(bts, 0, bts.Length);
+            fs.Close();
         }
 
         private void Notice(string message)

@@ -417,4 +417,184 @@ namespace Bravilia.Report.Client.AdWebService {
             set { this.rowsField = value; }
         }
     }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.4084.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="ClientWebServiceSoap", Namespace="http://www.labreports.example/")]
+    public partial class ClientWebService : System.Web.Services.Protocols.SoapHttpClientProtocol {
+        
+        /// <remarks/>
+        public ClientWebService() {
+            string urlSetting = System.Configuration.ConfigurationManager.AppSettings["ClientWebService"];
+            if ((urlSetting != null)) {
+                this.Url = urlSetting;
+            }
+            else {
+                this.Url = "http://127.0.0.1:8089/ClientWebService.asmx";
+            }
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/Login", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string Login(string logid, string password) {
+            object[] results = this.Invoke("Login", new object[] {
+                        logid,
+                        password});
+            return ((string)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/GetALLPubNewsQuery", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable GetALLPubNewsQuery() {
+            object[] results = this.Invoke("GetALLPubNewsQuery", new object[0]);
+            return ((System.Data.DataTable)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/GetSampleList", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public XmlEntity GetSampleList(string key, Mode_ReportCenter m, string whereSql, string pageSize, string pageIndex) {
+            object[] results = this.Invoke("GetSampleList", new object[] {
+                        key,
+                        m,
+                        whereSql,
+                        pageSize,
+                        pageIndex});
+            return ((XmlEntity)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/ClinicalDetail", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string ClinicalDetail(string key, string id) {
+            object[] results = this.Invoke("ClinicalDetail", new object[] {
+                        key,
+                        id});
+            return ((string)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/GetSearchByteSample", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public byte[] GetSearchByteSample(string barCode, string key, string title) {
+            object[] results = this.Invoke("GetSearchByteSample", new object[] {
+                        barCode,
+                        key,
+                        title});
+            return ((byte[])(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/GetByteReport", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public byte[] GetByteReport(string ids, string title) {
+            object[] results = this.Invoke("GetByteReport", new object[] {
+                        ids,
+                        title});
+            return ((byte[])(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/UpdatePrintStatus", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public void UpdatePrintStatus(string ids, string logid, string ip) {
+            this.Invoke("UpdatePrintStatus", new object[] {
+                        ids,
+                        logid,
+                        ip});
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/GetDeviceType", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable GetDeviceType() {
+            object[] results = this.Invoke("GetDeviceType", new object[0]);
+            return ((System.Data.DataTable)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/GetReportsMerged", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public byte[] GetReportsMerged(string ids, string title) {
+            object[] results = this.Invoke("GetReportsMerged", new object[] {
+                        ids,
+                        title});
+            return ((byte[])(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/GetPrintList", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public PrintList GetPrintList(Mode_ReportCenter model, string whereSql, string pageSize, string pageIndex, string optionDS) {
+            object[] results = this.Invoke("GetPrintList", new object[] {
+                        model,
+                        whereSql,
+                        pageSize,
+                        pageIndex,
+                        optionDS});
+            return ((PrintList)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/PrintListLog", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataSet PrintListLog(string dateBegin, string dateEnd, string cstCode) {
+            object[] results = this.Invoke("PrintListLog", new object[] {
+                        dateBegin,
+                        dateEnd,
+                        cstCode});
+            return ((System.Data.DataSet)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/HospitalbyLogid", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable HospitalbyLogid(string logid) {
+            object[] results = this.Invoke("HospitalbyLogid", new object[] {
+                        logid});
+            return ((System.Data.DataTable)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/SampleData", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public XmlEntity SampleData(int pageIndex, int pageSize, string sidx, string sord, Model_ReportTrace m) {
+            object[] results = this.Invoke("SampleData", new object[] {
+                        pageIndex,
+                        pageSize,
+                        sidx,
+                        sord,
+                        m});
+            return ((XmlEntity)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/SampleTrace", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public XmlEntity SampleTrace(string ybid, string sidx, string sord) {
+            object[] results = this.Invoke("SampleTrace", new object[] {
+                        ybid,
+                        sidx,
+                        sord});
+            return ((XmlEntity)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.labreports.example/SampleResult", RequestNamespace="http://www.labreports.example/", ResponseNamespace="http://www.labreports.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public XmlEntity SampleResult(string ybid, string sidx, string sord) {
+            object[] results = this.Invoke("SampleResult", new object[] {
+                        ybid,
+                        sidx,
+                        sord});
+            return ((XmlEntity)(results[0]));
+        }
+    }
+    
+    /// <summary>
+    /// 打印清单 (the typed DataSet of the service's GetPrintList)
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PrintList : Bravilia.Report.Model.PrintList {
+        
+        /// <summary>
+        /// The reply carries its own schema, so its tables are read as sent and merged in with
+        /// their columns.
+        /// </summary>
+        protected override void ReadXmlSerializable(System.Xml.XmlReader reader) {
+            System.Data.DataSet ds = new System.Data.DataSet();
+            ds.ReadXml(reader);
+            this.Merge(ds, false, System.Data.MissingSchemaAction.Add);
+        }
+    }
 }
