@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using Bravilia.Report.Model.Common;
-using Bravilia.Report.Model.Query;
 using Bravilia.Report.DAL;
-using Bravilia.Report.Model.Access;
 using Bravilia.Report.Model;
 
 namespace Bravilia.Report.Biz

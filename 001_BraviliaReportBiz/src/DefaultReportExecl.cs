@@ -1,6 +1,5 @@
 using System.Data;
 
-using Bravilia.Report.Model.Query;
 using Bravilia.Report.DAL;
 using Bravilia.Report.Configuration;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Bravilia.Report.DAL.BaseInfo;
 using Bravilia.Report.DAL;
 
 using Bravilia.Report.Model;

@@ -1,12 +1,6 @@
 using Bravilia.Report.DAL;
 using Bravilia.Report.Model.ViewModel;
 using Bravilia.Report.Model.ViewModel.Analyze;
-using Bravilia.Report.Model.ViewModel.Common;
-using Bravilia.Report.Model.ViewModel.Project;
-using Bravilia.Report.Model.ViewModel.Report;
-using Bravilia.Report.Model.ViewModel.Result;
-using Bravilia.Report.Model.ViewModel.Result.HPV32;
-using Bravilia.Report.Utilities;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using System.Web;
 using Bravilia.Report.DAL;
 using System.Data;
 using DevExpress.XtraPrinting;
-using Bravilia.Report.Change;
 namespace Bravilia.Report.Biz
 {
     /// <summary>

@@ -19,7 +19,7 @@ using System.Globalization;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Web.Configuration;
-using Bravilia.Report.Model.ReportDetailEnum;
+using static Bravilia.Report.Model.ReportDetailEnum;
 using Bravilia.Report.Model;
 using Bravilia.Utilities.Extensions;
 using DevExpress.XtraReports.Parameters;
@@ -1807,32 +1807,32 @@ namespace Bravilia.Report.Biz.Report
                                 // nucleic-acid type.
                                 if (bglx.Trim().Contains("ORFLAB"))
                                 {
-                                    templatePath = ConvertProductXGRNATemplatePath(dt, TemplateLanguage.ENGLish.ToString(), bglx, khdh);
+                                    templatePath = ConvertProductXGRNATemplatePath(dt, TemplateLanguage.中英文.ToString(), bglx, khdh);
                                 }
                                 else
                                 {
-                                    templatePath = ConvertTemplatePath(dt, TemplateLanguage.ENGLish.ToString(), bglx, khdh);
+                                    templatePath = ConvertTemplatePath(dt, TemplateLanguage.中英文.ToString(), bglx, khdh);
 
                                 }
                                 break;
                             case "21":
                                 if (bglx.Trim().Contains("ORFLAB"))
                                 {
-                                    templatePath = ConvertProductXGRNATemplatePath(dt, TemplateLanguage.EnglishPureEnglish.ToString(), bglx, khdh);
+                                    templatePath = ConvertProductXGRNATemplatePath(dt, TemplateLanguage.纯英文.ToString(), bglx, khdh);
                                 }
                                 else
                                 {
-                                    templatePath = ConvertTemplatePath(dt, TemplateLanguage.EnglishPureEnglish.ToString(), bglx, khdh);
+                                    templatePath = ConvertTemplatePath(dt, TemplateLanguage.纯英文.ToString(), bglx, khdh);
                                 }
                                 break;
                             case "11":
                                 if (bglx.Trim().Contains("ORFLAB"))
                                 {
-                                    templatePath = ConvertProductXGRNATemplatePath(dt, TemplateLanguage.Japanese.ToString(), bglx, khdh);
+                                    templatePath = ConvertProductXGRNATemplatePath(dt, TemplateLanguage.日文.ToString(), bglx, khdh);
                                 }
                                 else
                                 {
-                                    templatePath = ConvertTemplatePath(dt, TemplateLanguage.Japanese.ToString(), bglx, khdh);
+                                    templatePath = ConvertTemplatePath(dt, TemplateLanguage.日文.ToString(), bglx, khdh);
                                 }
                                 break;
                             default:

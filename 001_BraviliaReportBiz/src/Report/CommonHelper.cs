@@ -4,7 +4,6 @@ using System.Web;
 using DevExpress.XtraReports.UI;
 using System.IO;
 using System.Xml;
-using Bravilia.Report.Biz.Report.ClinicReport;
 using System.Web.UI;
 using System.Data;
 using System.Dynamic;

@@ -8,7 +8,6 @@ using DevExpress.XtraReports;
 using DevExpress.XtraReports.UI;
 using Bravilia.Utilities;
 using System.Web;
-using O2S.Components.PDFRender4NET;
 using System.Drawing.Printing;
 namespace Bravilia.Report.Biz.Report
 {

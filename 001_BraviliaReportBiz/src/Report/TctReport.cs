@@ -1,9 +1,7 @@
 using System;
-using Bravilia.Report.DAL.Report;
 using DevExpress.XtraReports.UI;
 using System.Data;
 using System.IO;
-using O2S.Components.PDFRender4NET;
 using System.Web;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
