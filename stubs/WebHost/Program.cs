@@ -31,16 +31,23 @@ namespace WebHost
             File.Copy(exe, Path.Combine(bin, Path.GetFileName(exe)), true);
 
             // ASP.NET unloads its AppDomain when web.config or bin changes; serve again from a new one.
+            // The unload aborts the threads inside that AppDomain, so the listener loop runs on a
+            // thread of its own and this one only waits for it.
             while (true)
             {
                 Host host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), virtualDir, appFolder);
-                try
+                Thread serving = new Thread(() =>
                 {
-                    host.Run(prefix);
-                }
-                catch (AppDomainUnloadedException)
-                {
-                }
+                    try
+                    {
+                        host.Run(prefix);
+                    }
+                    catch (AppDomainUnloadedException)
+                    {
+                    }
+                });
+                serving.Start();
+                serving.Join();
             }
         }
     }
@@ -58,7 +65,7 @@ namespace WebHost
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(prefix);
             listener.Start();
-            AppDomain.CurrentDomain.DomainUnload += (s, e) => listener.Close();
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => listener.Stop();
             Console.WriteLine("WebHost: serving " + HttpRuntime.AppDomainAppPath + " at " + prefix);
             while (true)
             {

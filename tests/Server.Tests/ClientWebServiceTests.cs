@@ -1,0 +1,290 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Web;
+using Bravilia.Report.Client;
+using Bravilia.Report.Model;
+using Bravilia.Report.Web;
+using MySqlConnector;
+using Xunit;
+using ClientModel = Bravilia.Report.Client.AdWebService;
+using UserEntity = Bravilia.Report.Client.UserEntity;
+
+namespace Bravilia.Report.Tests
+{
+    /// <summary>
+    /// The web methods of 008_BraviliaReportWeb on the MariaDB schema of 004_BraviliaReportDAL/sql,
+    /// called as the host calls them, and once through the host by the client. Each test writes its
+    /// own rows (codes starting with "S9"): customer S90001 (login S9login) has reports YS9001-3,
+    /// customer S90002 has YS9004.
+    /// </summary>
+    public class ClientWebServiceTests : IDisposable
+    {
+        private readonly ClientWebService service;
+
+        static ClientWebServiceTests()
+        {
+            // Under Mono, System.Web started outside the default AppDomain (the test runner's
+            // domain here; a SOAP proxy starts it) replaces the domain's settings with ASP.NET's,
+            // which has no application here. It is started once and the test settings put back.
+            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object settings = configSystem.GetValue(null);
+            RuntimeHelpers.RunClassConstructor(typeof(HttpRuntime).TypeHandle);
+            configSystem.SetValue(null, settings);
+        }
+
+        public ClientWebServiceTests()
+        {
+            service = new ClientWebService();
+            Dispose();
+            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, Password2) VALUES ('S90001', '测试医院', 'S9login', 'secret'), ('S90002', '其他医院', 'S9other', 'other')");
+            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Yqdh, Cdrq, Ybbh, Bgrq, Ybzt, ReportType) VALUES "
+                + "('S90001', 'YS9001', '张三', 'S9yq', '2024-03-05', '1', '2024-03-05 10:00', 's', '常规报告'),"
+                + "('S90001', 'YS9002', '李四', 'S9yq', '2024-03-05', '2', '2024-03-06 10:00', 'p', '常规报告'),"
+                + "('S90001', 'YS9003', '张三丰', 'S9yq', '2024-03-05', '3', '2024-03-07 10:00', 's', '常规报告'),"
+                + "('S90002', 'YS9004', '张三', 'S9yq', '2024-03-05', '4', '2024-03-07 10:00', 's', '常规报告')");
+        }
+
+        public void Dispose()
+        {
+            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE 'S9%'");
+            Lis("DELETE FROM t_parm_info WHERE dh LIKE 'S9%'");
+            Lis("DELETE FROM CM_PubNews WHERE Title LIKE 'S9%'");
+            Lis("DELETE FROM lis_xmcdz WHERE yqdh LIKE 'S9%'");
+            Lis("DELETE FROM xt_xmb WHERE yqdh LIKE 'S9%'");
+            Lis("DELETE FROM WebPrintLog WHERE Ybid LIKE 'YS9%'");
+            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE 'YS9%'");
+            Center("DELETE FROM T_ReportTrace WHERE Ybid LIKE 'YS9%'");
+        }
+
+        [Fact]
+        public void LoginGivesAKeyAndTheUserRow()
+        {
+            UserEntity user = Login("S9login", "secret");
+
+            Assert.NotEqual("", user.Key);
+            DataRow row = Assert.Single(user.Rows.Rows.Cast<DataRow>());
+            Assert.Equal("测试医院", row["username"]);
+            Assert.Equal("客户", row["roletype"]);
+        }
+
+        [Fact]
+        public void LoginWithAWrongPasswordGivesNoKeyAndNoRows()
+        {
+            UserEntity user = Login("S9login", "wrong");
+
+            Assert.Equal("", user.Key);
+            Assert.Empty(user.Rows.Rows);
+        }
+
+        [Fact]
+        public void SampleListGivesAPageOfTheLoginsMatchingReports()
+        {
+            string key = Login("S9login", "secret").Key;
+            Mode_ReportCenter m = new Mode_ReportCenter { Brxm = "张三", Ybzt = "s", ReportType = "全部", Beginbgrq = "2024-03-01 00:00:00", Endbgrq = "2024-03-31 23:59:59" };
+
+            XmlEntity page = service.GetSampleList(key, m, "", "1", "2");
+
+            // YS9004 is another customer's; newest first, so page 2 holds the older report.
+            Assert.Equal(2, page.Records);
+            Assert.Equal(2, page.Total);
+            Assert.Equal("2", page.PageIndex);
+            DataRow row = Assert.Single(page.Rows.Rows.Cast<DataRow>());
+            Assert.Equal("YS9001", row["Ybid"]);
+            Assert.Equal("测试医院", row["hospitalname"]);
+        }
+
+        [Fact]
+        public void SampleListAndDetailNeedTheLoginKey()
+        {
+            Assert.Throws<Exception>(() => service.GetSampleList("unknown", new Mode_ReportCenter(), "", "10", "1"));
+            Assert.Throws<Exception>(() => service.ClinicalDetail("", "1"));
+        }
+
+        [Fact]
+        public void ClinicalDetailGivesTheResultsOfTheReport()
+        {
+            Lis("INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz, gdbj) VALUES ('S9yq', '2024-03-05', '1', 'GLU', 1, '7.8', 'g'), ('S9yq', '2024-03-05', '2', 'ALT', 1, '20', 'z')");
+            Lis("INSERT INTO xt_xmb (yqdh, xmdh, xmmc) VALUES ('S9yq', 'GLU', '葡萄糖'), ('S9yq', 'ALT', '谷丙转氨酶')");
+            string key = Login("S9login", "secret").Key;
+
+            DataSet detail = new DataSet();
+            detail.ReadXml(new StringReader(service.ClinicalDetail(key, ReportId("YS9001"))));
+
+            DataRow row = Assert.Single(detail.Tables[0].Rows.Cast<DataRow>());
+            Assert.Equal("葡萄糖", row["xmmc"]);
+            Assert.Equal("↑", row["gdbj"]);
+        }
+
+        [Fact]
+        public void PrintingCountsTheReportsAndLogsThePrint()
+        {
+            string ids = ReportId("YS9001") + "," + ReportId("YS9004") + ",";
+
+            service.UpdatePrintStatus(ids, "S9login", "127.0.0.1");
+
+            // YS9004 belongs to another customer: logged as sent, but not counted for this login.
+            Assert.Equal("1", Center("SELECT PrintCount FROM T_ReportCenter WHERE Ybid = 'YS9001'"));
+            Assert.Equal("0", Center("SELECT PrintCount FROM T_ReportCenter WHERE Ybid = 'YS9004'"));
+            DataSet log = service.PrintListLog(DateTime.Today.ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd") + " 23:59:59", "S90001");
+            DataRow print = Assert.Single(log.Tables["List"].Rows.Cast<DataRow>());
+            Assert.Equal("客户端", print["printType"]);
+            Assert.Equal("YS9001", Assert.Single(log.Tables["Detail"].Rows.Cast<DataRow>())["Ybid"]);
+        }
+
+        [Fact]
+        public void DeviceTypesAreTheInstrumentParameters()
+        {
+            Lis("INSERT INTO t_parm_info (dh, lx, mc) VALUES ('S9YQ', '仪器代号', '测试仪器'), ('S9XX', '系统', '其他')");
+
+            DataRow[] rows = service.GetDeviceType().Rows.Cast<DataRow>().Where(r => r["dh"].ToString().StartsWith("S9")).ToArray();
+
+            Assert.Equal("测试仪器", Assert.Single(rows)["mc"]);
+        }
+
+        [Fact]
+        public void PrintListHoldsEveryReportOfTheHospital()
+        {
+            Mode_ReportCenter m = new Mode_ReportCenter { Hospital = "S90001", Logid = "S9login", Ybzt = "-1", ReportType = "全部" };
+
+            PrintList list = service.GetPrintList(m, "S9login", "-1", "-1", "2");
+
+            Assert.Equal(new[] { "YS9003", "YS9002", "YS9001" }, list.T_ReportCenter.Rows.Cast<DataRow>().Select(r => r["Ybid"].ToString()).ToArray());
+            Assert.NotNull(list.Tables["KhInfo"]);
+        }
+
+        [Fact]
+        public void SampleTraceListsTheLoginsSamplesSortedAndPaged()
+        {
+            Model_ReportTrace m = new Model_ReportTrace { Hospital = "1@XSD1", Logid = "S9login" };
+
+            XmlEntity page = service.SampleData(1, 2, "Ybid", "desc", m);
+
+            Assert.Equal(3, page.Records);
+            Assert.Equal(2, page.Total);
+            Assert.Equal(new[] { "YS9003", "YS9002" }, page.Rows.Rows.Cast<DataRow>().Select(r => r["Ybid"].ToString()).ToArray());
+        }
+
+        [Fact]
+        public void SampleTraceGivesTheStepsOfTheSample()
+        {
+            Center("INSERT INTO T_ReportTrace (Ybid, TraceTime, TraceStep) VALUES ('YS9001', '2024-03-05 12:00', '检测'), ('YS9001', '2024-03-05 08:00', '接收')");
+
+            XmlEntity trace = service.SampleTrace("YS9001", "", "");
+
+            Assert.Equal(new[] { "接收", "检测" }, trace.Rows.Rows.Cast<DataRow>().Select(r => r["TraceStep"].ToString()).ToArray());
+        }
+
+        [Fact]
+        public void SampleResultGivesTheResultsOfEveryReportOfTheSample()
+        {
+            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Yqdh, Cdrq, Ybbh) VALUES ('S90001', 'YS9001', 'S9yq', '2024-03-05', '5')");
+            Lis("INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz) VALUES ('S9yq', '2024-03-05', '1', 'GLU', 1, '7.8'), ('S9yq', '2024-03-05', '5', 'ALT', 1, '20')");
+
+            XmlEntity result = service.SampleResult("YS9001", "xmcdz", "asc");
+
+            Assert.Equal(new[] { "20", "7.8" }, result.Rows.Rows.Cast<DataRow>().Select(r => r["xmcdz"].ToString()).ToArray());
+        }
+
+        [Fact]
+        public void ClientLogsInAndListsReportsThroughTheHost()
+        {
+            Lis("INSERT INTO CM_PubNews (Title, PubDate) VALUES ('S9 news', '2024-03-01')");
+            string root = Path.GetDirectoryName(typeof(ClientWebServiceTests).Assembly.Location);
+            while (!File.Exists(Path.Combine(root, "Bravilia.Report.sln")))
+                root = Path.GetDirectoryName(root);
+            string url = "http://127.0.0.1:" + FreePort() + "/";
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(root, "stubs", "WebHost", "bin", "Debug", "WebHost.exe") + "\" \""
+                + Path.Combine(root, "008_BraviliaReportWeb") + "\" " + url) { UseShellExecute = false };
+            using (Process host = Process.Start(start))
+            {
+                try
+                {
+                    WaitUntilServing(url + "ClientWebService.asmx?wsdl");
+                    ServicePointManager.Expect100Continue = false;
+                    Pub.Service = new ClientService(url + "ClientWebService.asmx");
+
+                    Pub.Service.Login("", "S9login", "secret");
+                    ClientModel.XmlEntity list = Pub.Service.GetSampleList(new ClientModel.Mode_ReportCenter { Beginbgrq = "2024-03-01", Endbgrq = "2024-03-31" }, 2, 1);
+
+                    Assert.Equal("测试医院", Pub.Service.UserName);
+                    Assert.Equal("S90001", Assert.Single(Pub.Service.Hospital.Rows.Cast<DataRow>())["dh"]);
+                    Assert.Equal(3, list.Records);
+                    Assert.Equal(2, list.Total);
+                    Assert.Equal(new[] { "YS9003", "YS9002" }, list.Rows.Rows.Cast<DataRow>().Select(r => r["Ybid"].ToString()).ToArray());
+                    Assert.Contains(Pub.Service.GetALLPubNewsQuery().Rows.Cast<DataRow>(), r => r["Title"].ToString() == "S9 news");
+                }
+                finally
+                {
+                    host.Kill();
+                    host.WaitForExit();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The Login reply read as the client reads it.
+        /// </summary>
+        private UserEntity Login(string logid, string password)
+        {
+            return (UserEntity)Pub.Deserialize(typeof(UserEntity), service.Login(logid, password));
+        }
+
+        private static string ReportId(string ybid)
+        {
+            return Center("SELECT Id FROM T_ReportCenter WHERE Ybid = '" + ybid + "'");
+        }
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static void WaitUntilServing(string url)
+        {
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    new WebClient().DownloadString(url);
+                    return;
+                }
+                catch (WebException) when (i < 120)
+                {
+                    System.Threading.Thread.Sleep(500);
+                }
+            }
+        }
+
+        private static string Lis(string sql)
+        {
+            return Execute("Connection", sql);
+        }
+
+        private static string Center(string sql)
+        {
+            return Execute("centerConnection", sql);
+        }
+
+        private static string Execute(string connectionKey, string sql)
+        {
+            using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.AppSettings[connectionKey]))
+            using (MySqlCommand command = new MySqlCommand(sql, connection))
+            {
+                connection.Open();
+                return Convert.ToString(command.ExecuteScalar());
+            }
+        }
+    }
+}
