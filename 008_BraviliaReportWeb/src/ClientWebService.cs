@@ -13,8 +13,9 @@ using Bravilia.Report.Model;
 namespace Bravilia.Report.Web
 {
     /// <summary>
-    /// 报告单客户端服务: log-in, report list and detail, print list and print status, look-ups and
-    /// sample trace. Login hands out a session key that GetSampleList and ClinicalDetail require.
+    /// 报告单客户端服务: log-in, report list, detail and PDFs, print list and print status, look-ups
+    /// and sample trace. Login hands out a session key that GetSampleList, ClinicalDetail and
+    /// GetSearchByteSample require.
     /// </summary>
     [WebService(Namespace = "http://www.labreports.example/")]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
@@ -131,6 +132,44 @@ namespace Bravilia.Report.Web
         public XmlEntity SampleResult(string ybid, string sidx, string sord)
         {
             return Page(new ReportWebBiz().ClinicalDetailByybId(ybid).Tables["Detailtable"], sidx, sord, 1, 0);
+        }
+
+        /// <summary>
+        /// 预览: the finished reports of the ids ("12,15") as one PDF, a sheet each (print mode 2,
+        /// 分开打印), with the letterhead title (1 centre, 2 customer), zipped; or the message why
+        /// there is none.
+        /// </summary>
+        [WebMethod]
+        public byte[] GetByteReport(string ids, string title)
+        {
+            string message;
+            byte[] pdf = ReportPdf.Of(new DA_ReportCenter().GetReportListById(ids).Tables[0], false, title, "2", Context, out message);
+            return ReportPdf.Zip(pdf, message);
+        }
+
+        /// <summary>
+        /// 合并打印: the routine reports of the ids merged (print mode 1, 合并), a sheet per sample,
+        /// zipped as GetByteReport; refused with a message while one of them is not finished.
+        /// </summary>
+        [WebMethod]
+        public byte[] GetReportsMerged(string ids, string title)
+        {
+            DA_ReportCenter center = new DA_ReportCenter();
+            if (center.JudgeAllIsFinish(ids).Tables[0].Rows.Count > 0)
+                return ReportPdf.Zip(null, "选中了未完成审核的报告单，无法合并打印！");
+            string message;
+            byte[] pdf = ReportPdf.Of(center.GetReportListByIdGetAll(ids, 1).Tables[0], true, title, "1", Context, out message);
+            return ReportPdf.Zip(pdf, message);
+        }
+
+        /// <summary>
+        /// The published reports of a barcode, as GetByteReport gives them.
+        /// </summary>
+        [WebMethod]
+        public byte[] GetSearchByteSample(string barCode, string key, string title)
+        {
+            LogidOf(key);
+            return GetByteReport(new DA_ReportCenter().GetT_ReportCenterId(barCode), title);
         }
 
         /// <summary>

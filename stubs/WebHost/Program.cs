@@ -19,6 +19,9 @@ namespace WebHost
                 return 1;
             }
             string appFolder = Path.GetFullPath(args[0]);
+            // The application runs in its folder, so relative file paths in its settings (RptPath,
+            // SignPath) are paths in it.
+            Environment.CurrentDirectory = appFolder;
             string prefix = args[1].EndsWith("/") ? args[1] : args[1] + "/";
             string virtualDir = new Uri(prefix).AbsolutePath.TrimEnd('/');
             if (virtualDir == "")

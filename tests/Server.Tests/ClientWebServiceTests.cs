@@ -1,11 +1,8 @@
 using System;
 using System.Configuration;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Web;
@@ -197,35 +194,19 @@ namespace Bravilia.Report.Tests
         public void ClientLogsInAndListsReportsThroughTheHost()
         {
             Lis("INSERT INTO CM_PubNews (Title, PubDate) VALUES ('S9 news', '2024-03-01')");
-            string root = Path.GetDirectoryName(typeof(ClientWebServiceTests).Assembly.Location);
-            while (!File.Exists(Path.Combine(root, "Bravilia.Report.sln")))
-                root = Path.GetDirectoryName(root);
-            string url = "http://127.0.0.1:" + FreePort() + "/";
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(root, "stubs", "WebHost", "bin", "Debug", "WebHost.exe") + "\" \""
-                + Path.Combine(root, "008_BraviliaReportWeb") + "\" " + url) { UseShellExecute = false };
-            using (Process host = Process.Start(start))
+            using (ServedApplication host = new ServedApplication())
             {
-                try
-                {
-                    WaitUntilServing(url + "ClientWebService.asmx?wsdl");
-                    ServicePointManager.Expect100Continue = false;
-                    Pub.Service = new ClientService(url + "ClientWebService.asmx");
+                Pub.Service = new ClientService(host.Url + "ClientWebService.asmx");
 
-                    Pub.Service.Login("", "S9login", "secret");
-                    ClientModel.XmlEntity list = Pub.Service.GetSampleList(new ClientModel.Mode_ReportCenter { Beginbgrq = "2024-03-01", Endbgrq = "2024-03-31" }, 2, 1);
+                Pub.Service.Login("", "S9login", "secret");
+                ClientModel.XmlEntity list = Pub.Service.GetSampleList(new ClientModel.Mode_ReportCenter { Beginbgrq = "2024-03-01", Endbgrq = "2024-03-31" }, 2, 1);
 
-                    Assert.Equal("测试医院", Pub.Service.UserName);
-                    Assert.Equal("S90001", Assert.Single(Pub.Service.Hospital.Rows.Cast<DataRow>())["dh"]);
-                    Assert.Equal(3, list.Records);
-                    Assert.Equal(2, list.Total);
-                    Assert.Equal(new[] { "YS9003", "YS9002" }, list.Rows.Rows.Cast<DataRow>().Select(r => r["Ybid"].ToString()).ToArray());
-                    Assert.Contains(Pub.Service.GetALLPubNewsQuery().Rows.Cast<DataRow>(), r => r["Title"].ToString() == "S9 news");
-                }
-                finally
-                {
-                    host.Kill();
-                    host.WaitForExit();
-                }
+                Assert.Equal("测试医院", Pub.Service.UserName);
+                Assert.Equal("S90001", Assert.Single(Pub.Service.Hospital.Rows.Cast<DataRow>())["dh"]);
+                Assert.Equal(3, list.Records);
+                Assert.Equal(2, list.Total);
+                Assert.Equal(new[] { "YS9003", "YS9002" }, list.Rows.Rows.Cast<DataRow>().Select(r => r["Ybid"].ToString()).ToArray());
+                Assert.Contains(Pub.Service.GetALLPubNewsQuery().Rows.Cast<DataRow>(), r => r["Title"].ToString() == "S9 news");
             }
         }
 
@@ -242,37 +223,12 @@ namespace Bravilia.Report.Tests
             return Center("SELECT Id FROM T_ReportCenter WHERE Ybid = '" + ybid + "'");
         }
 
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
-        private static void WaitUntilServing(string url)
-        {
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    new WebClient().DownloadString(url);
-                    return;
-                }
-                catch (WebException) when (i < 120)
-                {
-                    System.Threading.Thread.Sleep(500);
-                }
-            }
-        }
-
-        private static string Lis(string sql)
+        internal static string Lis(string sql)
         {
             return Execute("Connection", sql);
         }
 
-        private static string Center(string sql)
+        internal static string Center(string sql)
         {
             return Execute("centerConnection", sql);
         }
