@@ -1,7 +1,6 @@
 using System;
-using System.Configuration;
-using MySqlConnector;
 using Xunit;
+using static Bravilia.Report.Tests.TestDatabase;
 
 namespace Bravilia.Report.Tests
 {
@@ -36,16 +35,6 @@ namespace Bravilia.Report.Tests
             Assert.Equal("http://a/", app.Requests.GetReportParmValue("QRcodeOfficialHostUrl", true, "T9bgd"));
             Assert.Equal("http://b/", app.Requests.GetReportParmValue("QRcodeOfficialHostUrl", false, "T9bgd"));
             Assert.Null(app.Requests.GetReportParmValue("T9Off", false, "T9bgd"));
-        }
-
-        private static void Center(string sql)
-        {
-            using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.AppSettings["centerConnection"]))
-            using (MySqlCommand command = new MySqlCommand(sql, connection))
-            {
-                connection.Open();
-                command.ExecuteNonQuery();
-            }
         }
     }
 }

@@ -1,11 +1,10 @@
 using System;
-using System.Configuration;
 using System.Data;
 using System.Linq;
 using Bravilia.Report.Configuration;
 using Bravilia.Report.DAL;
-using MySqlConnector;
 using Xunit;
+using static Bravilia.Report.Tests.TestDatabase;
 
 namespace Bravilia.Report.Tests
 {
@@ -158,26 +157,6 @@ namespace Bravilia.Report.Tests
 
             Assert.Equal(new[] { "谷丙转氨酶", "葡萄糖" }, detail.Rows.Cast<DataRow>().Select(r => r["xmmc"].ToString()).ToArray());
             Assert.Equal("↑", detail.Rows[1]["gdbj"]);
-        }
-
-        private static string Lis(string sql)
-        {
-            return Execute("Connection", sql);
-        }
-
-        private static string Center(string sql)
-        {
-            return Execute("centerConnection", sql);
-        }
-
-        private static string Execute(string connectionKey, string sql)
-        {
-            using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.AppSettings[connectionKey]))
-            using (MySqlCommand command = new MySqlCommand(sql, connection))
-            {
-                connection.Open();
-                return Convert.ToString(command.ExecuteScalar());
-            }
         }
     }
 }

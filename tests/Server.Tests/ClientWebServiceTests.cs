@@ -9,8 +9,8 @@ using System.Web;
 using Bravilia.Report.Client;
 using Bravilia.Report.Model;
 using Bravilia.Report.Web;
-using MySqlConnector;
 using Xunit;
+using static Bravilia.Report.Tests.TestDatabase;
 using ClientModel = Bravilia.Report.Client.AdWebService;
 using UserEntity = Bravilia.Report.Client.UserEntity;
 
@@ -221,26 +221,6 @@ namespace Bravilia.Report.Tests
         private static string ReportId(string ybid)
         {
             return Center("SELECT Id FROM T_ReportCenter WHERE Ybid = '" + ybid + "'");
-        }
-
-        internal static string Lis(string sql)
-        {
-            return Execute("Connection", sql);
-        }
-
-        internal static string Center(string sql)
-        {
-            return Execute("centerConnection", sql);
-        }
-
-        private static string Execute(string connectionKey, string sql)
-        {
-            using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.AppSettings[connectionKey]))
-            using (MySqlCommand command = new MySqlCommand(sql, connection))
-            {
-                connection.Open();
-                return Convert.ToString(command.ExecuteScalar());
-            }
         }
     }
 }

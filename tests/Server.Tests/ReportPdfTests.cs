@@ -1,10 +1,12 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Text;
 using Bravilia.Report.Client;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
+using static Bravilia.Report.Tests.TestDatabase;
 using ClientProxy = Bravilia.Report.Client.AdWebService.ClientWebService;
 using ExportProxy = Bravilia.Report.Client.AliPayWebService.AliPayWebService;
 using UserEntity = Bravilia.Report.Client.UserEntity;
@@ -26,17 +28,18 @@ namespace Bravilia.Report.Tests
         public ReportPdfTests(ServedApplication app)
         {
             this.app = app;
-            // Through ClientWebServiceTests first: its class constructor keeps the test settings
-            // when a SOAP proxy starts System.Web.
+            // ClientWebServiceTests' class constructor keeps the test settings when a SOAP proxy
+            // starts System.Web.
+            RuntimeHelpers.RunClassConstructor(typeof(ClientWebServiceTests).TypeHandle);
             Dispose();
             client = new ClientService(app.Url + "ClientWebService.asmx");
-            ClientWebServiceTests.Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, Password2) VALUES ('R80001', '示例第一医院', 'R8login', 'secret')");
-            ClientWebServiceTests.Lis("INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, brxm) VALUES "
+            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, Password2) VALUES ('R80001', '示例第一医院', 'R8login', 'secret')");
+            Lis("INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, brxm) VALUES "
                 + "('R8yq', '2024-03-05', '1', 'R80001000001', '王小明'), ('R8mz', '2024-03-05', '1', 'R80001000001', '王小明'), ('R8yq', '2024-03-05', '2', 'R80001000002', '李小红')");
-            ClientWebServiceTests.Lis("INSERT INTO xt_xmb (yqdh, xmdh, xmmc) VALUES ('R8yq', 'GLU', '葡萄糖'), ('R8mz', 'HBsAg', '乙肝表面抗原')");
-            ClientWebServiceTests.Lis("INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz, gdbj) VALUES "
+            Lis("INSERT INTO xt_xmb (yqdh, xmdh, xmmc) VALUES ('R8yq', 'GLU', '葡萄糖'), ('R8mz', 'HBsAg', '乙肝表面抗原')");
+            Lis("INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz, gdbj) VALUES "
                 + "('R8yq', '2024-03-05', '1', 'GLU', 1, '7.8', 'g'), ('R8mz', '2024-03-05', '1', 'HBsAg', 1, '0.02', 'z'), ('R8yq', '2024-03-05', '2', 'GLU', 1, '5.2', 'z')");
-            ClientWebServiceTests.Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Yqdh, Cdrq, Ybbh, Ybzt, ReportType, PageType, web, IsReport) VALUES "
+            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Yqdh, Cdrq, Ybbh, Ybzt, ReportType, PageType, web, IsReport) VALUES "
                 + "('R80001', 'R80001000001', '王小明', 'R8yq', '2024-03-05', '1', 's', '常规报告', '4', 1, 1),"
                 + "('R80001', 'R80001000001', '王小明', 'R8mz', '2024-03-05', '1', 's', '常规报告', '5', 1, 1),"
                 + "('R80001', 'R80001000002', '李小红', 'R8yq', '2024-03-05', '2', 'p', '常规报告', '4', 1, 1)");
@@ -44,11 +47,11 @@ namespace Bravilia.Report.Tests
 
         public void Dispose()
         {
-            ClientWebServiceTests.Lis("DELETE FROM xt_yymc_print WHERE dh LIKE 'R8%'");
-            ClientWebServiceTests.Lis("DELETE FROM lis_ybxx WHERE yqdh LIKE 'R8%'");
-            ClientWebServiceTests.Lis("DELETE FROM xt_xmb WHERE yqdh LIKE 'R8%'");
-            ClientWebServiceTests.Lis("DELETE FROM lis_xmcdz WHERE yqdh LIKE 'R8%'");
-            ClientWebServiceTests.Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE 'R8%'");
+            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE 'R8%'");
+            Lis("DELETE FROM lis_ybxx WHERE yqdh LIKE 'R8%'");
+            Lis("DELETE FROM xt_xmb WHERE yqdh LIKE 'R8%'");
+            Lis("DELETE FROM lis_xmcdz WHERE yqdh LIKE 'R8%'");
+            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE 'R8%'");
         }
 
         [Fact]
@@ -81,7 +84,7 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void MergedPrintOfAnUnfinishedReportGivesTheMessage()
         {
-            ClientWebServiceTests.Center("UPDATE T_ReportCenter SET Ybzt = 'j' WHERE Ybid = 'R80001000002'");
+            Center("UPDATE T_ReportCenter SET Ybzt = 'j' WHERE Ybid = 'R80001000002'");
 
             byte[] reply = client.GetMergedPdfByIds(Id("R8yq", "1") + "," + Id("R8yq", "2"), "1");
 
@@ -91,7 +94,7 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void ReportTypeWithoutAGeneratorGivesAMessage()
         {
-            ClientWebServiceTests.Center("UPDATE T_ReportCenter SET ReportType = 'TS' WHERE Ybid = 'R80001000002'");
+            Center("UPDATE T_ReportCenter SET ReportType = 'TS' WHERE Ybid = 'R80001000002'");
 
             byte[] reply = client.GetPdfByIds(Id("R8yq", "2"), "1");
 
@@ -126,7 +129,7 @@ namespace Bravilia.Report.Tests
 
         private static string Id(string yqdh, string ybbh)
         {
-            return ClientWebServiceTests.Center("SELECT Id FROM T_ReportCenter WHERE Yqdh = '" + yqdh + "' AND Ybbh = '" + ybbh + "'");
+            return Center("SELECT Id FROM T_ReportCenter WHERE Yqdh = '" + yqdh + "' AND Ybbh = '" + ybbh + "'");
         }
 
         private static byte[] Unzip(byte[] zip)
