@@ -1,4 +1,5 @@
 // Stand-in for SQL Server: a connection that is a MariaDB connection underneath.
+using System.Configuration;
 using System.Data;
 using System.Data.Common;
 using MySqlConnector;
@@ -9,10 +10,26 @@ namespace SqlServerStandIn
     {
         internal readonly MySqlConnection Inner = new MySqlConnection();
 
+        /// <summary>
+        /// appSettings "SqlServerStandInServer" (such as "Data Source=127.0.0.1;User ID=report;Password=report")
+        /// overrides those parts of every connection string, so that the fixed server addresses the
+        /// code names reach this machine's MariaDB.
+        /// </summary>
         public override string ConnectionString
         {
             get { return Inner.ConnectionString; }
-            set { Inner.ConnectionString = value; }
+            set
+            {
+                MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder(value);
+                string server = ConfigurationManager.AppSettings["SqlServerStandInServer"];
+                if (!string.IsNullOrEmpty(server))
+                {
+                    MySqlConnectionStringBuilder parts = new MySqlConnectionStringBuilder(server);
+                    foreach (string key in parts.Keys)
+                        builder[key] = parts[key];
+                }
+                Inner.ConnectionString = builder.ConnectionString;
+            }
         }
 
         public override string Database => Inner.Database;
