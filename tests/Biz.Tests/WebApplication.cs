@@ -37,7 +37,7 @@ namespace Bravilia.Report.Tests
     /// <summary>
     /// Runs business-layer calls inside the application domain, each in a request of its own.
     /// </summary>
-    public class Requests : MarshalByRefObject
+    public partial class Requests : MarshalByRefObject
     {
         public override object InitializeLifetimeService()
         {
@@ -62,7 +62,7 @@ namespace Bravilia.Report.Tests
             return new ReportWebBiz().GetReportParmValue(reportKey, isApplyCache, group1);
         }
 
-        private static HttpContext NewContext()
+        internal static HttpContext NewContext()
         {
             return HttpContext.Current = new HttpContext(new SimpleWorkerRequest("", "", TextWriter.Null));
         }
