@@ -105,13 +105,14 @@ namespace Bravilia.Report.Client
         }
 
         /// <summary>
-        /// Shows the wait form with the message, or closes it.
+        /// Shows the wait form with the message, or closes it (disposed, as a Close() while another
+        /// form is modal is ignored under Mono).
         /// </summary>
         public static void SetProgress(bool show, string message)
         {
             if (!show)
             {
-                if (waitForm != null) waitForm.Close();
+                if (waitForm != null) waitForm.Dispose();
                 waitForm = null;
                 return;
             }

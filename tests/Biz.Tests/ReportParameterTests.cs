@@ -20,17 +20,19 @@ namespace Bravilia.Report.Tests
 
         public void Dispose()
         {
-            Center("DELETE FROM ReportParameter WHERE Group1 = 'T9bgd'");
+            Center("DELETE FROM ReportParameter WHERE Group1 = @p0", "T9bgd");
         }
 
         [Fact]
         public void ParameterInForceIsReadFromTheCacheUntilItExpires()
         {
             Center("INSERT INTO ReportParameter (Group1, ReportKey, ReportValue, ApplySource, Status) VALUES "
-                + "('T9bgd', 'QRcodeOfficialHostUrl', 'http://a/', ',1,2,', '1'), ('T9bgd', 'T9Off', 'off', ',1,', '0')");
+                + "(@p0, @p1, @p2, @p3, @p4), (@p5, @p6, @p7, @p8, @p9)",
+                "T9bgd", "QRcodeOfficialHostUrl", "http://a/", ",1,2,", "1",
+                "T9bgd", "T9Off", "off", ",1,", "0");
 
             Assert.Equal("http://a/", app.Requests.GetReportParmValue("QRcodeOfficialHostUrl", true, "T9bgd"));
-            Center("UPDATE ReportParameter SET ReportValue = 'http://b/' WHERE Group1 = 'T9bgd' AND ReportKey = 'QRcodeOfficialHostUrl'");
+            Center("UPDATE ReportParameter SET ReportValue = @p0 WHERE Group1 = @p1 AND ReportKey = @p2", "http://b/", "T9bgd", "QRcodeOfficialHostUrl");
 
             Assert.Equal("http://a/", app.Requests.GetReportParmValue("QRcodeOfficialHostUrl", true, "T9bgd"));
             Assert.Equal("http://b/", app.Requests.GetReportParmValue("QRcodeOfficialHostUrl", false, "T9bgd"));

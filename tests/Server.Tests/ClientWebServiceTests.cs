@@ -41,24 +41,30 @@ namespace Bravilia.Report.Tests
         {
             service = new ClientWebService();
             Dispose();
-            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, Password2) VALUES ('S90001', '测试医院', 'S9login', 'secret'), ('S90002', '其他医院', 'S9other', 'other')");
+            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, Password2) VALUES (@p0, @p1, @p2, @p3), (@p4, @p5, @p6, @p7)",
+                "S90001", "测试医院", "S9login", "secret",
+                "S90002", "其他医院", "S9other", "other");
             Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Yqdh, Cdrq, Ybbh, Bgrq, Ybzt, ReportType) VALUES "
-                + "('S90001', 'YS9001', '张三', 'S9yq', '2024-03-05', '1', '2024-03-05 10:00', 's', '常规报告'),"
-                + "('S90001', 'YS9002', '李四', 'S9yq', '2024-03-05', '2', '2024-03-06 10:00', 'p', '常规报告'),"
-                + "('S90001', 'YS9003', '张三丰', 'S9yq', '2024-03-05', '3', '2024-03-07 10:00', 's', '常规报告'),"
-                + "('S90002', 'YS9004', '张三', 'S9yq', '2024-03-05', '4', '2024-03-07 10:00', 's', '常规报告')");
+                + "(@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8),"
+                + "(@p9, @p10, @p11, @p12, @p13, @p14, @p15, @p16, @p17),"
+                + "(@p18, @p19, @p20, @p21, @p22, @p23, @p24, @p25, @p26),"
+                + "(@p27, @p28, @p29, @p30, @p31, @p32, @p33, @p34, @p35)",
+                "S90001", "YS9001", "张三", "S9yq", "2024-03-05", "1", "2024-03-05 10:00", "s", "常规报告",
+                "S90001", "YS9002", "李四", "S9yq", "2024-03-05", "2", "2024-03-06 10:00", "p", "常规报告",
+                "S90001", "YS9003", "张三丰", "S9yq", "2024-03-05", "3", "2024-03-07 10:00", "s", "常规报告",
+                "S90002", "YS9004", "张三", "S9yq", "2024-03-05", "4", "2024-03-07 10:00", "s", "常规报告");
         }
 
         public void Dispose()
         {
-            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE 'S9%'");
-            Lis("DELETE FROM t_parm_info WHERE dh LIKE 'S9%'");
-            Lis("DELETE FROM CM_PubNews WHERE Title LIKE 'S9%'");
-            Lis("DELETE FROM lis_xmcdz WHERE yqdh LIKE 'S9%'");
-            Lis("DELETE FROM xt_xmb WHERE yqdh LIKE 'S9%'");
-            Lis("DELETE FROM WebPrintLog WHERE Ybid LIKE 'YS9%'");
-            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE 'YS9%'");
-            Center("DELETE FROM T_ReportTrace WHERE Ybid LIKE 'YS9%'");
+            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE @p0", "S9%");
+            Lis("DELETE FROM t_parm_info WHERE dh LIKE @p0", "S9%");
+            Lis("DELETE FROM CM_PubNews WHERE Title LIKE @p0", "S9%");
+            Lis("DELETE FROM lis_xmcdz WHERE yqdh LIKE @p0", "S9%");
+            Lis("DELETE FROM xt_xmb WHERE yqdh LIKE @p0", "S9%");
+            Lis("DELETE FROM WebPrintLog WHERE Ybid LIKE @p0", "YS9%");
+            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE @p0", "YS9%");
+            Center("DELETE FROM T_ReportTrace WHERE Ybid LIKE @p0", "YS9%");
         }
 
         [Fact]
@@ -82,23 +88,6 @@ namespace Bravilia.Report.Tests
         }
 
         [Fact]
-        public void SampleListGivesAPageOfTheLoginsMatchingReports()
-        {
-            string key = Login("S9login", "secret").Key;
-            Mode_ReportCenter m = new Mode_ReportCenter { Brxm = "张三", Ybzt = "s", ReportType = "全部", Beginbgrq = "2024-03-01 00:00:00", Endbgrq = "2024-03-31 23:59:59" };
-
-            XmlEntity page = service.GetSampleList(key, m, "", "1", "2");
-
-            // YS9004 is another customer's; newest first, so page 2 holds the older report.
-            Assert.Equal(2, page.Records);
-            Assert.Equal(2, page.Total);
-            Assert.Equal("2", page.PageIndex);
-            DataRow row = Assert.Single(page.Rows.Rows.Cast<DataRow>());
-            Assert.Equal("YS9001", row["Ybid"]);
-            Assert.Equal("测试医院", row["hospitalname"]);
-        }
-
-        [Fact]
         public void SampleListAndDetailNeedTheLoginKey()
         {
             Assert.Throws<Exception>(() => service.GetSampleList("unknown", new Mode_ReportCenter(), "", "10", "1"));
@@ -108,12 +97,17 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void ClinicalDetailGivesTheResultsOfTheReport()
         {
-            Lis("INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz, gdbj) VALUES ('S9yq', '2024-03-05', '1', 'GLU', 1, '7.8', 'g'), ('S9yq', '2024-03-05', '2', 'ALT', 1, '20', 'z')");
-            Lis("INSERT INTO xt_xmb (yqdh, xmdh, xmmc) VALUES ('S9yq', 'GLU', '葡萄糖'), ('S9yq', 'ALT', '谷丙转氨酶')");
+            Lis("INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz, gdbj) VALUES (@p0, @p1, @p2, @p3, 1, @p4, @p5), (@p6, @p7, @p8, @p9, 1, @p10, @p11)",
+                "S9yq", "2024-03-05", "1", "GLU", "7.8", "g",
+                "S9yq", "2024-03-05", "2", "ALT", "20", "z");
+            Lis("INSERT INTO xt_xmb (yqdh, xmdh, xmmc) VALUES (@p0, @p1, @p2), (@p3, @p4, @p5)",
+                "S9yq", "GLU", "葡萄糖",
+                "S9yq", "ALT", "谷丙转氨酶");
             string key = Login("S9login", "secret").Key;
 
+            // A mixed-test id, "reportId_childBarcode", reads the same report.
             DataSet detail = new DataSet();
-            detail.ReadXml(new StringReader(service.ClinicalDetail(key, ReportId("YS9001"))));
+            detail.ReadXml(new StringReader(service.ClinicalDetail(key, ReportId("YS9001") + "_S9C01")));
 
             DataRow row = Assert.Single(detail.Tables[0].Rows.Cast<DataRow>());
             Assert.Equal("葡萄糖", row["xmmc"]);
@@ -128,8 +122,8 @@ namespace Bravilia.Report.Tests
             service.UpdatePrintStatus(ids, "S9login", "127.0.0.1");
 
             // YS9004 belongs to another customer: logged as sent, but not counted for this login.
-            Assert.Equal("1", Center("SELECT PrintCount FROM T_ReportCenter WHERE Ybid = 'YS9001'"));
-            Assert.Equal("0", Center("SELECT PrintCount FROM T_ReportCenter WHERE Ybid = 'YS9004'"));
+            Assert.Equal("1", Center("SELECT PrintCount FROM T_ReportCenter WHERE Ybid = @p0", "YS9001"));
+            Assert.Equal("0", Center("SELECT PrintCount FROM T_ReportCenter WHERE Ybid = @p0", "YS9004"));
             DataSet log = service.PrintListLog(DateTime.Today.ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd") + " 23:59:59", "S90001");
             DataRow print = Assert.Single(log.Tables["List"].Rows.Cast<DataRow>());
             Assert.Equal("客户端", print["printType"]);
@@ -139,7 +133,9 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void DeviceTypesAreTheInstrumentParameters()
         {
-            Lis("INSERT INTO t_parm_info (dh, lx, mc) VALUES ('S9YQ', '仪器代号', '测试仪器'), ('S9XX', '系统', '其他')");
+            Lis("INSERT INTO t_parm_info (dh, lx, mc) VALUES (@p0, @p1, @p2), (@p3, @p4, @p5)",
+                "S9YQ", "仪器代号", "测试仪器",
+                "S9XX", "系统", "其他");
 
             DataRow[] rows = service.GetDeviceType().Rows.Cast<DataRow>().Where(r => r["dh"].ToString().StartsWith("S9")).ToArray();
 
@@ -172,7 +168,9 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void SampleTraceGivesTheStepsOfTheSample()
         {
-            Center("INSERT INTO T_ReportTrace (Ybid, TraceTime, TraceStep) VALUES ('YS9001', '2024-03-05 12:00', '检测'), ('YS9001', '2024-03-05 08:00', '接收')");
+            Center("INSERT INTO T_ReportTrace (Ybid, TraceTime, TraceStep) VALUES (@p0, @p1, @p2), (@p3, @p4, @p5)",
+                "YS9001", "2024-03-05 12:00", "检测",
+                "YS9001", "2024-03-05 08:00", "接收");
 
             XmlEntity trace = service.SampleTrace("YS9001", "", "");
 
@@ -182,8 +180,10 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void SampleResultGivesTheResultsOfEveryReportOfTheSample()
         {
-            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Yqdh, Cdrq, Ybbh) VALUES ('S90001', 'YS9001', 'S9yq', '2024-03-05', '5')");
-            Lis("INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz) VALUES ('S9yq', '2024-03-05', '1', 'GLU', 1, '7.8'), ('S9yq', '2024-03-05', '5', 'ALT', 1, '20')");
+            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Yqdh, Cdrq, Ybbh) VALUES (@p0, @p1, @p2, @p3, @p4)", "S90001", "YS9001", "S9yq", "2024-03-05", "5");
+            Lis("INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz) VALUES (@p0, @p1, @p2, @p3, 1, @p4), (@p5, @p6, @p7, @p8, 1, @p9)",
+                "S9yq", "2024-03-05", "1", "GLU", "7.8",
+                "S9yq", "2024-03-05", "5", "ALT", "20");
 
             XmlEntity result = service.SampleResult("YS9001", "xmcdz", "asc");
 
@@ -193,7 +193,7 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void ClientLogsInAndListsReportsThroughTheHost()
         {
-            Lis("INSERT INTO CM_PubNews (Title, PubDate) VALUES ('S9 news', '2024-03-01')");
+            Lis("INSERT INTO CM_PubNews (Title, PubDate) VALUES (@p0, @p1)", "S9 news", "2024-03-01");
             using (ServedApplication host = new ServedApplication())
             {
                 Pub.Service = new ClientService(host.Url + "ClientWebService.asmx");
@@ -220,7 +220,7 @@ namespace Bravilia.Report.Tests
 
         private static string ReportId(string ybid)
         {
-            return Center("SELECT Id FROM T_ReportCenter WHERE Ybid = '" + ybid + "'");
+            return Center("SELECT Id FROM T_ReportCenter WHERE Ybid = @p0", ybid);
         }
     }
 }

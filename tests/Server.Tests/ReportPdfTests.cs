@@ -33,32 +33,46 @@ namespace Bravilia.Report.Tests
             RuntimeHelpers.RunClassConstructor(typeof(ClientWebServiceTests).TypeHandle);
             Dispose();
             client = new ClientService(app.Url + "ClientWebService.asmx");
-            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, Password2) VALUES ('R80001', '示例第一医院', 'R8login', 'secret')");
+            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, Password2) VALUES (@p0, @p1, @p2, @p3)", "R80001", "示例第一医院", "R8login", "secret");
             Lis("INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, brxm) VALUES "
-                + "('R8yq', '2024-03-05', '1', 'R80001000001', '王小明'), ('R8mz', '2024-03-05', '1', 'R80001000001', '王小明'), ('R8yq', '2024-03-05', '2', 'R80001000002', '李小红')");
-            Lis("INSERT INTO xt_xmb (yqdh, xmdh, xmmc) VALUES ('R8yq', 'GLU', '葡萄糖'), ('R8mz', 'HBsAg', '乙肝表面抗原')");
+                + "(@p0, @p1, @p2, @p3, @p4), (@p5, @p6, @p7, @p8, @p9), (@p10, @p11, @p12, @p13, @p14)",
+                "R8yq", "2024-03-05", "1", "R80001000001", "王小明",
+                "R8mz", "2024-03-05", "1", "R80001000001", "王小明",
+                "R8yq", "2024-03-05", "2", "R80001000002", "李小红");
+            Lis("INSERT INTO xt_xmb (yqdh, xmdh, xmmc) VALUES (@p0, @p1, @p2), (@p3, @p4, @p5)",
+                "R8yq", "GLU", "葡萄糖",
+                "R8mz", "HBsAg", "乙肝表面抗原");
             Lis("INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz, gdbj) VALUES "
-                + "('R8yq', '2024-03-05', '1', 'GLU', 1, '7.8', 'g'), ('R8mz', '2024-03-05', '1', 'HBsAg', 1, '0.02', 'z'), ('R8yq', '2024-03-05', '2', 'GLU', 1, '5.2', 'z')");
+                + "(@p0, @p1, @p2, @p3, 1, @p4, @p5), (@p6, @p7, @p8, @p9, 1, @p10, @p11), (@p12, @p13, @p14, @p15, 1, @p16, @p17)",
+                "R8yq", "2024-03-05", "1", "GLU", "7.8", "g",
+                "R8mz", "2024-03-05", "1", "HBsAg", "0.02", "z",
+                "R8yq", "2024-03-05", "2", "GLU", "5.2", "z");
             Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Yqdh, Cdrq, Ybbh, Ybzt, ReportType, PageType, web, IsReport) VALUES "
-                + "('R80001', 'R80001000001', '王小明', 'R8yq', '2024-03-05', '1', 's', '常规报告', '4', 1, 1),"
-                + "('R80001', 'R80001000001', '王小明', 'R8mz', '2024-03-05', '1', 's', '常规报告', '5', 1, 1),"
-                + "('R80001', 'R80001000002', '李小红', 'R8yq', '2024-03-05', '2', 'p', '常规报告', '4', 1, 1)");
+                + "(@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, 1, 1),"
+                + "(@p9, @p10, @p11, @p12, @p13, @p14, @p15, @p16, @p17, 1, 1),"
+                + "(@p18, @p19, @p20, @p21, @p22, @p23, @p24, @p25, @p26, 1, 1)",
+                "R80001", "R80001000001", "王小明", "R8yq", "2024-03-05", "1", "s", "常规报告", "4",
+                "R80001", "R80001000001", "王小明", "R8mz", "2024-03-05", "1", "s", "常规报告", "5",
+                "R80001", "R80001000002", "李小红", "R8yq", "2024-03-05", "2", "p", "常规报告", "4");
         }
 
         public void Dispose()
         {
-            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE 'R8%'");
-            Lis("DELETE FROM lis_ybxx WHERE yqdh LIKE 'R8%'");
-            Lis("DELETE FROM xt_xmb WHERE yqdh LIKE 'R8%'");
-            Lis("DELETE FROM lis_xmcdz WHERE yqdh LIKE 'R8%'");
-            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE 'R8%'");
+            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE @p0", "R8%");
+            Lis("DELETE FROM lis_ybxx WHERE yqdh LIKE @p0", "R8%");
+            Lis("DELETE FROM xt_xmb WHERE yqdh LIKE @p0", "R8%");
+            Lis("DELETE FROM lis_xmcdz WHERE yqdh LIKE @p0", "R8%");
+            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE @p0", "R8%");
         }
 
         [Fact]
-        public void PreviewShowsThePatientTheResultsAndTheLetterheadAsked()
+        public void PreviewAndBarcodeSearchShowThePatientTheResultsAndTheLetterheadAsked()
         {
+            ClientProxy proxy = new ClientProxy { Url = app.Url + "ClientWebService.asmx" };
+            string key = ((UserEntity)Pub.Deserialize(typeof(UserEntity), proxy.Login("R8login", "secret"))).Key;
+
             string centre = Text(client.GetPdfByIds(Id("R8yq", "1"), "1"));
-            string customer = Text(client.GetPdfByIds(Id("R8yq", "1"), "2"));
+            string customer = Text(Unzip(proxy.GetSearchByteSample("R80001000001", key, "2")));
 
             Assert.Contains(Centre, centre);
             Assert.Contains("王小明", centre);
@@ -84,7 +98,7 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void MergedPrintOfAnUnfinishedReportGivesTheMessage()
         {
-            Center("UPDATE T_ReportCenter SET Ybzt = 'j' WHERE Ybid = 'R80001000002'");
+            Center("UPDATE T_ReportCenter SET Ybzt = @p0 WHERE Ybid = @p1", "j", "R80001000002");
 
             byte[] reply = client.GetMergedPdfByIds(Id("R8yq", "1") + "," + Id("R8yq", "2"), "1");
 
@@ -94,24 +108,11 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void ReportTypeWithoutAGeneratorGivesAMessage()
         {
-            Center("UPDATE T_ReportCenter SET ReportType = 'TS' WHERE Ybid = 'R80001000002'");
+            Center("UPDATE T_ReportCenter SET ReportType = @p0 WHERE Ybid = @p1", "TS", "R80001000002");
 
             byte[] reply = client.GetPdfByIds(Id("R8yq", "2"), "1");
 
             Assert.Equal("TS暂不支持在线查看", Encoding.Default.GetString(reply));
-        }
-
-        [Fact]
-        public void BarcodeSearchGivesTheSamplesReportsToALoggedInUser()
-        {
-            ClientProxy proxy = new ClientProxy { Url = app.Url + "ClientWebService.asmx" };
-            string key = ((UserEntity)Pub.Deserialize(typeof(UserEntity), proxy.Login("R8login", "secret"))).Key;
-
-            string text = Text(Unzip(proxy.GetSearchByteSample("R80001000002", key, "2")));
-
-            Assert.Contains("示例第一医院", text);
-            Assert.Contains("李小红", text);
-            Assert.Contains("5.2", text);
         }
 
         [Fact]
@@ -129,7 +130,7 @@ namespace Bravilia.Report.Tests
 
         private static string Id(string yqdh, string ybbh)
         {
-            return Center("SELECT Id FROM T_ReportCenter WHERE Yqdh = '" + yqdh + "' AND Ybbh = '" + ybbh + "'");
+            return Center("SELECT Id FROM T_ReportCenter WHERE Yqdh = @p0 AND Ybbh = @p1", yqdh, ybbh);
         }
 
         private static byte[] Unzip(byte[] zip)
