@@ -112,6 +112,7 @@ ALTER TABLE T_ReportCenter
     ADD COLUMN IF NOT EXISTS Brxb VARCHAR(10),
     ADD COLUMN IF NOT EXISTS Brnl VARCHAR(10),
     ADD COLUMN IF NOT EXISTS brch VARCHAR(20),
+    ADD COLUMN IF NOT EXISTS BedNo VARCHAR(20),
     ADD COLUMN IF NOT EXISTS Bh VARCHAR(20),
     ADD COLUMN IF NOT EXISTS Sampleid VARCHAR(30),
     ADD COLUMN IF NOT EXISTS Sjys VARCHAR(50),
@@ -135,24 +136,22 @@ CREATE TABLE IF NOT EXISTS T_ReportTrace (
     Remark VARCHAR(200)
 );
 
--- One page of the reports a login may see, filtered as asked, newest report first, then the number
--- of all matching reports. A page size of 0 or less gives all rows (the print list). whereSql is
--- not applied: its callers pass "" or the login id, which logid already covers.
-DROP PROCEDURE IF EXISTS `proc_QueryReportCenterByV3.1.4`;
+-- The ids of the reports a login may see (or of the customers khdhs, "A,B"), filtered as asked, into
+-- the temporary table tmp_ReportList; bglxPrefix keeps the reports of that kind (COVID RNA 'ORFLAB').
+-- The list procedures below call it.
+DROP PROCEDURE IF EXISTS rpt_MatchReportCenter;
 DELIMITER //
-CREATE PROCEDURE `proc_QueryReportCenterByV3.1.4`(
+CREATE PROCEDURE rpt_MatchReportCenter(
     IN id VARCHAR(20), IN ybid VARCHAR(30), IN beginsjrq VARCHAR(30), IN endsjrq VARCHAR(30),
     IN beginbgrq VARCHAR(30), IN endbgrq VARCHAR(30), IN brxm VARCHAR(50), IN printcount VARCHAR(5),
     IN ybzt VARCHAR(5), IN hospital VARCHAR(20), IN isPDF VARCHAR(5), IN ReportType VARCHAR(20),
-    IN paperType VARCHAR(20), IN logid VARCHAR(50), IN whereSql VARCHAR(200), IN pageSize INT,
-    IN pageIndex INT, IN Sjks VARCHAR(50), IN Sjys VARCHAR(50), IN yqdh VARCHAR(20))
+    IN paperType VARCHAR(20), IN logid VARCHAR(50), IN Sjks VARCHAR(50), IN Sjys VARCHAR(50),
+    IN yqdh VARCHAR(20), IN BedNo VARCHAR(20), IN khdhs VARCHAR(4000), IN bglxPrefix VARCHAR(20))
 BEGIN
-    DECLARE v_size INT DEFAULT IF(pageSize > 0, pageSize, 2147483647);
-    DECLARE v_offset INT DEFAULT IF(pageSize > 0, (GREATEST(pageIndex, 1) - 1) * pageSize, 0);
     DROP TEMPORARY TABLE IF EXISTS tmp_ReportList;
     CREATE TEMPORARY TABLE tmp_ReportList AS
     SELECT r.Id FROM T_ReportCenter r
-    WHERE lisdb.fn_LoginSeesCustomer(logid, r.Khdh)
+    WHERE IF(IFNULL(khdhs, '') = '', lisdb.fn_LoginSeesCustomer(logid, r.Khdh), FIND_IN_SET(r.Khdh, khdhs))
       AND (IFNULL(id, '') = '' OR r.Id = id)
       AND (IFNULL(ybid, '') = '' OR r.Ybid = ybid)
       AND (IFNULL(beginsjrq, '') = '' OR r.Sjrq >= beginsjrq)
@@ -168,17 +167,53 @@ BEGIN
       AND (IFNULL(paperType, '') = '' OR r.PageType = paperType)
       AND (IFNULL(Sjks, '') = '' OR r.Sjks LIKE CONCAT('%', Sjks, '%'))
       AND (IFNULL(Sjys, '') = '' OR r.Sjys LIKE CONCAT('%', Sjys, '%'))
-      AND (IFNULL(yqdh, '') = '' OR r.Yqdh = yqdh);
-    SELECT r.Id, r.Ybid, r.Yytm, r.Ybbh, r.Yqdh, r.Cdrq, r.Bh, r.Sampleid, r.Brxm, r.Brxb, r.Brnl, r.brch,
+      AND (IFNULL(yqdh, '') = '' OR r.Yqdh = yqdh)
+      AND (IFNULL(BedNo, '') = '' OR r.BedNo = BedNo)
+      AND (IFNULL(bglxPrefix, '') = '' OR r.Bglx LIKE CONCAT(bglxPrefix, '%'));
+END //
+DELIMITER ;
+
+-- One page of the matched reports, newest report first, then the number of all rows; the child
+-- samples of a mixed test stand in place of their report (Id "reportId_childBarcode"). A page size of
+-- 0 or less gives all rows (the print list). The next match replaces tmp_ReportList.
+DROP PROCEDURE IF EXISTS rpt_ReportCenterPage;
+DELIMITER //
+CREATE PROCEDURE rpt_ReportCenterPage(IN pageSize INT, IN pageIndex INT)
+BEGIN
+    DECLARE v_size INT DEFAULT IF(pageSize > 0, pageSize, 2147483647);
+    DECLARE v_offset INT DEFAULT IF(pageSize > 0, (GREATEST(pageIndex, 1) - 1) * pageSize, 0);
+    SELECT IF(c.id IS NULL, CAST(r.Id AS CHAR), CONCAT(r.Id, '_', c.ChildBarcode)) AS Id, IFNULL(c.ChildBarcode, r.Ybid) AS Ybid,
+           r.Yytm, r.Ybbh, r.Yqdh, r.Cdrq, r.Bh, r.Sampleid, IFNULL(c.PatientName, r.Brxm) AS Brxm,
+           IFNULL(c.PatientSex, r.Brxb) AS Brxb, IFNULL(c.PatientAge, r.Brnl) AS Brnl, r.brch,
            r.Sjrq, r.Bgrq, r.PrintCount, r.PrintDateTime, r.Ybzt, r.ReportType, r.PDFFileType, r.Bglx,
            r.PageType, r.ReportmodelType, r.Sjys, r.Sjks, h.mc AS hospitalname, r.Source, r.area, r.pstime
     FROM tmp_ReportList t
     JOIN T_ReportCenter r ON r.Id = t.Id
+    LEFT JOIN lisdb.FileRecieveInfoDetail c ON c.Barcode = r.Ybid
     LEFT JOIN lisdb.xt_yymc_print h ON h.dh = r.Khdh
-    ORDER BY r.Bgrq DESC, r.Id DESC
+    ORDER BY r.Bgrq DESC, r.Id DESC, c.ChildBarcode
     LIMIT v_size OFFSET v_offset;
-    SELECT COUNT(*) AS allcount FROM tmp_ReportList;
-    DROP TEMPORARY TABLE tmp_ReportList;
+    SELECT COUNT(*) AS allcount FROM tmp_ReportList t
+    JOIN T_ReportCenter r ON r.Id = t.Id
+    LEFT JOIN lisdb.FileRecieveInfoDetail c ON c.Barcode = r.Ybid;
+END //
+DELIMITER ;
+
+-- The report list of a login. whereSql is not applied: its callers pass "" or the login id, which logid already covers; nor are
+-- xmContent, workplace and HealthCondition.
+DROP PROCEDURE IF EXISTS `proc_QueryReportCenterByV3.1.4`;
+DELIMITER //
+CREATE PROCEDURE `proc_QueryReportCenterByV3.1.4`(
+    IN id VARCHAR(20), IN ybid VARCHAR(30), IN beginsjrq VARCHAR(30), IN endsjrq VARCHAR(30),
+    IN beginbgrq VARCHAR(30), IN endbgrq VARCHAR(30), IN brxm VARCHAR(50), IN printcount VARCHAR(5),
+    IN ybzt VARCHAR(5), IN hospital VARCHAR(20), IN isPDF VARCHAR(5), IN ReportType VARCHAR(20),
+    IN paperType VARCHAR(20), IN logid VARCHAR(50), IN whereSql VARCHAR(200), IN pageSize INT,
+    IN pageIndex INT, IN Sjks VARCHAR(50), IN Sjys VARCHAR(50), IN yqdh VARCHAR(20),
+    IN xmContent VARCHAR(200), IN workplace VARCHAR(50), IN BedNo VARCHAR(20), IN HealthCondition VARCHAR(50))
+BEGIN
+    CALL rpt_MatchReportCenter(id, ybid, beginsjrq, endsjrq, beginbgrq, endbgrq, brxm, printcount, ybzt, hospital,
+        isPDF, ReportType, paperType, logid, Sjks, Sjys, yqdh, BedNo, NULL, NULL);
+    CALL rpt_ReportCenterPage(pageSize, pageIndex);
 END //
 DELIMITER ;
 
