@@ -19,7 +19,6 @@ ALTER TABLE FileRecieveInfoDetail
     ADD COLUMN IF NOT EXISTS remark VARCHAR(200);
 
 ALTER TABLE lis_ybxx ADD COLUMN IF NOT EXISTS patientid VARCHAR(30);
-ALTER TABLE xt_yymc_print ADD COLUMN IF NOT EXISTS ywy VARCHAR(50);
 
 -- Samples of products (food, goods) tested for COVID RNA.
 CREATE TABLE IF NOT EXISTS ProductRecieveInfoDetail (
@@ -41,11 +40,7 @@ CREATE TABLE IF NOT EXISTS ProductRecieveInfoDetail (
     ContainerNo VARCHAR(50)
 );
 
--- Departments by the first letters of a barcode; sample kinds; instruments with their approver.
-CREATE TABLE IF NOT EXISTS xt_department (
-    DepartScode VARCHAR(10) NOT NULL PRIMARY KEY,
-    departmentname VARCHAR(50)
-);
+-- Sample kinds; instruments with their approver.
 CREATE TABLE IF NOT EXISTS xt_bbzl (
     dh VARCHAR(20) NOT NULL PRIMARY KEY,
     mc VARCHAR(50)
@@ -63,16 +58,6 @@ CREATE TABLE IF NOT EXISTS ReportTemplateFormat (
     TemplateNO VARCHAR(20),
     ReportWay VARCHAR(2),
     StatusID VARCHAR(2)
-);
-
--- The export columns a customer chose (Chinese and English names, comma-separated).
-CREATE TABLE IF NOT EXISTS Table_Export_Field (
-    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    Logid VARCHAR(20),
-    Zh VARCHAR(2000),
-    En VARCHAR(2000),
-    createTime DATETIME,
-    updateTime DATETIME
 );
 
 -- Microbiology samples (byh the barcode) and results.
