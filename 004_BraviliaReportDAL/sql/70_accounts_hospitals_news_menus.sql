@@ -46,32 +46,38 @@ BEGIN
 END //
 DELIMITER ;
 
--- ReportWebBiz.GetHospitalList, GetCustomerList: the customers with reports issued in a period, of
--- one print way and one customer when given.
-DROP PROCEDURE IF EXISTS rpt_ReportedCustomers;
+-- Whether a value is in a comma-separated list (any value when the list is empty), and whether a
+-- time falls in a period of days (open at an empty end) (proc_ReportA5, proc_printbybyh).
+DROP FUNCTION IF EXISTS fn_InList;
+CREATE FUNCTION fn_InList(v VARCHAR(50), list VARCHAR(4000)) RETURNS TINYINT DETERMINISTIC
+RETURN IFNULL(list, '') = '' OR FIND_IN_SET(v, list) > 0;
+
+DROP FUNCTION IF EXISTS fn_InPeriod;
+CREATE FUNCTION fn_InPeriod(d DATETIME, b VARCHAR(30), e VARCHAR(30)) RETURNS TINYINT DETERMINISTIC
+RETURN (IFNULL(b, '') = '' OR d >= b) AND (IFNULL(e, '') = '' OR DATE(d) <= e);
+
+-- ReportWebBiz.GetHospitalList: the customers (their barcodes start with their code) of the print
+-- ways listed with samples reported in the period.
+DROP PROCEDURE IF EXISTS proc_ReportA5;
 DELIMITER //
-CREATE PROCEDURE rpt_ReportedCustomers(IN beginbgrq VARCHAR(30), IN endbgrq VARCHAR(30), IN printfs VARCHAR(10), IN dh VARCHAR(20))
+CREATE PROCEDURE proc_ReportA5(IN beginbgrq VARCHAR(30), IN endbgrq VARCHAR(30), IN printfs VARCHAR(20))
 BEGIN
-    SELECT h.dh, h.mc, h.ywmc, h.printfs FROM xt_yymc_print h
-    WHERE (IFNULL(printfs, '') = '' OR h.printfs = printfs) AND (IFNULL(dh, '') = '' OR h.dh = dh)
-      AND EXISTS (SELECT 1 FROM braviliareportserver.T_ReportCenter r WHERE r.Khdh = h.dh AND r.Bgrq BETWEEN beginbgrq AND endbgrq)
+    SELECT h.dh, h.mc, h.ywmc FROM xt_yymc_print h
+    WHERE fn_InList(h.printfs, printfs)
+      AND EXISTS (SELECT 1 FROM lis_ybxx y WHERE LEFT(y.ybid, 6) = h.dh AND fn_InPeriod(y.bgrq, beginbgrq, endbgrq))
     ORDER BY h.dh;
 END //
 DELIMITER ;
 
-DROP PROCEDURE IF EXISTS proc_ReportA5;
-DELIMITER //
-CREATE PROCEDURE proc_ReportA5(IN beginbgrq VARCHAR(30), IN endbgrq VARCHAR(30), IN printfs VARCHAR(10))
-BEGIN
-    CALL rpt_ReportedCustomers(beginbgrq, endbgrq, printfs, NULL);
-END //
-DELIMITER ;
-
+-- ReportWebBiz.GetCustomerList: the customers with samples of the numbers listed reported in the
+-- period.
 DROP PROCEDURE IF EXISTS proc_printbybyh;
 DELIMITER //
 CREATE PROCEDURE proc_printbybyh(IN beginbgrq VARCHAR(30), IN endbgrq VARCHAR(30), IN ybh VARCHAR(20))
 BEGIN
-    CALL rpt_ReportedCustomers(beginbgrq, endbgrq, NULL, ybh);
+    SELECT h.dh, h.mc FROM xt_yymc_print h
+    WHERE EXISTS (SELECT 1 FROM lis_ybxx y WHERE LEFT(y.ybid, 6) = h.dh AND fn_InPeriod(y.bgrq, beginbgrq, endbgrq) AND fn_InList(y.ybbh, ybh))
+    ORDER BY h.dh;
 END //
 DELIMITER ;
 
