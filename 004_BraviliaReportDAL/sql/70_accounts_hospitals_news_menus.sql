@@ -4,7 +4,7 @@
 USE lisdb;
 
 -- A customer's encrypted password (password), delivery (psfs) and print (printfs) ways and English
--- name (ywmc); a centre user's encrypted password.
+-- name (ywmc); a centre user's encrypted password (UserBiz, ReportWebBiz.WLHospital, GetHospitalList).
 ALTER TABLE xt_yymc_print
     ADD COLUMN IF NOT EXISTS password VARCHAR(100),
     ADD COLUMN IF NOT EXISTS psfs VARCHAR(10),
@@ -176,7 +176,7 @@ DELIMITER ;
 USE braviliareportserver;
 
 -- Report accounts (AccountType 1: the report centre's; UserType 2: a customer's) and the customers
--- each may see.
+-- each may see (UserBiz.GetReportUser, GetAccountUserType, StorePermission.GetDataPermission).
 CREATE TABLE IF NOT EXISTS T_ReportUsers (
     UserId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     UserAccount VARCHAR(50),
@@ -199,8 +199,8 @@ CREATE TABLE IF NOT EXISTS T_ReportCustomerUser (
     CustomerName VARCHAR(100)
 );
 
--- The report settings of a customer per report type (its first two characters); settings are kept
--- as the text the callers send.
+-- The report settings of a customer per report type (its first two characters), kept as the text
+-- the callers send (HospitalWebBiz, HospitalBiz.LoadReportHospital).
 CREATE TABLE IF NOT EXISTS Hospital (
     Code VARCHAR(20) NOT NULL,
     ReportType VARCHAR(2) NOT NULL,
@@ -217,7 +217,8 @@ CREATE TABLE IF NOT EXISTS Hospital (
     PRIMARY KEY (Code, ReportType)
 );
 
--- The menus of the report site by direction, in order, and the buttons of each menu.
+-- The menus of the report site by direction, in order, and the buttons of each menu
+-- (ReportWebBiz.GetReportMenus, GetReportButtons).
 CREATE TABLE IF NOT EXISTS ReportMenu (
     MenuId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     MenuName VARCHAR(50),
