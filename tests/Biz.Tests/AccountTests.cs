@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using Bravilia.Utilities;
 using Xunit;
 using static Bravilia.Report.Tests.TestDatabase;

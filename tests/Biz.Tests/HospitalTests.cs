@@ -30,7 +30,7 @@ namespace Bravilia.Report.Tests
             Lis("DELETE FROM xt_yymc_print WHERE dh LIKE 'T12h%'; DELETE FROM lis_ybxx WHERE yqdh = 'T12h'; DELETE FROM f_outhosiptal WHERE hosiptalname LIKE 'T12h%'");
         }
 
-        private static string[] Column(DataTable table, string name)
+        internal static string[] Column(DataTable table, string name)
         {
             return table.Rows.Cast<DataRow>().Select(r => r[name].ToString()).ToArray();
         }

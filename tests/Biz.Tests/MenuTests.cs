@@ -1,6 +1,4 @@
 using System;
-using System.Data;
-using System.Linq;
 using Xunit;
 using static Bravilia.Report.Tests.TestDatabase;
 
@@ -25,19 +23,14 @@ namespace Bravilia.Report.Tests
             Center("DELETE FROM ReportMenu WHERE Direction = 'T1'; DELETE FROM ReportButton WHERE menuid = 'T12m'");
         }
 
-        private static string[] Column(DataTable table, string name)
-        {
-            return table.Rows.Cast<DataRow>().Select(r => r[name].ToString()).ToArray();
-        }
-
         [Fact]
         public void MenusAndButtonsInForceAreListedInTheirOrder()
         {
             Center("INSERT INTO ReportMenu (MenuName, Direction, MenuSort, status) VALUES ('b', 'T1', 2, 1), ('a', 'T1', 1, 1), ('off', 'T1', 0, 0);"
                 + "INSERT INTO ReportButton (menuid, ButtonName, ButtonSort, status) VALUES ('T12m', 'y', 2, 1), ('T12m', 'x', 1, 1), ('T12m', 'off', 0, 0)");
 
-            Assert.Equal(new[] { "a", "b" }, Column(app.Requests.GetReportMenus("T1"), "MenuName"));
-            Assert.Equal(new[] { "x", "y" }, Column(app.Requests.GetReportButtons("T12m"), "ButtonName"));
+            Assert.Equal(new[] { "a", "b" }, HospitalTests.Column(app.Requests.GetReportMenus("T1"), "MenuName"));
+            Assert.Equal(new[] { "x", "y" }, HospitalTests.Column(app.Requests.GetReportButtons("T12m"), "ButtonName"));
         }
     }
 }
