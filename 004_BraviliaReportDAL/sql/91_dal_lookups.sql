@@ -161,19 +161,6 @@ CREATE TABLE IF NOT EXISTS T_ReportFile (
     FilePath VARCHAR(500)
 );
 
--- A login's accounts and the customers each account sees.
-CREATE TABLE IF NOT EXISTS T_ReportUsers (
-    UserId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    UserAccount VARCHAR(50),
-    AccountType INT
-);
-CREATE TABLE IF NOT EXISTS T_ReportCustomerUser (
-    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    T_ReportUsers_UserId INT,
-    CustomerCode VARCHAR(20),
-    CustomerName VARCHAR(100)
-);
-
 -- The list procedures of DA_ReportCenter.GetReportCenterList by organization (J09001: whereSql is
 -- the customer code), source (V5.0.0: the customers khdhWhereSql, "A,B") and COVID RNA products.
 DROP PROCEDURE IF EXISTS `proc_QueryReportCenterByV3.1.2`;
