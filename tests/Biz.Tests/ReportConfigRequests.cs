@@ -82,7 +82,7 @@ namespace Bravilia.Report.Tests
             foreach (string column in new[] { "titleName", "reportName", "titleEnName", "codeImgUrl", "logImgUrl", "address", "zipcode", "tel", "fax", "siteUrl", "rptRmk1", "rptRmk2", "bltel" })
                 info.Columns.Add(column);
             ReadXml.ReadRptConfig(ds, config.T_ReportConfig.First(r => r.BraviliaName == braviliaName),
-                config.T_ReportCate.First(r => r.ReportName == reportName), reportName);
+                config.T_ReportCate.First(r => r["ReportName"].Equals(reportName)), reportName);
             return info;
         }
     }
