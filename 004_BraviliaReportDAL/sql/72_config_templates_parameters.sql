@@ -42,7 +42,7 @@ CREATE TABLE IF NOT EXISTS ReportCustomerConfig (
     reportmode VARCHAR(20)
 );
 
--- The report templates' tables as seen from the LIS connection (ReportTemplateDAL.GetReportType).
+-- The report centre's reports as the LIS connection sees them (ReportTemplateDAL.GetReportType).
 CREATE OR REPLACE VIEW T_ReportCenter AS
 SELECT Id, ReportType, PDFFileType FROM braviliareportserver.T_ReportCenter;
 
