@@ -42,7 +42,7 @@ namespace Bravilia.Report.Tests
             return Config().Del_CenterConfig(id);
         }
 
-        public DataTable GetCustomerList(string id, string custid, string cnname)
+        public DataTable GetCustomerConfigList(string id, string custid, string cnname)
         {
             NewContext();
             return Config().Get_CustomerList(id, custid, cnname);

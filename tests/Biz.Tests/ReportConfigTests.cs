@@ -42,14 +42,14 @@ namespace Bravilia.Report.Tests
             Assert.Empty(app.Requests.GetCenterReportList(centreId, "", "").Rows);
 
             Assert.Equal(1, app.Requests.AddCustomerConfig("T12b01", "T12b医院", "张检", "", "王批", "", "", "常规", "A4"));
-            DataRow customer = app.Requests.GetCustomerList("", "T12b01", "").Rows.Cast<DataRow>().Single();
+            DataRow customer = app.Requests.GetCustomerConfigList("", "T12b01", "").Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { "T12b医院", "T12b医院 EN", true, "张检", false, true, "王批", false, false, "常规", "A4" },
                 new[] { "CHName", "ENName", "isDisjyz", "jyz", "isDisshz", "isDispzr", "pzr", "isDissjdw", "isDiscenter", "reporttype", "reportmode" }.Select(c => customer[c]));
             string customerId = customer["id"].ToString();
             Assert.Equal(1, app.Requests.EditCustomerConfig(customerId, "T12b01", "T12b新医院", "", "李审", "", "", ""));
-            Assert.Equal("李审", app.Requests.GetCustomerList(customerId, "", "").Rows[0]["shz"]);
+            Assert.Equal("李审", app.Requests.GetCustomerConfigList(customerId, "", "").Rows[0]["shz"]);
             Assert.Equal(1, app.Requests.DelCustomerConfig(customerId));
-            Assert.Empty(app.Requests.GetCustomerList(customerId, "", "").Rows);
+            Assert.Empty(app.Requests.GetCustomerConfigList(customerId, "", "").Rows);
         }
 
         [Fact]
@@ -75,9 +75,9 @@ namespace Bravilia.Report.Tests
             Assert.Equal(0, app.Requests.DelCenterConfig("-1"));
 
             app.Requests.AddCustomerConfig("T12b01", "T12b医院", "", "", "", "", "", "病理", "A5");
-            string id = app.Requests.GetCustomerList("", "T12b01", "").Rows[0]["id"].ToString();
+            string id = app.Requests.GetCustomerConfigList("", "T12b01", "").Rows[0]["id"].ToString();
             app.Requests.EditCustomerConfig(id, "T12b01", "T12b医院", "", "", "", "送检单位", "");
-            DataRow customer = app.Requests.GetCustomerList(id, "", "").Rows[0];
+            DataRow customer = app.Requests.GetCustomerConfigList(id, "", "").Rows[0];
             Assert.Equal(new object[] { true, "送检单位", "病理", "A5" }, new[] { "isDissjdw", "sjdw", "reporttype", "reportmode" }.Select(c => customer[c]));
         }
     }
