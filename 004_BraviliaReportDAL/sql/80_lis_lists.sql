@@ -35,8 +35,10 @@ ALTER TABLE xt_xmb
     ADD COLUMN IF NOT EXISTS ffyj VARCHAR(200),
     ADD COLUMN IF NOT EXISTS xsyq VARCHAR(200),
     ADD COLUMN IF NOT EXISTS xmlx VARCHAR(2);
--- bgtd: the report header some customers print as the sending unit.
-ALTER TABLE xt_yymc_print ADD COLUMN IF NOT EXISTS bgtd VARCHAR(100);
+-- bgtd: the report header some customers print as the sending unit; ywy: their business owner.
+ALTER TABLE xt_yymc_print
+    ADD COLUMN IF NOT EXISTS bgtd VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS ywy VARCHAR(20);
 
 -- Sample kinds, instruments (their approver), patient categories and item groups.
 CREATE TABLE IF NOT EXISTS xt_bbzl (dh VARCHAR(20) NOT NULL PRIMARY KEY, mc VARCHAR(50));
@@ -108,11 +110,12 @@ RETURN (CASE WHEN IFNULL(b, '') = '' THEN 1 ELSE d >= b END)
 
 -- Whether a sample passes the filters every list shares (a NULL login: not filtered by login).
 DROP FUNCTION IF EXISTS fn_ListMatch;
-CREATE FUNCTION fn_ListMatch(logid VARCHAR(50), khdhs VARCHAR(4000), txm VARCHAR(30), barcode VARCHAR(30),
+CREATE FUNCTION fn_ListMatch(logid VARCHAR(50), khdhs VARCHAR(4000), busiuser VARCHAR(20), txm VARCHAR(30), barcode VARCHAR(30),
     brxm VARCHAR(50), name VARCHAR(50), ks VARCHAR(50), dept VARCHAR(50), brch VARCHAR(20), bed VARCHAR(20),
     lczd VARCHAR(200), diag VARCHAR(200)) RETURNS TINYINT READS SQL DATA
 RETURN (logid IS NULL OR fn_LoginSeesCustomer(logid, LEFT(barcode, 6)))
     AND (IFNULL(khdhs, '') = '' OR FIND_IN_SET(LEFT(barcode, 6), khdhs))
+    AND (IFNULL(busiuser, '') = '' OR EXISTS (SELECT 1 FROM xt_yymc_print h WHERE h.dh = LEFT(barcode, 6) AND h.ywy = busiuser))
     AND (IFNULL(txm, '') = '' OR barcode = txm)
     AND (IFNULL(brxm, '') = '' OR name LIKE CONCAT('%', brxm, '%'))
     AND (IFNULL(ks, '') = '' OR dept = ks)
@@ -142,7 +145,7 @@ DELIMITER ;
 DROP PROCEDURE IF EXISTS rpt_LisSamples;
 DELIMITER //
 CREATE PROCEDURE rpt_LisSamples(IN BeginCyrq VARCHAR(30), IN EndCyrq VARCHAR(30), IN Begincdrq VARCHAR(30), IN Endcdrq VARCHAR(30),
-    IN Hospitaldhs VARCHAR(4000), IN Txm VARCHAR(30), IN brxm VARCHAR(50), IN bqh VARCHAR(50), IN Ks VARCHAR(50), IN brch VARCHAR(20),
+    IN Hospitaldhs VARCHAR(4000), IN BusiUser VARCHAR(20), IN Txm VARCHAR(30), IN brxm VARCHAR(50), IN bqh VARCHAR(50), IN Ks VARCHAR(50), IN brch VARCHAR(20),
     IN Lczd VARCHAR(200), IN Ybzt VARCHAR(5), IN Memo VARCHAR(200), IN Logid VARCHAR(50), IN sjys VARCHAR(50), IN hpv TINYINT)
 BEGIN
     DROP TEMPORARY TABLE IF EXISTS tmp_List;
@@ -155,7 +158,7 @@ BEGIN
     FROM lis_ybxx y
     LEFT JOIN xt_yymc_print h ON h.dh = LEFT(y.ybid, 6)
     WHERE fn_InRange(y.cyrq, BeginCyrq, EndCyrq) AND fn_InRange(y.cdrq, Begincdrq, Endcdrq)
-      AND fn_ListMatch(Logid, Hospitaldhs, Txm, y.ybid, brxm, y.brxm, Ks, y.khks, brch, y.brch, Lczd, y.lczd)
+      AND fn_ListMatch(Logid, Hospitaldhs, BusiUser, Txm, y.ybid, brxm, y.brxm, Ks, y.khks, brch, y.brch, Lczd, y.lczd)
       AND fn_StatusMatch(y.ybzt, Ybzt)
       AND (IFNULL(bqh, '') = '' OR y.brbq = bqh) AND (IFNULL(sjys, '') = '' OR y.sjys = sjys)
       AND (IFNULL(Memo, '') = '' OR y.beizhu LIKE CONCAT('%', Memo, '%'))
@@ -180,8 +183,8 @@ BEGIN
 END //
 DELIMITER ;
 
--- ReportDA.ClinicalList (ReportWebBiz.ClinicalList): the clinical samples (BusiUser, ybxz and type are
--- not kept by the LIS).
+-- ReportDA.ClinicalList (ReportWebBiz.ClinicalList): the clinical samples (ybxz and type are not kept
+-- by the LIS).
 DROP PROCEDURE IF EXISTS proc_YBQuery;
 DELIMITER //
 CREATE PROCEDURE proc_YBQuery(IN BeginCyrq VARCHAR(30), IN EndCyrq VARCHAR(30), IN Begincdrq VARCHAR(30), IN Endcdrq VARCHAR(30),
@@ -189,7 +192,7 @@ CREATE PROCEDURE proc_YBQuery(IN BeginCyrq VARCHAR(30), IN EndCyrq VARCHAR(30), 
     IN brch VARCHAR(20), IN ybxz VARCHAR(50), IN Lczd VARCHAR(200), IN Ybzt VARCHAR(5), IN Memo VARCHAR(200), IN Logid VARCHAR(50),
     IN sjys VARCHAR(50), IN type VARCHAR(5))
 BEGIN
-    CALL rpt_LisSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid, sjys, 0);
+    CALL rpt_LisSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, BusiUser, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid, sjys, 0);
     CALL rpt_ListEnd();
 END //
 DELIMITER ;
@@ -202,7 +205,7 @@ CREATE PROCEDURE proc_Hpv32Query(IN BeginCyrq VARCHAR(30), IN EndCyrq VARCHAR(30
     IN brch VARCHAR(20), IN ybxz VARCHAR(50), IN Lczd VARCHAR(200), IN Ybzt VARCHAR(5), IN Memo VARCHAR(200), IN Logid VARCHAR(50),
     IN sjys VARCHAR(50), IN type VARCHAR(5))
 BEGIN
-    CALL rpt_LisSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid, sjys, 1);
+    CALL rpt_LisSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, BusiUser, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid, sjys, 1);
     CALL rpt_ListEnd();
 END //
 DELIMITER ;
@@ -216,7 +219,7 @@ CREATE PROCEDURE proc_YBQuery_printAll(IN BeginCyrq VARCHAR(30), IN EndCyrq VARC
     IN brch VARCHAR(20), IN ybxz VARCHAR(50), IN Lczd VARCHAR(200), IN Ybzt VARCHAR(5), IN Memo VARCHAR(200), IN Logid VARCHAR(50),
     IN sjys VARCHAR(50), IN type VARCHAR(5))
 BEGIN
-    CALL rpt_LisSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid, sjys, 0);
+    CALL rpt_LisSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, BusiUser, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid, sjys, 0);
     SELECT y.*, t.hospitalname FROM tmp_List t JOIN lis_ybxx y ON y.yqdh = t.yqdh AND y.cdrq = t.cdrq AND y.ybbh = t.ybbh ORDER BY t.rn;
     SELECT a.yqdh, a.cdrq, a.ybbh, a.xmdh, a.xmbh, b.xmmc, b.ywmc, a.xmcdz, a.gdbj, a.ckz, a.dw
     FROM tmp_List t
@@ -235,7 +238,7 @@ CREATE PROCEDURE proc_YBQueryexecl_old(IN BeginCyrq VARCHAR(30), IN EndCyrq VARC
     IN brch VARCHAR(20), IN ybxz VARCHAR(50), IN Lczd VARCHAR(200), IN Ybzt VARCHAR(5), IN Memo VARCHAR(200), IN Logid VARCHAR(50),
     IN sjys VARCHAR(50))
 BEGIN
-    CALL rpt_LisSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid, sjys, 0);
+    CALL rpt_LisSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, BusiUser, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid, sjys, 0);
     CALL rpt_ListResults();
 END //
 DELIMITER ;
@@ -246,7 +249,7 @@ DELIMITER //
 CREATE PROCEDURE proc_DataQuery(IN BeginCyrq VARCHAR(30), IN EndCyrq VARCHAR(30), IN Begincdrq VARCHAR(30), IN Endcdrq VARCHAR(30),
     IN Hospitaldhs VARCHAR(4000), IN Txm VARCHAR(30), IN brxm VARCHAR(50), IN Sjys VARCHAR(50), IN Logid VARCHAR(50), IN Ybzt VARCHAR(5))
 BEGIN
-    CALL rpt_LisSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, Txm, brxm, NULL, NULL, NULL, NULL, Ybzt, NULL, Logid, Sjys, 1);
+    CALL rpt_LisSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, NULL, Txm, brxm, NULL, NULL, NULL, NULL, Ybzt, NULL, Logid, Sjys, 1);
     CALL rpt_ListResults();
 END //
 DELIMITER ;
@@ -257,7 +260,7 @@ DELIMITER //
 CREATE PROCEDURE proc_GJJC(IN BeginCyrq VARCHAR(30), IN EndCyrq VARCHAR(30), IN Hospitaldhs VARCHAR(4000), IN Txm VARCHAR(30),
     IN brxm VARCHAR(50), IN Ks VARCHAR(50), IN brch VARCHAR(20), IN Lczd VARCHAR(200), IN bglx VARCHAR(20), IN Logid VARCHAR(50))
 BEGIN
-    CALL rpt_LisSamples(BeginCyrq, EndCyrq, NULL, NULL, Hospitaldhs, Txm, brxm, NULL, Ks, brch, Lczd, NULL, NULL, Logid, NULL, 0);
+    CALL rpt_LisSamples(BeginCyrq, EndCyrq, NULL, NULL, Hospitaldhs, NULL, Txm, brxm, NULL, Ks, brch, Lczd, NULL, NULL, Logid, NULL, 0);
     SELECT t.* FROM tmp_List t
     WHERE EXISTS (SELECT 1 FROM braviliareportserver.T_ReportCenter r WHERE r.Yqdh = t.yqdh AND r.Cdrq = t.cdrq AND r.Ybbh = t.ybbh AND r.Bglx = bglx)
     ORDER BY t.rn;
@@ -307,7 +310,7 @@ SELECT y.*, h.mc AS hospitalname FROM lis_ybxx y LEFT JOIN xt_yymc_print h ON h.
 DROP PROCEDURE IF EXISTS rpt_XjSamples;
 DELIMITER //
 CREATE PROCEDURE rpt_XjSamples(IN BeginCyrq VARCHAR(30), IN EndCyrq VARCHAR(30), IN Begincdrq VARCHAR(30), IN Endcdrq VARCHAR(30),
-    IN Hospitaldhs VARCHAR(4000), IN Txm VARCHAR(30), IN brxm VARCHAR(50), IN bqh VARCHAR(50), IN Ks VARCHAR(50), IN brch VARCHAR(20),
+    IN Hospitaldhs VARCHAR(4000), IN BusiUser VARCHAR(20), IN Txm VARCHAR(30), IN brxm VARCHAR(50), IN bqh VARCHAR(50), IN Ks VARCHAR(50), IN brch VARCHAR(20),
     IN Lczd VARCHAR(200), IN Ybzt VARCHAR(5), IN Memo VARCHAR(200), IN Logid VARCHAR(50))
 BEGIN
     DROP TEMPORARY TABLE IF EXISTS tmp_List;
@@ -318,7 +321,7 @@ BEGIN
            EXISTS (SELECT 1 FROM braviliareportserver.T_ReportCenter r WHERE r.Ybid = x.byh AND r.Ybbh = x.ybbh AND r.PrintCount > 0) AS isprint
     FROM xj_ybxx x
     WHERE fn_InRange(x.cyrq, BeginCyrq, EndCyrq) AND fn_InRange(x.cdrq, Begincdrq, Endcdrq)
-      AND fn_ListMatch(Logid, Hospitaldhs, Txm, x.byh, brxm, x.brxm, Ks, x.khks, brch, x.brch, Lczd, x.lczd)
+      AND fn_ListMatch(Logid, Hospitaldhs, BusiUser, Txm, x.byh, brxm, x.brxm, Ks, x.khks, brch, x.brch, Lczd, x.lczd)
       AND fn_StatusMatch(x.ybzt, Ybzt)
       AND (IFNULL(bqh, '') = '' OR x.brbq = bqh) AND (IFNULL(Memo, '') = '' OR x.beizhu LIKE CONCAT('%', Memo, '%'));
 END //
@@ -331,7 +334,7 @@ CREATE PROCEDURE proc_xjblQuery(IN BeginCyrq VARCHAR(30), IN EndCyrq VARCHAR(30)
     IN Hospitaldhs VARCHAR(4000), IN Txm VARCHAR(30), IN BusiUser VARCHAR(50), IN brxm VARCHAR(50), IN bqh VARCHAR(50), IN Ks VARCHAR(50),
     IN brch VARCHAR(20), IN ybxz VARCHAR(50), IN Lczd VARCHAR(200), IN Ybzt VARCHAR(5), IN Memo VARCHAR(200), IN Logid VARCHAR(50))
 BEGIN
-    CALL rpt_XjSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid);
+    CALL rpt_XjSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, BusiUser, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid);
     CALL rpt_ListEnd();
 END //
 DELIMITER ;
@@ -355,7 +358,7 @@ CREATE PROCEDURE proc_xjblAllQuery(IN BeginCyrq VARCHAR(30), IN EndCyrq VARCHAR(
     IN Hospitaldhs VARCHAR(4000), IN Txm VARCHAR(30), IN BusiUser VARCHAR(50), IN brxm VARCHAR(50), IN bqh VARCHAR(50), IN Ks VARCHAR(50),
     IN brch VARCHAR(20), IN ybxz VARCHAR(50), IN Lczd VARCHAR(200), IN Ybzt VARCHAR(5), IN Memo VARCHAR(200), IN Logid VARCHAR(50))
 BEGIN
-    CALL rpt_XjSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid);
+    CALL rpt_XjSamples(BeginCyrq, EndCyrq, Begincdrq, Endcdrq, Hospitaldhs, BusiUser, Txm, brxm, bqh, Ks, brch, Lczd, Ybzt, Memo, Logid);
     CALL rpt_XjListData();
 END //
 DELIMITER ;
@@ -365,7 +368,7 @@ DROP PROCEDURE IF EXISTS proc_xjblQuery_print;
 DELIMITER //
 CREATE PROCEDURE proc_xjblQuery_print(IN Begincdrq VARCHAR(30), IN Endcdrq VARCHAR(30), IN Ybzt VARCHAR(5))
 BEGIN
-    CALL rpt_XjSamples(NULL, NULL, Begincdrq, Endcdrq, NULL, NULL, NULL, NULL, NULL, NULL, NULL, Ybzt, NULL, NULL);
+    CALL rpt_XjSamples(NULL, NULL, Begincdrq, Endcdrq, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, Ybzt, NULL, NULL);
     CALL rpt_ListEnd();
 END //
 DELIMITER ;

@@ -43,7 +43,7 @@ BEGIN
     FROM t_bljbxxb b
     LEFT JOIN xt_yymc_print h ON h.dh = LEFT(b.ybid, 6)
     WHERE b.bllx = kind AND fn_InRange(b.jstime, Beginjsrq, Endjsrq)
-      AND fn_ListMatch(Logid, Hospital, Txm, b.ybid, brxm, b.brxm, Ks, b.sjks, brch, b.brch, Lczd, b.lczd)
+      AND fn_ListMatch(Logid, Hospital, NULL, Txm, b.ybid, brxm, b.brxm, Ks, b.sjks, brch, b.brch, Lczd, b.lczd)
       AND (IFNULL(Blh, '') = '' OR b.blbh = Blh) AND (IFNULL(IsPic, '') = '' OR b.ispic = IsPic)
       AND (IFNULL(Cpcode, '') = '' OR b.cpcode = Cpcode) AND (IFNULL(id_report, '') = '' OR b.id_report = id_report);
     CALL rpt_ListEnd();
@@ -127,4 +127,4 @@ USE braviliareportserver;
 ALTER TABLE T_ReportCenter
     ADD COLUMN IF NOT EXISTS hospitalname VARCHAR(100),
     ADD COLUMN IF NOT EXISTS Bbzl VARCHAR(20),
-    ADD COLUMN IF NOT EXISTS Bzlbid VARCHAR(20);
+    ADD COLUMN IF NOT EXISTS Bzlbid VARCHAR(30);

@@ -98,16 +98,18 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void ListsShowTheLoginsCustomersOfTheAskedHospitalsStatusesAndDays()
         {
-            Func<string, string, string, string, string[]> ybids = (logid, hospitals, status, name) => Column(List("Default", "ClinicalList",
-                new ReportQueryHelper { Logid = logid, Hospitaldh = hospitals, Ybzt = status, Brxm = name, Begincdrq = "2013-01-13", Endcdrq = "2013-01-14" }), "listtable", "ybid");
+            Func<string, string, string, string, string, string[]> ybids = (logid, hospitals, status, name, owner) => Column(List("Default", "ClinicalList",
+                new ReportQueryHelper { Logid = logid, Hospitaldh = hospitals, Ybzt = status, Brxm = name, BusiUser = owner, Begincdrq = "2013-01-13", Endcdrq = "2013-01-14" }), "listtable", "ybid");
+            Lis("UPDATE xt_yymc_print SET ywy = 'T13Aw' WHERE dh = 'T13A02'");
 
-            Assert.Equal(new[] { "T13A010002", "T13A010001", "T13A020001" }, ybids("T13Aadm", "T13A01,T13A02", "f", ""));
-            Assert.Equal(new[] { "T13A010003", "T13A010002", "T13A010001", "T13A020001" }, ybids("T13Aadm", "T13A01,T13A02", "", ""));
-            Assert.Equal(new[] { "T13A010003" }, ybids("T13Aadm", "T13A01,T13A02", "j", ""));
-            Assert.Equal(new[] { "T13A020001" }, ybids("T13Aadm", "T13A02", "f", ""));
-            Assert.Equal(new[] { "T13A020001" }, ybids("T13Alog2", "", "f", ""));
-            Assert.Equal(new[] { "T13A010001", "T13A020001" }, ybids("T13Aadm", "T13A01,T13A02", "f", "张"));
-            Assert.Empty(ybids("T13Alog2", "T13A01", "f", ""));
+            Assert.Equal(new[] { "T13A010002", "T13A010001", "T13A020001" }, ybids("T13Aadm", "T13A01,T13A02", "f", "", ""));
+            Assert.Equal(new[] { "T13A010003", "T13A010002", "T13A010001", "T13A020001" }, ybids("T13Aadm", "T13A01,T13A02", "", "", ""));
+            Assert.Equal(new[] { "T13A010003" }, ybids("T13Aadm", "T13A01,T13A02", "j", "", ""));
+            Assert.Equal(new[] { "T13A020001" }, ybids("T13Aadm", "T13A02", "f", "", ""));
+            Assert.Equal(new[] { "T13A020001" }, ybids("T13Aadm", "T13A01,T13A02", "f", "", "T13Aw"));
+            Assert.Equal(new[] { "T13A020001" }, ybids("T13Alog2", "", "f", "", ""));
+            Assert.Equal(new[] { "T13A010001", "T13A020001" }, ybids("T13Aadm", "T13A01,T13A02", "f", "张", ""));
+            Assert.Empty(ybids("T13Alog2", "T13A01", "f", "", ""));
         }
 
         [Fact]
