@@ -150,14 +150,15 @@ namespace Bravilia.Report.Tests
                 query.BeginCyrq = query.EndCyrq = "2013-01-13";
                 return Column(List(null, call, query), "listtable", "brxm");
             };
-            Lis("UPDATE t_bljbxxb SET ispic = '0', cpcode = 'T13Ax', id_report = 'T13Ax' WHERE ybid LIKE 'T13A%'");
 
             Assert.Equal(new[] { "cgbl" }, names(new ReportQueryHelper { Blh = "cgbl" }, "GetPathologyReport"));
             Assert.Empty(names(new ReportQueryHelper { Blh = "xbbl" }, "GetPathologyReport"));
-            Assert.Empty(names(new ReportQueryHelper { IsPic = "1" }, "GetPathologyReport"));
-            Assert.Empty(names(new ReportQueryHelper { Cpcode = "T13Ac" }, "GerSpecialReport"));
-            Assert.Equal(new[] { "yfbl" }, names(new ReportQueryHelper { Cpcode = "T13Ax" }, "GerSpecialReport"));
-            Assert.Empty(names(new ReportQueryHelper { Id_report = "T13AR" }, "GetSpecialQuery"));
+            Assert.Equal(new[] { "cgbl" }, names(new ReportQueryHelper { IsPic = "1" }, "GetPathologyReport"));
+            Assert.Empty(names(new ReportQueryHelper { IsPic = "0" }, "GetPathologyReport"));
+            Assert.Equal(new[] { "yfbl" }, names(new ReportQueryHelper { Cpcode = "T13Ac" }, "GerSpecialReport"));
+            Assert.Empty(names(new ReportQueryHelper { Cpcode = "T13Ax" }, "GerSpecialReport"));
+            Assert.Equal(new[] { "ts" }, names(new ReportQueryHelper { Id_report = "T13AR" }, "GetSpecialQuery"));
+            Assert.Empty(names(new ReportQueryHelper { Id_report = "T13Ax" }, "GetSpecialQuery"));
         }
 
         private DataSet List(string strategy, string method, params object[] args)
