@@ -40,17 +40,6 @@ CREATE TABLE IF NOT EXISTS ProductRecieveInfoDetail (
     ContainerNo VARCHAR(50)
 );
 
--- Sample kinds; instruments with their approver.
-CREATE TABLE IF NOT EXISTS xt_bbzl (
-    dh VARCHAR(20) NOT NULL PRIMARY KEY,
-    mc VARCHAR(50)
-);
-CREATE TABLE IF NOT EXISTS xt_yqb (
-    yqdh VARCHAR(20) NOT NULL PRIMARY KEY,
-    yqmc VARCHAR(50),
-    pzr VARCHAR(20)
-);
-
 -- Customers whose reports are made from a report template of their own (ReportWay 2).
 CREATE TABLE IF NOT EXISTS ReportTemplateFormat (
     Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -58,17 +47,6 @@ CREATE TABLE IF NOT EXISTS ReportTemplateFormat (
     TemplateNO VARCHAR(20),
     ReportWay VARCHAR(2),
     StatusID VARCHAR(2)
-);
-
--- Microbiology samples (byh the barcode) and results.
-CREATE TABLE IF NOT EXISTS xj_ybxx (
-    ybbh VARCHAR(20) NOT NULL PRIMARY KEY,
-    byh VARCHAR(30)
-);
-CREATE TABLE IF NOT EXISTS xj_xmcdz (
-    ybbh VARCHAR(20) NOT NULL,
-    xmdh VARCHAR(20) NOT NULL,
-    PRIMARY KEY (ybbh, xmdh)
 );
 
 -- Menus: a login's menu items of one type.
