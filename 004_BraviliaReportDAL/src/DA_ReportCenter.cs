@@ -3806,7 +3806,7 @@ on a.ybid=b.barcode where a.Sjrq>=@dataTime and b.PatientPhone=@PatientPhone ";
                 DataTable dt = null;
                 //主要是从远端拿到数据
                 string connString = "Data Source=192.168.31.252;Persist Security info=True;Initial Catalog=braviliaCRM;User ID=web_report_user;Password=<password>";
-                using (SqlConnection conn = new SqlConnection(connString))
+                Database conn = Database.CreateDatabase(connString);
                 {
                     string sql = string.Empty;
                     // The Remark filter applies only when text is given. Rows come back newest
@@ -3819,11 +3819,11 @@ on a.ybid=b.barcode where a.Sjrq>=@dataTime and b.PatientPhone=@PatientPhone ";
                     {
                         sql = @"select * from [braviliaCRM].[dbo].[T_SignificantPositiveJudgeVelraRex] where Source=@Source  order by  JudgeId desc ";
                     }
-                    SqlDataAdapter da = new SqlDataAdapter(sql, conn);
-                    da.SelectCommand.Parameters.AddWithValue("@Source", SourceString ?? "");
-                    da.SelectCommand.Parameters.AddWithValue("@Remark", RemarkString ?? "");
+                    DbCommand da = conn.GetSqlStringCommand(sql);
+                    conn.AddParameter(da, "@Source", SourceString ?? "");
+                    conn.AddParameter(da, "@Remark", RemarkString ?? "");
                     DataSet ds = new DataSet();
-                    da.Fill(ds);
+                    conn.LoadDataSet(da, ds);
                     dt = ds.Tables[0];
                 }
                 return dt;

@@ -9,8 +9,9 @@ namespace SqlServerStandIn
     /// <summary>
     /// Handles: [names], db..t / db.dbo.t / dbo.t, WITH (NOLOCK), TOP n (as LIMIT, union branches
     /// parenthesised), "alias = expr" in select lists, "col, *" (star qualified), DELETE without
-    /// FROM, GETDATE, ISNULL, CHARINDEX, CONVERT(varchar(n), x[, 20|23|111]), + on strings, and
-    /// -- comments. Anything else passes through unchanged.
+    /// FROM, GETDATE, ISNULL, CHARINDEX, CONVERT(varchar(n), x[, 20|23|111]), + on strings,
+    /// -- comments, statements run on without ';', the table function StringConvertToTable and
+    /// TOP in an IN subquery. Anything else passes through unchanged.
     /// </summary>
     internal static class TSqlRewriter
     {
@@ -48,6 +49,7 @@ namespace SqlServerStandIn
                 nodes.Add(new Node { Kind = Kind.Symbol, Text = ")" });
                 nodes.AddRange(Parse(sql, ref position));
             }
+            SeparateStatements(nodes);
             Transform(nodes);
             StringBuilder text = new StringBuilder();
             Render(nodes, text);
@@ -210,11 +212,63 @@ namespace SqlServerStandIn
             RemoveNolock(nodes);
             RewriteConcat(nodes);
             RewriteFunctions(nodes);
+            RewriteStringConvertToTable(nodes);
             for (int i = 0; i < nodes.Count; i++)
             {
                 if (nodes[i].Is("select")) RewriteSelect(nodes, i);
                 else if (nodes[i].Is("delete") && !NextSolid(nodes, i).Is("from"))
                     nodes.Insert(i + 1, new Node { Kind = Kind.Word, Text = " FROM" });
+            }
+            WrapLimitedInSubqueries(nodes);
+        }
+
+        /// <summary>
+        /// T-SQL runs statements written one after another; MariaDB needs a ';' before each
+        /// INSERT, UPDATE or DELETE that follows another statement.
+        /// </summary>
+        private static void SeparateStatements(List<Node> nodes)
+        {
+            for (int i = 0; i < nodes.Count; i++)
+            {
+                int previous = PreviousSolidIndex(nodes, i);
+                if ((nodes[i].Is("insert") || nodes[i].Is("update") || nodes[i].Is("delete")) && previous >= 0 && !nodes[previous].IsSymbol(";"))
+                    nodes.Insert(i++, new Node { Kind = Kind.Symbol, Text = ";" });
+            }
+        }
+
+        /// <summary>
+        /// The table function StringConvertToTable(list, separator, ...) gives a row (fcode) per part
+        /// of the list: JSON_TABLE over the list turned into a JSON array.
+        /// </summary>
+        private static void RewriteStringConvertToTable(List<Node> nodes)
+        {
+            for (int i = 0; i < nodes.Count; i++)
+            {
+                int arguments = NextSolidIndex(nodes, i);
+                string name = nodes[i].Kind == Kind.Name ? nodes[i].Parts.Last().Trim('`') : nodes[i].Text;
+                if (arguments < 0 || nodes[arguments].Kind != Kind.Group || !"StringConvertToTable".Equals(name, StringComparison.OrdinalIgnoreCase)) continue;
+                List<Node> items = nodes[arguments].Items;
+                int[] commas = Enumerable.Range(0, items.Count).Where(n => items[n].IsSymbol(",")).ToArray();
+                List<Node> json = new List<Node> { new Node { Kind = Kind.Word, Text = "CONCAT('[\"', REPLACE(" } };
+                json.AddRange(items.GetRange(0, commas[1]));
+                json.Add(new Node { Kind = Kind.Word, Text = ", '\",\"'), '\"]'), '$[*]' COLUMNS (fcode VARCHAR(200) PATH '$')" });
+                nodes[i] = new Node { Kind = Kind.Word, Text = "JSON_TABLE" };
+                nodes[arguments].Items = json;
+            }
+        }
+
+        /// <summary>
+        /// MariaDB takes no LIMIT in an IN (SELECT ...) subquery; it takes it one level down:
+        /// IN (SELECT * FROM (SELECT ... LIMIT n) AS t).
+        /// </summary>
+        private static void WrapLimitedInSubqueries(List<Node> nodes)
+        {
+            for (int i = 0; i < nodes.Count; i++)
+            {
+                int previous = PreviousSolidIndex(nodes, i);
+                if (nodes[i].Kind != Kind.Group || previous < 0 || !nodes[previous].Is("in") || !NextSolid(nodes[i].Items, -1).Is("select")
+                    || !nodes[i].Items.Any(n => n.Kind == Kind.Word && n.Text.Trim().StartsWith("LIMIT "))) continue;
+                nodes[i].Items = new List<Node> { new Node { Kind = Kind.Word, Text = "SELECT * FROM " }, new Node { Kind = Kind.Group, Items = nodes[i].Items }, new Node { Kind = Kind.Word, Text = " AS t" } };
             }
         }
 
