@@ -34,7 +34,7 @@ namespace Bravilia.Report.Tests
         }
 
         [Fact]
-        public void UploadIsReadBackItsRepeatFoundAndItIsDeleted()
+        public void UploadIsReadBackAndItsRepeatFound()
         {
             Assert.Equal(0, center.GetExcelUploadRepeat("A14U01"));
 
@@ -48,9 +48,6 @@ namespace Bravilia.Report.Tests
             string item = Lis("SELECT MIN(Id) FROM lis.FileRecieveItem WHERE Barcode = @p0", "A14U01");
             Assert.Equal("2", Lis("SELECT COUNT(*) FROM lis.FileRecieveItem WHERE Barcode = @p0", "A14U01"));
             Assert.Equal("新型冠状病毒IgM抗体-定量", center.RecieveItemList(int.Parse(item)).Rows[0]["RequestItemName"]);
-
-            Assert.Equal(1, center.DeleteFileRecieveInfo("A14U01"));
-            Assert.Equal("0", Lis("SELECT COUNT(*) FROM lis.FileRecieveItem WHERE Barcode = @p0", "A14U01"));
         }
 
         [Fact]
@@ -82,13 +79,14 @@ namespace Bravilia.Report.Tests
         }
 
         [Fact]
-        public void OnlyAnUnsortedUnnumberedSampleIsDeletedWithItsSampleInfo()
+        public void OnlyAnUnsortedUnnumberedSampleIsDeletedWithItsItemsAndSampleInfo()
         {
-            Lis("INSERT INTO lis.FileRecieveInfo (Barcode) VALUES ('A14S1'), ('A14S2'), ('A14S3')");
+            Lis("INSERT INTO lis.FileRecieveInfo (Barcode) VALUES ('A14S1'), ('A14S2'), ('A14S3'); INSERT INTO lis.FileRecieveItem (Barcode) VALUES ('A14S3')");
             Lis("INSERT INTO lissampledb.SampleInfo (Barcode, Source, SortingStatus, ybbhfromlis) VALUES ('A14S1', 1, 1, NULL), ('A14S2', 1, 0, 5), ('A14S3', 1, 0, NULL)");
 
             Assert.Equal(new[] { -1, -1, 1, -1 }, new[] { "A14S1", "A14S2", "A14S3", "A14S3" }.Select(center.DeleteFileRecieveInfo).ToArray());
             Assert.Equal("A14S1,A14S2", Lis("SELECT GROUP_CONCAT(Barcode ORDER BY Barcode) FROM lissampledb.SampleInfo WHERE Barcode LIKE 'A14%'"));
+            Assert.Equal("0", Lis("SELECT COUNT(*) FROM lis.FileRecieveItem WHERE Barcode = 'A14S3'"));
         }
 
         [Fact]
