@@ -260,14 +260,3 @@ BEGIN
     WHERE h.Code = Code;
 END //
 DELIMITER ;
-
--- CRM database (DA_ReportCenter's Accountdb): customers with their organization and frozen state
--- (UserBiz.GetBraviliaFrozenKhCacheData).
-USE braviliacrm;
-
-CREATE TABLE IF NOT EXISTS Hospital (
-    Code VARCHAR(20) NOT NULL PRIMARY KEY,
-    Organization VARCHAR(50),
-    FrozenState INT,
-    FrozenTime DATETIME
-);
