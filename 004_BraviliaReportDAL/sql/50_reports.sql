@@ -165,14 +165,15 @@ DELIMITER ;
 -- Report-centre database (appSettings centerConnection).
 USE braviliareportserver;
 
--- The finished reports (status s or p) of the ids ("12,15"), in the order of the ids.
+-- The finished and delayed reports (status s, p or y) of the ids ("12,15"), in the order of the ids.
 DROP PROCEDURE IF EXISTS proc_GetReportInfoByIds;
 DELIMITER //
 CREATE PROCEDURE proc_GetReportInfoByIds(IN ids VARCHAR(4000))
 BEGIN
-    SELECT r.Id, r.Ybid, r.Khdh, r.Brxm, r.Yqdh, r.Cdrq, r.Ybbh, r.PageType, r.Bglx, r.ReportType, r.PDFFileType, r.Source
+    SELECT r.Id, r.Ybid, r.Khdh, r.Brxm, r.Yqdh, r.Cdrq, r.Ybbh, r.PageType, r.Bglx, r.ReportType, r.PDFFileType, r.Source,
+        r.Ybzt, r.Sampleid, r.ReportmodelType, r.Bgrq, r.Bh, r.ReportSummary
     FROM T_ReportCenter r
-    WHERE FIND_IN_SET(r.Id, ids) AND r.Ybzt IN ('s', 'p')
+    WHERE FIND_IN_SET(r.Id, ids) AND r.Ybzt IN ('s', 'p', 'y')
     ORDER BY FIND_IN_SET(r.Id, ids);
 END //
 DELIMITER ;
@@ -183,7 +184,8 @@ DROP PROCEDURE IF EXISTS proc_GetReportInfoByIdsGetAll;
 DELIMITER //
 CREATE PROCEDURE proc_GetReportInfoByIdsGetAll(IN ids VARCHAR(4000), IN mergePrint INT)
 BEGIN
-    SELECT r.Id, r.Ybid, r.Khdh, r.Brxm, r.Yqdh, r.Cdrq, r.Ybbh, r.PageType, r.Bglx, r.ReportType, r.PDFFileType, r.Source
+    SELECT r.Id, r.Ybid, r.Khdh, r.Brxm, r.Yqdh, r.Cdrq, r.Ybbh, r.PageType, r.Bglx, r.ReportType, r.PDFFileType, r.Source,
+        r.Ybzt, r.Sampleid, r.ReportmodelType, r.Bgrq, r.Bh, r.ReportSummary
     FROM T_ReportCenter r
     WHERE FIND_IN_SET(r.Id, ids)
       AND (IFNULL(mergePrint, 0) <> 1 OR (r.ReportType = '常规报告' AND IFNULL(r.PDFFileType, '') <> '1'))

@@ -94,11 +94,11 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void ReportTypeWithoutAGeneratorGivesAMessage()
         {
-            Center("UPDATE T_ReportCenter SET ReportType = 'TS' WHERE Ybid = 'R80001000002'");
+            Center("UPDATE T_ReportCenter SET ReportType = '其他' WHERE Ybid = 'R80001000002'");
 
             byte[] reply = client.GetPdfByIds(Id("R8yq", "2"), "1");
 
-            Assert.Equal("TS暂不支持在线查看", Encoding.Default.GetString(reply));
+            Assert.Equal("其他暂不支持在线查看", Encoding.Default.GetString(reply));
         }
 
         [Fact]

@@ -242,7 +242,7 @@ namespace Bravilia.Report.Biz.Report
             {
        // The original '$'-joined strings are passed on unchanged, not just the first sample, so
        // the fallback report covers every requested sample.
-       pdfFileName = _ClinicalReport.GetClinicalReport(yqdhs, cdrqs, ybbhs, pagetype, bglx, HttpContext.Current);
+       pdfFileName = _ClinicalReport.GetClinicalReport(yqdhs, cdrqs, ybbhs, pagetype, bglx, context);
                 return pdfFileName;
             }
         }
