@@ -38,10 +38,8 @@ namespace Bravilia.Report.Client
             {
                 case "报告单类型":
                     dt.Rows.Add("全部", "全部");
-                    dt.Rows.Add("常规报告", "常规报告");
-                    dt.Rows.Add("分子病理", "分子病理");
-                    dt.Rows.Add("生殖遗传", "生殖遗传");
-                    dt.Rows.Add("TS", "TS");
+                    foreach (string type in new[] { "常规报告", "病理", "TCT", "TS", "微生物", "分子病理", "流式", "P区", "骨髓", "细胞遗传", "生殖遗传" })
+                        dt.Rows.Add(type, type);
                     break;
                 case "纸张类型":
                     dt.Rows.Add("全部", "");

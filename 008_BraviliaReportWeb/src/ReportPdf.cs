@@ -130,7 +130,7 @@ namespace Bravilia.Report.Web
             }
             else
                 path = PDFWS.GetTitleReportByWebService(ybid, context, PDFWebServiceFactory.ServiceUrl(r["Source"].ToString(), type), title);
-            message = path == null ? "没有找到" + type + "报告的PDF文件" : null;
+            message = path == null ? "没有找到" + type + "的PDF报告" : null;
             return path;
         }
 
