@@ -14,7 +14,7 @@ namespace Bravilia.Report.Tests
     public sealed class ServedPdfService : ServedApplication
     {
         public ServedPdfService()
-            : base(Path.Combine("stubs", "PdfService"), "http://127.0.0.1:8090/", "PdfService.asmx")
+            : base(Path.Combine("stubs", "PdfService"), "http://127.0.0.1:8090/")
         {
         }
     }
@@ -81,10 +81,14 @@ namespace Bravilia.Report.Tests
         public void CovidRnaReportHasItsOwnSheetWithThePatientAndTheResult()
         {
             string text = ReportPdfTests.Text(client.GetPdfByIds(Id("Q70001000001"), "1"));
+            // No COVID layout for the customer's letterhead at this source: the routine report's.
+            string customer = ReportPdfTests.Text(client.GetPdfByIds(Id("Q70001000001"), "2"));
 
             Assert.Contains("新型冠状病毒核酸检测报告单", text);
             Assert.Contains("赵小青", text);
             Assert.Contains("阴性(-)", text);
+            Assert.Contains("示例第七医院", customer);
+            Assert.Contains("赵小青", customer);
         }
 
         [Fact]

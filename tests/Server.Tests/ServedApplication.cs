@@ -16,15 +16,15 @@ namespace Bravilia.Report.Tests
         public string Url { get; }
 
         public ServedApplication()
-            : this("008_BraviliaReportWeb", null, "ClientWebService.asmx")
+            : this("008_BraviliaReportWeb", null)
         {
         }
 
         /// <summary>
         /// The application folder (from the repository root) served at the URL (a free port when
-        /// null), once its page answers.
+        /// null), once it answers.
         /// </summary>
-        protected ServedApplication(string folder, string url, string page)
+        protected ServedApplication(string folder, string url)
         {
             string root = Path.GetDirectoryName(typeof(ServedApplication).Assembly.Location);
             while (!File.Exists(Path.Combine(root, "Bravilia.Report.sln")))
@@ -32,34 +32,43 @@ namespace Bravilia.Report.Tests
             Url = url ?? "http://127.0.0.1:" + FreePort() + "/";
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(root, "stubs", "WebHost", "bin", "Debug", "WebHost.exe") + "\" \""
                 + Path.Combine(root, folder) + "\" " + Url) { UseShellExecute = false };
-            host = Process.Start(start);
             ServicePointManager.Expect100Continue = false;
-            for (int i = 0; ; i++)
+            // A file only this folder holds tells its server from another test run's on a fixed
+            // address, which is started again until that run has let the address go.
+            string marker = Path.Combine(root, folder, Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(marker, "");
+            try
             {
-                try
+                for (int i = 0; ; i++)
                 {
-                    // A fixed address may be held by another test run for a while: start again.
-                    if (host.HasExited)
+                    if (host == null || host.HasExited)
                         host = Process.Start(start);
-                    new WebClient().DownloadString(Url + page + "?wsdl");
-                    if (!host.HasExited)
+                    try
+                    {
+                        new WebClient().DownloadString(Url + Path.GetFileName(marker));
                         return;
+                    }
+                    catch (WebException) when (i < 240)
+                    {
+                        System.Threading.Thread.Sleep(500);
+                    }
+                    catch (WebException)
+                    {
+                        Dispose();
+                        throw;
+                    }
                 }
-                catch (WebException) when (i < 120)
-                {
-                }
-                catch (WebException)
-                {
-                    Dispose();
-                    throw;
-                }
-                System.Threading.Thread.Sleep(500);
+            }
+            finally
+            {
+                File.Delete(marker);
             }
         }
 
         public void Dispose()
         {
-            host.Kill();
+            if (!host.HasExited)
+                host.Kill();
             host.WaitForExit();
         }
 
