@@ -103,8 +103,8 @@ namespace Bravilia.Report.Web
                     return config ? new Config.TSReport().GetTsReport(sampleid, context) : new TSReport().GetTsReport(sampleid, context, ybid);
                 case "微生物":
                     if (Listed("CroWswReport", source))
-                        return new CroWswReport().GetXjReport(r["Yqdh"].ToString(), cdrqs, ybbhs, ybid, context);
-                    return Listed("XjReport", source) ? new WswReport().GetXjReport(r["Yqdh"].ToString(), cdrqs, ybbhs, ybid, source, title, context)
+                        return new CroWswReport().GetXjReport(yqdhs, cdrqs, ybbhs, ybid, context);
+                    return Listed("XjReport", source) ? new WswReport().GetXjReport(yqdhs, cdrqs, ybbhs, ybid, source, title, context)
                         : new WswReport().GetMicroReport(ybbhs, pagetype, context);
             }
             message = type + "暂不支持在线查看";

@@ -16,7 +16,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Web;
-using System.Web.Hosting;
 using System.Xml;
 
 namespace Bravilia.Report.Biz.Report
@@ -2006,8 +2005,7 @@ namespace Bravilia.Report.Biz.Report
         /// <returns>PDF文件路径</returns>
         public string GetClinicalReport(string yqdhs, string cdrqs, string ybbhs, string pagetype, string bglx, HttpContext context, string title, string merage = "1")
         {
-            HttpContext request = new HttpContext(new SimpleWorkerRequest(context.Request.AppRelativeCurrentExecutionFilePath.Substring(2), "title=" + title + "&merage=" + merage, TextWriter.Null)) { User = context.User };
-            return GetClinicalReport(yqdhs, cdrqs, ybbhs, pagetype, bglx, request, "");
+            return GetClinicalReport(yqdhs, cdrqs, ybbhs, pagetype, bglx, context, "");
         }
 
         private void IsXJS(ref DataSet ds)
