@@ -17,19 +17,24 @@ namespace Bravilia.Report.Tests
         {
             this.app = app;
             Dispose();
-            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, Password2) VALUES ('T12a01', @p0, 't12a.kh', 'p1'), ('T12a02', 'B', 't12a.k2', 'p1');"
-                + "INSERT INTO xt_user (logid, username, Password2, status) VALUES ('t12a.zx', 'Z', 'z1', 0);"
-                + "INSERT INTO FileRecieveInfoDetail (Barcode, ChildBarcode) VALUES ('T12a', 'T12a01000001')", "一院");
-            Center("INSERT INTO T_ReportUsers (UserAccount, AccountType, UserType, Enabled) VALUES ('t12a.kh', 1, 2, 1), ('t12a.off', 1, 2, 0), ('t12a.a2', 2, 2, 1);"
-                + "INSERT INTO T_ReportCustomerUser (T_ReportUsers_UserId, CustomerCode) SELECT UserId, 'T12a01' FROM T_ReportUsers WHERE UserAccount = 't12a.kh';"
-                + "INSERT INTO braviliacrm.Hospital (Code, Organization, FrozenState) VALUES ('T12aA', 'T12aO1', 1), ('T12aB', 'T12aO2', 1), ('T12aD', 'T12aO1', 0)");
+            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, Password2) VALUES (@p1, @p0, @p2, @p3), (@p4, @p5, @p6, @p7);"
+                + "INSERT INTO xt_user (logid, username, Password2, status) VALUES (@p8, @p9, @p10, 0);"
+                + "INSERT INTO FileRecieveInfoDetail (Barcode, ChildBarcode) VALUES (@p11, @p12)",
+                    "一院", "T12a01", "t12a.kh", "p1", "T12a02", "B", "t12a.k2", "p1", "t12a.zx", "Z", "z1", "T12a",
+                    "T12a01000001");
+            Center("INSERT INTO T_ReportUsers (UserAccount, AccountType, UserType, Enabled) VALUES (@p0, 1, 2, 1), (@p1, 1, 2, 0), (@p2, 2, 2, 1);"
+                + "INSERT INTO T_ReportCustomerUser (T_ReportUsers_UserId, CustomerCode) SELECT UserId, @p3 FROM T_ReportUsers WHERE UserAccount = @p4;"
+                + "INSERT INTO braviliacrm.Hospital (Code, Organization, FrozenState) VALUES (@p5, @p6, 1), (@p7, @p8, 1), (@p9, @p10, 0)",
+                    "t12a.kh", "t12a.off", "t12a.a2", "T12a01", "t12a.kh", "T12aA", "T12aO1", "T12aB", "T12aO2",
+                    "T12aD", "T12aO1");
         }
 
         public void Dispose()
         {
-            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE 'T12a%'; DELETE FROM xt_user WHERE logid LIKE 't12a.%'; DELETE FROM FileRecieveInfoDetail WHERE Barcode = 'T12a'");
-            Center("DELETE FROM T_ReportCustomerUser WHERE CustomerCode LIKE 'T12a%'; DELETE FROM T_ReportUsers WHERE UserAccount LIKE 't12a.%';"
-                + "DELETE FROM braviliacrm.Hospital WHERE Code LIKE 'T12a%'");
+            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE @p0; DELETE FROM xt_user WHERE logid LIKE @p1; DELETE FROM FileRecieveInfoDetail WHERE Barcode = @p2",
+                "T12a%", "t12a.%", "T12a");
+            Center("DELETE FROM T_ReportCustomerUser WHERE CustomerCode LIKE @p0; DELETE FROM T_ReportUsers WHERE UserAccount LIKE @p1;"
+                + "DELETE FROM braviliacrm.Hospital WHERE Code LIKE @p2", "T12a%", "t12a.%", "T12a%");
         }
 
         [Fact]
@@ -95,7 +100,7 @@ namespace Bravilia.Report.Tests
         public void FrozenCustomerListIsCachedPerOrganization()
         {
             Assert.Equal("|T12aA|", app.Requests.GetBraviliaFrozenKhCacheData(1, "T12aO1"));
-            Center("INSERT INTO braviliacrm.Hospital (Code, Organization, FrozenState) VALUES ('T12aC', 'T12aO1', 1)");
+            Center("INSERT INTO braviliacrm.Hospital (Code, Organization, FrozenState) VALUES (@p0, @p1, 1)", "T12aC", "T12aO1");
 
             Assert.Equal("|T12aA|", app.Requests.GetBraviliaFrozenKhCacheData(1, "T12aO1"));
             Assert.Equal("|T12aB|", app.Requests.GetBraviliaFrozenKhCacheData(1, "T12aO2"));

@@ -24,25 +24,35 @@ namespace Bravilia.Report.Tests
             this.app = app;
             Dispose();
             Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, ywmc, printfs, ywy, discount) VALUES "
-                + "('Q7A101', '甲医院', 'Q7A101', 'Hospital A', 'A5', 'Q7Y1', 0.8), ('Q7B101', '乙医院', 'Q7B101', 'Hospital B', 'A4', 'Q7Y1', 1);"
-                + "INSERT INTO xt_department VALUES (97001, '华东', 0, 'Q7'), (97002, '苏南', 97001, 'Q7A'), (97003, '苏北', 97001, 'Q7B'), "
-                + "(97004, '南京', 97002, 'Q7A1'), (97005, '徐州', 97003, 'Q7B1');"
-                + "INSERT INTO a_datapur VALUES ('q7user', 'Q7'); INSERT INTO xt_user (logid, username, status) VALUES ('q7staff', 'Q7', 0);"
-                + "INSERT INTO xt_xmb (yqdh, xmdh, xmmc, price) VALUES ('Q7YQ', 'X1', '乙肝表面抗原', 10), ('Q7YQ', 'X2', '乙肝e抗原', 30);"
+                + "(@p0, @p1, @p2, @p3, @p4, @p5, 0.8), (@p6, @p7, @p8, @p9, @p10, @p11, 1);"
+                + "INSERT INTO xt_department VALUES (97001, @p12, 0, @p13), (97002, @p14, 97001, @p15), (97003, @p16, 97001, @p17), "
+                + "(97004, @p18, 97002, @p19), (97005, @p20, 97003, @p21);"
+                + "INSERT INTO a_datapur VALUES (@p22, @p23); INSERT INTO xt_user (logid, username, status) VALUES (@p24, @p25, 0);"
+                + "INSERT INTO xt_xmb (yqdh, xmdh, xmmc, price) VALUES (@p26, @p27, @p28, 10), (@p29, @p30, @p31, 30);"
                 + "INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, brxm, bblx, lczd, ybzt, cyrq, bgrq) VALUES "
-                + "('Q7YQ', '2001-07-02 09:00', 'Q7001', 'Q7A1010001', '张三', '血清', '乙肝', 'p', '2001-07-01', '2001-07-03'), "
-                + "('Q7YQ', '2001-07-05 09:00', 'Q7002', 'Q7B1010002', '李四', '血清', '体检', 'p', '2001-07-04', '2001-07-06'), "
-                + "('Q7YQ', '2001-07-08 09:00', 'Q7003', 'Q7A1010003', '张三', '血清', '乙肝复查', 'f', '2001-07-07', '2001-07-09');"
-                + "INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz) VALUES ('Q7YQ', '2001-07-02 09:00', 'Q7001', 'X1', 1, '阳性'), "
-                + "('Q7YQ', '2001-07-02 09:00', 'Q7001', 'X2', 2, '阴性'), ('Q7YQ', '2001-07-05 09:00', 'Q7002', 'X1', 1, '阴性'), "
-                + "('Q7YQ', '2001-07-08 09:00', 'Q7003', 'X1', 1, '阳性')");
+                + "(@p32, @p33, @p34, @p35, @p36, @p37, @p38, @p39, @p40, @p41), "
+                + "(@p42, @p43, @p44, @p45, @p46, @p47, @p48, @p49, @p50, @p51), "
+                + "(@p52, @p53, @p54, @p55, @p56, @p57, @p58, @p59, @p60, @p61);"
+                + "INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz) VALUES (@p62, @p63, @p64, @p65, 1, @p66), "
+                + "(@p67, @p68, @p69, @p70, 2, @p71), (@p72, @p73, @p74, @p75, 1, @p76), "
+                + "(@p77, @p78, @p79, @p80, 1, @p81)",
+                    "Q7A101", "甲医院", "Q7A101", "Hospital A", "A5", "Q7Y1", "Q7B101", "乙医院", "Q7B101", "Hospital B",
+                    "A4", "Q7Y1", "华东", "Q7", "苏南", "Q7A", "苏北", "Q7B", "南京", "Q7A1", "徐州", "Q7B1", "q7user", "Q7",
+                    "q7staff", "Q7", "Q7YQ", "X1", "乙肝表面抗原", "Q7YQ", "X2", "乙肝e抗原", "Q7YQ", "2001-07-02 09:00",
+                    "Q7001", "Q7A1010001", "张三", "血清", "乙肝", "p", "2001-07-01", "2001-07-03", "Q7YQ",
+                    "2001-07-05 09:00", "Q7002", "Q7B1010002", "李四", "血清", "体检", "p", "2001-07-04", "2001-07-06",
+                    "Q7YQ", "2001-07-08 09:00", "Q7003", "Q7A1010003", "张三", "血清", "乙肝复查", "f", "2001-07-07",
+                    "2001-07-09", "Q7YQ", "2001-07-02 09:00", "Q7001", "X1", "阳性", "Q7YQ", "2001-07-02 09:00", "Q7001",
+                    "X2", "阴性", "Q7YQ", "2001-07-05 09:00", "Q7002", "X1", "阴性", "Q7YQ", "2001-07-08 09:00", "Q7003",
+                    "X1", "阳性");
         }
 
         public void Dispose()
         {
-            Lis("DELETE FROM lis_xmcdz WHERE yqdh = 'Q7YQ'; DELETE FROM lis_ybxx WHERE yqdh = 'Q7YQ'; DELETE FROM xt_xmb WHERE yqdh = 'Q7YQ';"
-                + "DELETE FROM xt_yymc_print WHERE dh IN ('Q7A101', 'Q7B101'); DELETE FROM xt_department WHERE id BETWEEN 97001 AND 97005;"
-                + "DELETE FROM a_datapur WHERE LoginId = 'q7user'; DELETE FROM xt_user WHERE logid = 'q7staff'; DELETE FROM Table_Export_Field WHERE Logid = 'Q7A101'");
+            Lis("DELETE FROM lis_xmcdz WHERE yqdh = @p0; DELETE FROM lis_ybxx WHERE yqdh = @p1; DELETE FROM xt_xmb WHERE yqdh = @p2;"
+                + "DELETE FROM xt_yymc_print WHERE dh IN (@p3, @p4); DELETE FROM xt_department WHERE id BETWEEN 97001 AND 97005;"
+                + "DELETE FROM a_datapur WHERE LoginId = @p5; DELETE FROM xt_user WHERE logid = @p6; DELETE FROM Table_Export_Field WHERE Logid = @p7",
+                    "Q7YQ", "Q7YQ", "Q7YQ", "Q7A101", "Q7B101", "q7user", "q7staff", "Q7A101");
         }
 
         private static ReportQueryHelper July(string hospitals = "")

@@ -24,36 +24,51 @@ namespace Bravilia.Report.Tests
         {
             this.app = app;
             Dispose();
-            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName) VALUES ('T13A01', 'T13A一院', 'T13Alog1'), ('T13A02', 'T13A二院', 'T13Alog2');"
-                + "INSERT INTO xt_user (logid, status) VALUES ('T13Aadm', 0);"
-                + "INSERT INTO xt_bbzl (dh, mc) VALUES ('T13Ab', '血清'); INSERT INTO xt_yqb (yqdh, pzr) VALUES ('T13AYQ', 'T13Ap');"
+            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName) VALUES (@p0, @p1, @p2), (@p3, @p4, @p5);"
+                + "INSERT INTO xt_user (logid, status) VALUES (@p6, 0);"
+                + "INSERT INTO xt_bbzl (dh, mc) VALUES (@p7, @p8); INSERT INTO xt_yqb (yqdh, pzr) VALUES (@p9, @p10);"
                 + "INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, yytm, brxm, cyrq, ybzt, bbzl, lczd) VALUES "
-                + "('T13AYQ', '2013-01-13', '1', 'T13A010001', 'T13AY1', '张一', '2013-01-12 09:00', 's', 'T13Ab', '感冒'),"
-                + "('T13AYQ', '2013-01-13 15:00', '2', 'T13A010002', 'T13AY2', '李二', '2013-01-12', 'p', 'T13Ab', ''),"
-                + "('T13AYQ', '2013-01-13', '3', 'T13A020001', 'T13AY3', '张三', '2013-01-12', 's', 'T13Ab', ''),"
-                + "('T13AYQ', '2013-01-14', '4', 'T13A010003', 'T13AY4', '钱四', '2013-01-12', 'j', 'T13Ab', '');"
-                + "INSERT INTO xt_xmb (yqdh, xmdh, ywmc, xmmc, ismr, xmlx) VALUES ('T13AYQ', 'GLU', 'GLU', '葡萄糖', '1', '1'), ('T13AYQ', 'H16', 'HPV16', 'HPV16型', '', '1');"
-                + "INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz, gdbj) VALUES ('T13AYQ', '2013-01-13', '1', 'GLU', 1, '7.1', 'g'),"
-                + "('T13AYQ', '2013-01-13 15:00', '2', 'H16', 2, '阳性', ''), ('T13AYQ', '2013-01-13 15:00', '2', 'GLU', 1, '4.0', 'z');"
-                + "INSERT INTO xj_ybxx (ybbh, byh, brxm, brnl, nllx, cyrq, cdrq, ybzt) VALUES ('T13AX1', 'T13A010009', '孙五', '3', '2', '2013-01-12', '2013-01-13', 's');"
-                + "INSERT INTO xj_xmcdz (ybbh, xmdh, xmbh, lxxh, xmmc, jg, jg2) VALUES ('T13AX1', 'YM', 2, 1, '药敏', '见下', ''), ('T13AX1', 'PY', 1, 1, '培养', '大肠埃希菌', 'g');"
-                + "INSERT INTO xj_xmcdz_detail (ybbh, xmbh, xh, ywmc, jg) VALUES ('T13AX1', 2, 1, '阿莫西林', 'S');"
-                + "INSERT INTO t_bb_zd_tsreport (id, mc) VALUES ('T13AR', 'T13A质谱')");
+                + "(@p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18, @p19, @p20),"
+                + "(@p21, @p22, @p23, @p24, @p25, @p26, @p27, @p28, @p29, @p30),"
+                + "(@p31, @p32, @p33, @p34, @p35, @p36, @p37, @p38, @p39, @p40),"
+                + "(@p41, @p42, @p43, @p44, @p45, @p46, @p47, @p48, @p49, @p50);"
+                + "INSERT INTO xt_xmb (yqdh, xmdh, ywmc, xmmc, ismr, xmlx) VALUES (@p51, @p52, @p53, @p54, @p55, @p56), (@p57, @p58, @p59, @p60, @p61, @p62);"
+                + "INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz, gdbj) VALUES (@p63, @p64, @p65, @p66, 1, @p67, @p68),"
+                + "(@p69, @p70, @p71, @p72, 2, @p73, @p74), (@p75, @p76, @p77, @p78, 1, @p79, @p80);"
+                + "INSERT INTO xj_ybxx (ybbh, byh, brxm, brnl, nllx, cyrq, cdrq, ybzt) VALUES (@p81, @p82, @p83, @p84, @p85, @p86, @p87, @p88);"
+                + "INSERT INTO xj_xmcdz (ybbh, xmdh, xmbh, lxxh, xmmc, jg, jg2) VALUES (@p89, @p90, 2, 1, @p91, @p92, @p93), (@p94, @p95, 1, 1, @p96, @p97, @p98);"
+                + "INSERT INTO xj_xmcdz_detail (ybbh, xmbh, xh, ywmc, jg) VALUES (@p99, 2, 1, @p100, @p101);"
+                + "INSERT INTO t_bb_zd_tsreport (id, mc) VALUES (@p102, @p103)",
+                    "T13A01", "T13A一院", "T13Alog1", "T13A02", "T13A二院", "T13Alog2", "T13Aadm", "T13Ab", "血清", "T13AYQ",
+                    "T13Ap", "T13AYQ", "2013-01-13", "1", "T13A010001", "T13AY1", "张一", "2013-01-12 09:00", "s",
+                    "T13Ab", "感冒", "T13AYQ", "2013-01-13 15:00", "2", "T13A010002", "T13AY2", "李二", "2013-01-12", "p",
+                    "T13Ab", "", "T13AYQ", "2013-01-13", "3", "T13A020001", "T13AY3", "张三", "2013-01-12", "s", "T13Ab",
+                    "", "T13AYQ", "2013-01-14", "4", "T13A010003", "T13AY4", "钱四", "2013-01-12", "j", "T13Ab", "",
+                    "T13AYQ", "GLU", "GLU", "葡萄糖", "1", "1", "T13AYQ", "H16", "HPV16", "HPV16型", "", "1", "T13AYQ",
+                    "2013-01-13", "1", "GLU", "7.1", "g", "T13AYQ", "2013-01-13 15:00", "2", "H16", "阳性", "", "T13AYQ",
+                    "2013-01-13 15:00", "2", "GLU", "4.0", "z", "T13AX1", "T13A010009", "孙五", "3", "2", "2013-01-12",
+                    "2013-01-13", "s", "T13AX1", "YM", "药敏", "见下", "", "T13AX1", "PY", "培养", "大肠埃希菌", "g", "T13AX1",
+                    "阿莫西林", "S", "T13AR", "T13A质谱");
             foreach (string kind in Kinds)
-                Lis("INSERT INTO t_bljbxxb (bllx, blbh, ybid, brxm, jstime, ispic, cpcode, id_report) VALUES (@p0, @p0, 'T13A010008', @p0, '2013-01-13 10:00', '1', 'T13Ac', 'T13AR')", kind);
+                Lis("INSERT INTO t_bljbxxb (bllx, blbh, ybid, brxm, jstime, ispic, cpcode, id_report) VALUES (@p0, @p0, @p1, @p0, @p2, @p3, @p4, @p5)",
+                    kind, "T13A010008", "2013-01-13 10:00", "1", "T13Ac", "T13AR");
             Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Yqdh, Cdrq, Ybbh, Sjrq, Ybzt, ReportType, Bglx, Bbzl, PrintCount) VALUES "
-                + "('T13A01', 'T13A010001', '张一', 'T13AYQ', '2013-01-13', '1', '2013-01-13 10:00', 's', '常规报告', 'T13AG', 'T13Ab', 1)");
-            reportId = Center("SELECT Id FROM T_ReportCenter WHERE Ybid = 'T13A010001'");
+                + "(@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, 1)",
+                    "T13A01", "T13A010001", "张一", "T13AYQ", "2013-01-13", "1", "2013-01-13 10:00", "s", "常规报告",
+                    "T13AG", "T13Ab");
+            reportId = Center("SELECT Id FROM T_ReportCenter WHERE Ybid = @p0", "T13A010001");
         }
 
         public void Dispose()
         {
-            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE 'T13A%'; DELETE FROM xt_user WHERE logid LIKE 'T13A%';"
-                + "DELETE FROM xt_bbzl WHERE dh LIKE 'T13A%'; DELETE FROM xt_yqb WHERE yqdh LIKE 'T13A%'; DELETE FROM lis_ybxx WHERE yqdh LIKE 'T13A%';"
-                + "DELETE FROM xt_xmb WHERE yqdh LIKE 'T13A%'; DELETE FROM lis_xmcdz WHERE yqdh LIKE 'T13A%'; DELETE FROM xj_ybxx WHERE ybbh LIKE 'T13A%';"
-                + "DELETE FROM xj_xmcdz WHERE ybbh LIKE 'T13A%'; DELETE FROM xj_xmcdz_detail WHERE ybbh LIKE 'T13A%';"
-                + "DELETE FROM t_bb_zd_tsreport WHERE id LIKE 'T13A%'; DELETE FROM t_bljbxxb WHERE ybid LIKE 'T13A%'");
-            Center("DELETE FROM T_ReportCenter WHERE Khdh LIKE 'T13A%'");
+            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE @p0; DELETE FROM xt_user WHERE logid LIKE @p1;"
+                + "DELETE FROM xt_bbzl WHERE dh LIKE @p2; DELETE FROM xt_yqb WHERE yqdh LIKE @p3; DELETE FROM lis_ybxx WHERE yqdh LIKE @p4;"
+                + "DELETE FROM xt_xmb WHERE yqdh LIKE @p5; DELETE FROM lis_xmcdz WHERE yqdh LIKE @p6; DELETE FROM xj_ybxx WHERE ybbh LIKE @p7;"
+                + "DELETE FROM xj_xmcdz WHERE ybbh LIKE @p8; DELETE FROM xj_xmcdz_detail WHERE ybbh LIKE @p9;"
+                + "DELETE FROM t_bb_zd_tsreport WHERE id LIKE @p10; DELETE FROM t_bljbxxb WHERE ybid LIKE @p11",
+                    "T13A%", "T13A%", "T13A%", "T13A%", "T13A%", "T13A%", "T13A%", "T13A%", "T13A%", "T13A%", "T13A%",
+                    "T13A%");
+            Center("DELETE FROM T_ReportCenter WHERE Khdh LIKE @p0", "T13A%");
         }
 
         [Fact]
@@ -100,7 +115,7 @@ namespace Bravilia.Report.Tests
         {
             Func<string, string, string, string, string, string[]> ybids = (logid, hospitals, status, name, owner) => Column(List("Default", "ClinicalList",
                 new ReportQueryHelper { Logid = logid, Hospitaldh = hospitals, Ybzt = status, Brxm = name, BusiUser = owner, Begincdrq = "2013-01-13", Endcdrq = "2013-01-14" }), "listtable", "ybid");
-            Lis("UPDATE xt_yymc_print SET ywy = 'T13Aw' WHERE dh = 'T13A02'");
+            Lis("UPDATE xt_yymc_print SET ywy = @p0 WHERE dh = @p1", "T13Aw", "T13A02");
 
             Assert.Equal(new[] { "T13A010002", "T13A010001", "T13A020001" }, ybids("T13Aadm", "T13A01,T13A02", "f", "", ""));
             Assert.Equal(new[] { "T13A010003", "T13A010002", "T13A010001", "T13A020001" }, ybids("T13Aadm", "T13A01,T13A02", "", "", ""));

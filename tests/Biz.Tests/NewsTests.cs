@@ -18,12 +18,14 @@ namespace Bravilia.Report.Tests
         {
             this.app = app;
             Dispose();
-            Lis("INSERT INTO CM_InfoType (InfoType, InfoTypeName, NewsType) VALUES ('T12n1', 'T12n甲', 'T12n'), ('T12n2', 'T12n乙', 'T12n')");
+            Lis("INSERT INTO CM_InfoType (InfoType, InfoTypeName, NewsType) VALUES (@p0, @p1, @p2), (@p3, @p4, @p5)",
+                "T12n1", "T12n甲", "T12n",
+                "T12n2", "T12n乙", "T12n");
         }
 
         public void Dispose()
         {
-            Lis("DELETE FROM CM_PubNews WHERE Title LIKE 'T12n%'; DELETE FROM CM_InfoType WHERE InfoType LIKE 'T12n%'");
+            Lis("DELETE FROM CM_PubNews WHERE Title LIKE @p0; DELETE FROM CM_InfoType WHERE InfoType LIKE @p1", "T12n%", "T12n%");
         }
 
         private static string[] Titles(DataTable table)
@@ -39,7 +41,7 @@ namespace Bravilia.Report.Tests
                 info.Columns.Add(column);
             info.Rows.Add("T12n新闻", "A", "D", "2026-01-05 10:00:00", "C", "", "00", "T12n", "", "", "T12n1", "1");
             app.Requests.SaveInfo(info);
-            int id = int.Parse(Lis("SELECT MAX(NewsID) FROM CM_PubNews WHERE Title = 'T12n新闻'"));
+            int id = int.Parse(Lis("SELECT MAX(NewsID) FROM CM_PubNews WHERE Title = @p0", "T12n新闻"));
 
             Assert.Equal(new[] { "T12n新闻" }, Titles(app.Requests.GetPubNewsQueryByType("T12n01", "2026-01-01", "2026-01-31", "T12n", "T12n1")));
             Assert.Equal(new[] { "T12n新闻" }, Titles(app.Requests.GetALLPubNewsQuery()));
@@ -70,14 +72,17 @@ namespace Bravilia.Report.Tests
         public void NewsForCustomersIsListedOnceThenKeptWhateverTheFilter()
         {
             Lis("INSERT INTO CM_PubNews (Title, PubDate, NewsType, InfoType, ObjType, IsDefault) VALUES "
-                + "('T12n客户默认', '2026-01-05', 'T12n', 'T12n1', '02', 1), ('T12n中心默认', '2026-01-05', 'T12n', 'T12n1', '01', 1), "
-                + "('T12n客户', '2026-01-05', 'T12n', 'T12n1', '02', 0)");
+                + "(@p0, @p1, @p2, @p3, @p4, 1), (@p5, @p6, @p7, @p8, @p9, 1), "
+                + "(@p10, @p11, @p12, @p13, @p14, 0)",
+                "T12n客户默认", "2026-01-05", "T12n", "T12n1", "02",
+                "T12n中心默认", "2026-01-05", "T12n", "T12n1", "01",
+                "T12n客户", "2026-01-05", "T12n", "T12n1", "02");
             Func<string, string[]> defaults = logid => Titles(app.Requests.GetDefaultPubNewsInfo(logid, "2026-01-01", "2026-01-31", "T12n", "T12n1"));
             Func<string, string[]> news = logid => Titles(app.Requests.GetReportDefaultNewsData(logid, "2026-01-01", "2026-01-31", "T12n", "T12n1"));
 
             Assert.Equal(new[] { "T12n客户默认" }, defaults("T12n01"));
             Assert.Equal(new[] { "T12n客户", "T12n客户默认" }, news("T12n01"));
-            Lis("DELETE FROM CM_PubNews WHERE Title LIKE 'T12n%'");
+            Lis("DELETE FROM CM_PubNews WHERE Title LIKE @p0", "T12n%");
 
             Assert.Equal(new[] { "T12n客户默认" }, defaults("t12n.zx"));
             Assert.Equal(new[] { "T12n客户", "T12n客户默认" }, news("t12n.zx"));

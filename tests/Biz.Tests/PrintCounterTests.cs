@@ -22,10 +22,10 @@ namespace Bravilia.Report.Tests
 
         public void Dispose()
         {
-            Lis("DELETE FROM ReportPrintCount WHERE ReportKey LIKE 'T12b%'");
-            Lis("DELETE FROM WebPrintLog WHERE Khdh LIKE 'T12b%'");
-            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE 'T12b%'");
-            Center("DELETE FROM T_ReportCenter WHERE Khdh LIKE 'T12b%'");
+            Lis("DELETE FROM ReportPrintCount WHERE ReportKey LIKE @p0", "T12b%");
+            Lis("DELETE FROM WebPrintLog WHERE Khdh LIKE @p0", "T12b%");
+            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE @p0", "T12b%");
+            Center("DELETE FROM T_ReportCenter WHERE Khdh LIKE @p0", "T12b%");
         }
 
         [Fact]
@@ -53,17 +53,25 @@ namespace Bravilia.Report.Tests
 
             Assert.Equal(new[] { "2", "1", "1", "1", "1", "1", "1", "1", "1", "1", "1", "1" },
                 calls.Select(c => Lis("SELECT PrintCount FROM ReportPrintCount WHERE Kind = @p0 AND ReportKey = @p1", c[c.Length - 2], c[c.Length - 1])));
-            Assert.Equal("2", Lis("SELECT COUNT(*) FROM ReportPrintCount WHERE Kind = 'HPV23' AND ReportKey LIKE 'T12bH|%'"));
+            Assert.Equal("2", Lis("SELECT COUNT(*) FROM ReportPrintCount WHERE Kind = @p0 AND ReportKey LIKE @p1", "HPV23", "T12bH|%"));
         }
 
         [Fact]
         public void SamplesOfTheLoginsCustomersAreCountedByKindInThePeriod()
         {
-            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName) VALUES ('T12b01', 'T12b医院', 'T12blogin'), ('T12b02', 'T12b other', 'T12bother')");
+            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName) VALUES (@p0, @p1, @p2), (@p3, @p4, @p5)",
+                "T12b01", "T12b医院", "T12blogin",
+                "T12b02", "T12b other", "T12bother");
             Center("INSERT INTO T_ReportCenter (Khdh, Ybid, ReportType, Cdrq, PrintCount) VALUES "
-                + "('T12b01', 'T12b001', '常规临床', '2024-03-05 09:00', 1), ('T12b01', 'T12b001', '常规临床', '2024-03-05', 0), "
-                + "('T12b01', 'T12b002', '常规临床', '2024-03-06', 0), ('T12b01', 'T12b003', 'TCT', '2024-03-05', 0), "
-                + "('T12b01', 'T12b004', '常规临床', '2024-03-07', 1), ('T12b02', 'T12b005', '常规临床', '2024-03-05', 1)");
+                + "(@p0, @p1, @p2, @p3, 1), (@p4, @p5, @p6, @p7, 0), "
+                + "(@p8, @p9, @p10, @p11, 0), (@p12, @p13, @p14, @p15, 0), "
+                + "(@p16, @p17, @p18, @p19, 1), (@p20, @p21, @p22, @p23, 1)",
+                "T12b01", "T12b001", "常规临床", "2024-03-05 09:00",
+                "T12b01", "T12b001", "常规临床", "2024-03-05",
+                "T12b01", "T12b002", "常规临床", "2024-03-06",
+                "T12b01", "T12b003", "TCT", "2024-03-05",
+                "T12b01", "T12b004", "常规临床", "2024-03-07",
+                "T12b02", "T12b005", "常规临床", "2024-03-05");
 
             DataSet numbers = app.Requests.GetNumberByDate("T12blogin", "2024-03-05", "2024-03-06");
 
@@ -76,9 +84,14 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void CustomersPrintLogIsPagedNewestFirstOverWholeDays()
         {
-            Lis("INSERT INTO WebPrintLog (PrintSN, Ybid, Khdh, PrintTime) VALUES ('T12bP1', 'T12b1', 'T12b01', '2024-03-05 08:00'), "
-                + "('T12bP2', 'T12b2', 'T12b01', '2024-03-05 23:30'), ('T12bP3', 'T12b3', 'T12b01', '2024-03-06 23:59:59'), "
-                + "('T12bP4', 'T12b4', 'T12b01', '2024-03-04 23:59'), ('T12bP5', 'T12b5', 'T12b02', '2024-03-05 12:00')");
+            Lis("INSERT INTO WebPrintLog (PrintSN, Ybid, Khdh, PrintTime) VALUES (@p0, @p1, @p2, @p3), "
+                + "(@p4, @p5, @p6, @p7), (@p8, @p9, @p10, @p11), "
+                + "(@p12, @p13, @p14, @p15), (@p16, @p17, @p18, @p19)",
+                "T12bP1", "T12b1", "T12b01", "2024-03-05 08:00",
+                "T12bP2", "T12b2", "T12b01", "2024-03-05 23:30",
+                "T12bP3", "T12b3", "T12b01", "2024-03-06 23:59:59",
+                "T12bP4", "T12b4", "T12b01", "2024-03-04 23:59",
+                "T12bP5", "T12b5", "T12b02", "2024-03-05 12:00");
             DateTime from = new DateTime(2024, 3, 5, 15, 0, 0), to = new DateTime(2024, 3, 6, 1, 0, 0);
 
             DataSet first = app.Requests.GetPrintLogByHId("T12b01", from, to, "2", "1");

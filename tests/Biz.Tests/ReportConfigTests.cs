@@ -23,10 +23,10 @@ namespace Bravilia.Report.Tests
 
         public void Dispose()
         {
-            Lis("DELETE FROM ReportCenterConfig WHERE ybid LIKE 'T12b%'");
-            Lis("DELETE FROM ReportCustomerConfig WHERE CustomerID LIKE 'T12b%'");
-            Center("DELETE FROM T_ReportConfig WHERE BraviliaName LIKE 'T12b%'");
-            Center("DELETE FROM T_ReportCate WHERE ReportName LIKE 'T12b%'");
+            Lis("DELETE FROM ReportCenterConfig WHERE ybid LIKE @p0", "T12b%");
+            Lis("DELETE FROM ReportCustomerConfig WHERE CustomerID LIKE @p0", "T12b%");
+            Center("DELETE FROM T_ReportConfig WHERE BraviliaName LIKE @p0", "T12b%");
+            Center("DELETE FROM T_ReportCate WHERE ReportName LIKE @p0", "T12b%");
         }
 
         [Fact]
@@ -56,8 +56,11 @@ namespace Bravilia.Report.Tests
         public void BranchLetterheadOfTheDatabaseFillsTheReportsConfigurationRow()
         {
             Center("INSERT INTO T_ReportConfig (BraviliaName, Hospital, TitleEnName, LogImgUrl, Address, Zipcode, Tel, Fax, SiteUrl, RptRmk1, RptRmk2, Bltel) "
-                + "VALUES ('T12b杭州', 'T12b检验中心', 'T12b Lab', 'logo.png', '示例路1号', '310000', '0571-1', '0571-3', 'www.t12b.example', '备注一', '备注二', '0571-2')");
-            Center("INSERT INTO T_ReportCate (CateId, ReportName, BraviliaArea, TeportRepx, IsShowSJHosp) VALUES (0, 'T12b常规报告', 'T12b杭州', 'rptT12b.repx', 1)");
+                + "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11)",
+                    "T12b杭州", "T12b检验中心", "T12b Lab", "logo.png", "示例路1号", "310000", "0571-1", "0571-3",
+                    "www.t12b.example", "备注一", "备注二", "0571-2");
+            Center("INSERT INTO T_ReportCate (CateId, ReportName, BraviliaArea, TeportRepx, IsShowSJHosp) VALUES (0, @p0, @p1, @p2, 1)",
+                "T12b常规报告", "T12b杭州", "rptT12b.repx");
 
             DataRow info = app.Requests.ReadRptConfig("T12b杭州", "T12b常规报告").Rows.Cast<DataRow>().Single();
 

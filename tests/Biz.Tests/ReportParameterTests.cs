@@ -32,7 +32,8 @@ namespace Bravilia.Report.Tests
                 "T9bgd", "T9Off", "off", ",1,", "0");
 
             Assert.Equal("http://a/", app.Requests.GetReportParmValue("QRcodeOfficialHostUrl", true, "T9bgd"));
-            Center("UPDATE ReportParameter SET ReportValue = @p0 WHERE Group1 = @p1 AND ReportKey = @p2", "http://b/", "T9bgd", "QRcodeOfficialHostUrl");
+            Center("UPDATE ReportParameter SET ReportValue = @p0 WHERE Group1 = @p1 AND ReportKey = @p2",
+                "http://b/", "T9bgd", "QRcodeOfficialHostUrl");
 
             Assert.Equal("http://a/", app.Requests.GetReportParmValue("QRcodeOfficialHostUrl", true, "T9bgd"));
             Assert.Equal("http://b/", app.Requests.GetReportParmValue("QRcodeOfficialHostUrl", false, "T9bgd"));

@@ -22,9 +22,9 @@ namespace Bravilia.Report.Tests
 
         public void Dispose()
         {
-            Center("DELETE FROM T_ReportTemplate WHERE TemplateName LIKE 'T12b%'");
-            Center("DELETE FROM ReportTemplate WHERE Group1 LIKE 'T12b%'");
-            Center("DELETE FROM T_ReportCenter WHERE Khdh = 'T12b01'");
+            Center("DELETE FROM T_ReportTemplate WHERE TemplateName LIKE @p0", "T12b%");
+            Center("DELETE FROM ReportTemplate WHERE Group1 LIKE @p0", "T12b%");
+            Center("DELETE FROM T_ReportCenter WHERE Khdh = @p0", "T12b01");
         }
 
         [Fact]
@@ -48,8 +48,11 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void ReportTypesAreTheTypesOfReportsMadeHereEachOnce()
         {
-            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, ReportType, PDFFileType) VALUES ('T12b01', 'T12b1', 'T12b类型', '0'), "
-                + "('T12b01', 'T12b2', 'T12b类型', '0'), ('T12b01', 'T12b3', 'T12b外来', '1')");
+            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, ReportType, PDFFileType) VALUES (@p0, @p1, @p2, @p3), "
+                + "(@p4, @p5, @p6, @p7), (@p8, @p9, @p10, @p11)",
+                "T12b01", "T12b1", "T12b类型", "0",
+                "T12b01", "T12b2", "T12b类型", "0",
+                "T12b01", "T12b3", "T12b外来", "1");
 
             string[] types = app.Requests.GetReportType().Rows.Cast<DataRow>().Select(r => r["ReportType"].ToString()).Where(t => t.StartsWith("T12b")).ToArray();
 
@@ -59,11 +62,12 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void LayoutsAreListedAndKeptTenMinutes()
         {
-            Center("INSERT INTO ReportTemplate (Group1, XmType, XmChildType, Khdh, FileName) VALUES ('T12b1', '核酸检测', '中英文', ',T12b01,', 'rptT12b.repx')");
+            Center("INSERT INTO ReportTemplate (Group1, XmType, XmChildType, Khdh, FileName) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                "T12b1", "核酸检测", "中英文", ",T12b01,", "rptT12b.repx");
             DataRow layout = Layouts().Single(r => r["Group1"].Equals("T12b1"));
             Assert.Equal(new object[] { "核酸检测", "中英文", ",T12b01,", "rptT12b.repx" }, new[] { "XmType", "XmChildType", "Khdh", "FileName" }.Select(c => layout[c]));
 
-            Center("INSERT INTO ReportTemplate (Group1, FileName) VALUES ('T12b2', 'rptT12b2.repx')");
+            Center("INSERT INTO ReportTemplate (Group1, FileName) VALUES (@p0, @p1)", "T12b2", "rptT12b2.repx");
             Assert.DoesNotContain(Layouts(), r => r["Group1"].Equals("T12b2"));
         }
 

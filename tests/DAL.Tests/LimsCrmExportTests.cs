@@ -25,12 +25,13 @@ namespace Bravilia.Report.Tests
 
         public void Dispose()
         {
-            Lis("DELETE FROM lis.FileRecieveInfo WHERE Barcode LIKE 'A14%'; DELETE FROM lis.FileRecieveItem WHERE Barcode LIKE 'A14%';"
-                + "DELETE FROM lis.ExcelUploadData WHERE Ybid LIKE 'A14%'; DELETE FROM lissampledb.SampleInfo WHERE Barcode LIKE 'A14%';"
-                + "DELETE FROM braviliacrm.Hospital WHERE Code LIKE 'A14%'; DELETE FROM braviliacrm.FBill WHERE Hospital LIKE 'A14%';"
-                + "DELETE FROM braviliacrm.FBillDetail WHERE Hospital LIKE 'A14%'; DELETE FROM common.ApplicationDD WHERE Value LIKE 'A14%';"
-                + "DELETE FROM braviliacrm.T_SignificantPositiveJudgeVelraRex WHERE Source LIKE 'A14%';"
-                + "DELETE FROM braviliareportserver.T_ReportCenter WHERE Khdh LIKE 'A14%'");
+            Lis("DELETE FROM lis.FileRecieveInfo WHERE Barcode LIKE @p0; DELETE FROM lis.FileRecieveItem WHERE Barcode LIKE @p1;"
+                + "DELETE FROM lis.ExcelUploadData WHERE Ybid LIKE @p2; DELETE FROM lissampledb.SampleInfo WHERE Barcode LIKE @p3;"
+                + "DELETE FROM braviliacrm.Hospital WHERE Code LIKE @p4; DELETE FROM braviliacrm.FBill WHERE Hospital LIKE @p5;"
+                + "DELETE FROM braviliacrm.FBillDetail WHERE Hospital LIKE @p6; DELETE FROM common.ApplicationDD WHERE Value LIKE @p7;"
+                + "DELETE FROM braviliacrm.T_SignificantPositiveJudgeVelraRex WHERE Source LIKE @p8;"
+                + "DELETE FROM braviliareportserver.T_ReportCenter WHERE Khdh LIKE @p9",
+                    "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%");
         }
 
         [Fact]
@@ -53,11 +54,16 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void StatementSumsItsRowsForTheCustomersOrganization()
         {
-            Lis("INSERT INTO braviliacrm.Hospital (Code, Name, Organization) VALUES ('A14001', '测试医院', '1019')");
+            Lis("INSERT INTO braviliacrm.Hospital (Code, Name, Organization) VALUES (@p0, @p1, @p2)", "A14001", "测试医院", "1019");
             Lis("INSERT INTO braviliacrm.FBillDetail (Organization, MonthCode, Hospital, Barcode, ItemName, Amount) VALUES "
-                + "('1019', '2024-03', 'A14001', 'A14B1', '血常规', 20), ('1019', '2024-03', 'A14001', 'A14B2', '血常规', 20),"
-                + "('1019', '2024-03', 'A14001', 'A14B2', '肝功能', 55.5), ('1019', '2024-04', 'A14001', 'A14B3', '血常规', 20),"
-                + "('1001', '2024-03', 'A14001', 'A14B4', '血常规', 20)");
+                + "(@p0, @p1, @p2, @p3, @p4, 20), (@p5, @p6, @p7, @p8, @p9, 20),"
+                + "(@p10, @p11, @p12, @p13, @p14, 55.5), (@p15, @p16, @p17, @p18, @p19, 20),"
+                + "(@p20, @p21, @p22, @p23, @p24, 20)",
+                "1019", "2024-03", "A14001", "A14B1", "血常规",
+                "1019", "2024-03", "A14001", "A14B2", "血常规",
+                "1019", "2024-03", "A14001", "A14B2", "肝功能",
+                "1019", "2024-04", "A14001", "A14B3", "血常规",
+                "1001", "2024-03", "A14001", "A14B4", "血常规");
 
             string organization = center.GetOrganizationbyHoscode("A14001").Rows[0]["Organization"].ToString();
 
@@ -69,8 +75,12 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void ExportHasTheCustomersRowsPageByPage()
         {
-            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Sjrq, ReportType) VALUES ('A14001', 'A14Y1', '甲', '2024-03-01', '常规报告'),"
-                + "('A14001', 'A14Y2', '乙', '2024-03-02', '分子病理'), ('A14001', 'A14Y3', '丙', '2024-03-03', '常规报告'), ('A14002', 'A14Y4', '丁', '2024-03-02', '常规报告')");
+            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Sjrq, ReportType) VALUES (@p0, @p1, @p2, @p3, @p4),"
+                + "(@p5, @p6, @p7, @p8, @p9), (@p10, @p11, @p12, @p13, @p14), (@p15, @p16, @p17, @p18, @p19)",
+                "A14001", "A14Y1", "甲", "2024-03-01", "常规报告",
+                "A14001", "A14Y2", "乙", "2024-03-02", "分子病理",
+                "A14001", "A14Y3", "丙", "2024-03-03", "常规报告",
+                "A14002", "A14Y4", "丁", "2024-03-02", "常规报告");
 
             DataTable all = center.GetReportDataForExcel("A14001", "", "2024-03-01", "2024-03-31", "", "", "", "", 1, 0, "");
             Assert.Equal(new[] { "A14Y1", "A14Y2", "A14Y3" }, all.Rows.Cast<DataRow>().Select(r => r["Ybid"].ToString()).ToArray());
@@ -81,19 +91,29 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void OnlyAnUnsortedUnnumberedSampleIsDeletedWithItsItemsAndSampleInfo()
         {
-            Lis("INSERT INTO lis.FileRecieveInfo (Barcode) VALUES ('A14S1'), ('A14S2'), ('A14S3'); INSERT INTO lis.FileRecieveItem (Barcode) VALUES ('A14S3')");
-            Lis("INSERT INTO lissampledb.SampleInfo (Barcode, Source, SortingStatus, ybbhfromlis) VALUES ('A14S1', 1, 1, NULL), ('A14S2', 1, 0, 5), ('A14S3', 1, 0, NULL)");
+            Lis("INSERT INTO lis.FileRecieveInfo (Barcode) VALUES (@p0), (@p1), (@p2); INSERT INTO lis.FileRecieveItem (Barcode) VALUES (@p3)",
+                "A14S1",
+                "A14S2",
+                "A14S3",
+                "A14S3");
+            Lis("INSERT INTO lissampledb.SampleInfo (Barcode, Source, SortingStatus, ybbhfromlis) VALUES (@p0, 1, 1, NULL), (@p1, 1, 0, 5), (@p2, 1, 0, NULL)",
+                "A14S1",
+                "A14S2",
+                "A14S3");
 
             Assert.Equal(new[] { -1, -1, 1, -1 }, new[] { "A14S1", "A14S2", "A14S3", "A14S3" }.Select(center.DeleteFileRecieveInfo).ToArray());
-            Assert.Equal("A14S1,A14S2", Lis("SELECT GROUP_CONCAT(Barcode ORDER BY Barcode) FROM lissampledb.SampleInfo WHERE Barcode LIKE 'A14%'"));
-            Assert.Equal("0", Lis("SELECT COUNT(*) FROM lis.FileRecieveItem WHERE Barcode = 'A14S3'"));
+            Assert.Equal("A14S1,A14S2", Lis("SELECT GROUP_CONCAT(Barcode ORDER BY Barcode) FROM lissampledb.SampleInfo WHERE Barcode LIKE @p0", "A14%"));
+            Assert.Equal("0", Lis("SELECT COUNT(*) FROM lis.FileRecieveItem WHERE Barcode = @p0", "A14S3"));
         }
 
         [Fact]
         public void ApplyListsJoinTheCustomerCodesListedAndNameSexAndAge()
         {
             Lis("INSERT INTO lis.FileRecieveInfo (Barcode, PatientName, PatientSex, PatientAge, AgeType, SendDate, ErrorStatus) VALUES "
-                + "('A14001-1', '甲', '1', '30', '1', '2024-03-01', 0), ('A14002-1', '乙', '2', '6', '2', '2024-03-02', 0), ('A14003-1', '丙', '1', '1', '1', '2024-03-02', 0)");
+                + "(@p0, @p1, @p2, @p3, @p4, @p5, 0), (@p6, @p7, @p8, @p9, @p10, @p11, 0), (@p12, @p13, @p14, @p15, @p16, @p17, 0)",
+                "A14001-1", "甲", "1", "30", "1", "2024-03-01",
+                "A14002-1", "乙", "2", "6", "2", "2024-03-02",
+                "A14003-1", "丙", "1", "1", "1", "2024-03-02");
 
             DataTable both = center.GetReportSelectApplyListNew(new Model_ReportTrace { Hospital = "A14001,A14002" }).Tables["FileRecieveInfo"];
             Assert.Equal(new[] { "A14001-1 男 30岁", "A14002-1 女 6月" }, both.Rows.Cast<DataRow>().Select(r => r["Barcode"] + " " + r["PatientSex"] + " " + r["PatientAge"]).OrderBy(s => s).ToArray());
@@ -105,9 +125,15 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void InvoiceTemplateOfTheMonthWinsOverTheCustomersAndEmptyOnesAreSkipped()
         {
-            Lis("INSERT INTO common.ApplicationDD (BaseDDType, Value, Description) VALUES ('DBInvoiceDetailTemplate', 'A14M', '月模板'), ('DBInvoiceDetailTemplate', 'A14C', '客户模板')");
-            Lis("INSERT INTO braviliacrm.Hospital (Code, InvoiceDetailTemplate) VALUES ('A14001', 'A14C'), ('A14002', '')");
-            Lis("INSERT INTO braviliacrm.FBill (Organization, MonthCode, Hospital, InvoiceDetailTemplate) VALUES ('1001', '2024-03', 'A14001', 'A14M'), ('1001', '2024-04', 'A14001', '')");
+            Lis("INSERT INTO common.ApplicationDD (BaseDDType, Value, Description) VALUES (@p0, @p1, @p2), (@p3, @p4, @p5)",
+                "DBInvoiceDetailTemplate", "A14M", "月模板",
+                "DBInvoiceDetailTemplate", "A14C", "客户模板");
+            Lis("INSERT INTO braviliacrm.Hospital (Code, InvoiceDetailTemplate) VALUES (@p0, @p1), (@p2, @p3)",
+                "A14001", "A14C",
+                "A14002", "");
+            Lis("INSERT INTO braviliacrm.FBill (Organization, MonthCode, Hospital, InvoiceDetailTemplate) VALUES (@p0, @p1, @p2, @p3), (@p4, @p5, @p6, @p7)",
+                "1001", "2024-03", "A14001", "A14M",
+                "1001", "2024-04", "A14001", "");
 
             Assert.Equal("月模板", center.GetInvoiceDetailTemplate("1001", "2024-03", "A14001"));
             Assert.Equal("客户模板", center.GetInvoiceDetailTemplate("1001", "2024-04", "A14001"));
@@ -117,8 +143,12 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void CrmLookupsAtTheFixedAddressesReachThisMachine()
         {
-            Lis("INSERT INTO braviliacrm.Hospital (Code, RegionCode, Organization, FrozenState) VALUES ('A14001', 'R9', '1001', 1), ('A14002', 'R8', '1019', 1)");
-            Lis("INSERT INTO braviliacrm.T_SignificantPositiveJudgeVelraRex (Source, Remark, JudgeValue) VALUES ('A14', '乙肝', '>10'), ('A14', '丙肝', '>5')");
+            Lis("INSERT INTO braviliacrm.Hospital (Code, RegionCode, Organization, FrozenState) VALUES (@p0, @p1, @p2, 1), (@p3, @p4, @p5, 1)",
+                "A14001", "R9", "1001",
+                "A14002", "R8", "1019");
+            Lis("INSERT INTO braviliacrm.T_SignificantPositiveJudgeVelraRex (Source, Remark, JudgeValue) VALUES (@p0, @p1, @p2), (@p3, @p4, @p5)",
+                "A14", "乙肝", ">10",
+                "A14", "丙肝", ">5");
 
             Assert.Equal("R9", center.GetRegionCodeByHosCode("A14001-77"));
             Assert.Equal(new[] { "A14002" }, center.GetCrmFrozenKh(1, "1019").Rows.Cast<DataRow>().Select(r => r["code"].ToString()).Where(c => c.StartsWith("A14")).ToArray());

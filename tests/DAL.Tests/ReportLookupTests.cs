@@ -60,7 +60,8 @@ namespace Bravilia.Report.Tests
             Center("INSERT INTO T_ReportUsers (UserAccount, AccountType) VALUES (@p0, 1)", "L9group");
             Center("INSERT INTO T_ReportCustomerUser (T_ReportUsers_UserId, CustomerCode, CustomerName) SELECT UserId, @p0, @p1 FROM T_ReportUsers WHERE UserAccount = @p2",
                 "L90002", "示例二院", "L9group");
-            Lis("INSERT INTO FileRecieveInfoDetail (Barcode, ChildBarcode, CreateDate) VALUES (@p0, @p1, @p2)", "YL9001", "L9C01", "2024-03-05");
+            Lis("INSERT INTO FileRecieveInfoDetail (Barcode, ChildBarcode, CreateDate) VALUES (@p0, @p1, @p2)",
+                "YL9001", "L9C01", "2024-03-05");
             Mode_ReportCenter mine = new Mode_ReportCenter { Logid = "L9login", Ybzt = "-1", ReportType = "全部" };
 
             DataSet all = center.GetReportCenterList(mine);
@@ -124,7 +125,8 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void SamplesOfAReportAreLookedUp()
         {
-            Lis("INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, patientid, jyys) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)", "L9yq", "2024-03-05", "1", "YL9001", "L9P01", "L9J");
+            Lis("INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, patientid, jyys) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                "L9yq", "2024-03-05", "1", "YL9001", "L9P01", "L9J");
             Lis("INSERT INTO xt_yqb (yqdh, pzr) VALUES (@p0, @p1)", "L9yq", "L9Z");
             Lis("INSERT INTO xj_ybxx (ybbh, byh) VALUES (@p0, @p1)", "L9X01", "YL9001");
             Lis("INSERT INTO xj_xmcdz (ybbh, xmdh) VALUES (@p0, @p1)", "L9X01", "L9菌");
@@ -180,9 +182,11 @@ namespace Bravilia.Report.Tests
         {
             Lis("INSERT INTO ReportTemplateFormat (HospitalCode, ReportWay, StatusID) VALUES (@p0, @p1, @p2)", "L90001", "2", "1");
             Lis("INSERT INTO Table_Export_Field (Logid, Zh, En) VALUES (@p0, @p1, @p2)", "L90001", "姓名", "Brxm");
-            Lis("INSERT INTO xt_menu (MenuId, MenuName, Type, SortNo) VALUES (@p0, @p1, @p2, 2), (@p3, @p4, @p2, 1)", 9901, "L9报告", "1", 9902, "L9统计");
+            Lis("INSERT INTO xt_menu (MenuId, MenuName, Type, SortNo) VALUES (@p0, @p1, @p2, 2), (@p3, @p4, @p2, 1)",
+                9901, "L9报告", "1", 9902, "L9统计");
             Lis("INSERT INTO xt_usermenu (LogID, MenuId) VALUES (@p0, @p1), (@p0, @p2)", "L9login", 9901, 9902);
-            Center("INSERT INTO T_ReportFile (Source, ReportType, FileType, FilePath) VALUES (@p0, @p1, @p2, @p3)", "L9杭州", "TS", "1", "http://127.0.0.1/ts/");
+            Center("INSERT INTO T_ReportFile (Source, ReportType, FileType, FilePath) VALUES (@p0, @p1, @p2, @p3)",
+                "L9杭州", "TS", "1", "http://127.0.0.1/ts/");
 
             Assert.True(center.GetSpecialReportByKhdh("L90001"));
             Assert.False(center.GetSpecialReportByKhdh("L90002"));

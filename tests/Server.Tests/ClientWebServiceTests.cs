@@ -180,7 +180,8 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void SampleResultGivesTheResultsOfEveryReportOfTheSample()
         {
-            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Yqdh, Cdrq, Ybbh) VALUES (@p0, @p1, @p2, @p3, @p4)", "S90001", "YS9001", "S9yq", "2024-03-05", "5");
+            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Yqdh, Cdrq, Ybbh) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                "S90001", "YS9001", "S9yq", "2024-03-05", "5");
             Lis("INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmbh, xmcdz) VALUES (@p0, @p1, @p2, @p3, 1, @p4), (@p5, @p6, @p7, @p8, 1, @p9)",
                 "S9yq", "2024-03-05", "1", "GLU", "7.8",
                 "S9yq", "2024-03-05", "5", "ALT", "20");

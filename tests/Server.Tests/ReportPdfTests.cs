@@ -33,7 +33,8 @@ namespace Bravilia.Report.Tests
             RuntimeHelpers.RunClassConstructor(typeof(ClientWebServiceTests).TypeHandle);
             Dispose();
             client = new ClientService(app.Url + "ClientWebService.asmx");
-            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, Password2) VALUES (@p0, @p1, @p2, @p3)", "R80001", "示例第一医院", "R8login", "secret");
+            Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, Password2) VALUES (@p0, @p1, @p2, @p3)",
+                "R80001", "示例第一医院", "R8login", "secret");
             Lis("INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, brxm) VALUES "
                 + "(@p0, @p1, @p2, @p3, @p4), (@p5, @p6, @p7, @p8, @p9), (@p10, @p11, @p12, @p13, @p14)",
                 "R8yq", "2024-03-05", "1", "R80001000001", "王小明",
@@ -108,11 +109,11 @@ namespace Bravilia.Report.Tests
         [Fact]
         public void ReportTypeWithoutAGeneratorGivesAMessage()
         {
-            Center("UPDATE T_ReportCenter SET ReportType = @p0 WHERE Ybid = @p1", "TS", "R80001000002");
+            Center("UPDATE T_ReportCenter SET ReportType = @p0 WHERE Ybid = @p1", "其他", "R80001000002");
 
             byte[] reply = client.GetPdfByIds(Id("R8yq", "2"), "1");
 
-            Assert.Equal("TS暂不支持在线查看", Encoding.Default.GetString(reply));
+            Assert.Equal("其他暂不支持在线查看", Encoding.Default.GetString(reply));
         }
 
         [Fact]
@@ -144,7 +145,7 @@ namespace Bravilia.Report.Tests
             }
         }
 
-        private static string Text(byte[] pdf)
+        internal static string Text(byte[] pdf)
         {
             return string.Join("", Pages(pdf));
         }
