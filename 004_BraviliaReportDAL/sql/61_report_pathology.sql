@@ -1,0 +1,167 @@
+-- What the pathology (病理) and delayed / molecular pathology report PDFs read: the pathology cases,
+-- the delay records of samples, the hospital rows merged into pathology data and the report
+-- configuration of the Report/ReportConfig variants.
+
+-- LIS database (appSettings Connection).
+USE lisdb;
+
+-- Pathology cases (BLReport, YCReport.BindBLReport): Finterid is the case the report PDF is asked
+-- for; ybid the barcode (customer code and number); bzlbid the specimen kind the picture service
+-- takes; zddoctor, shdoctor and pzr the codes of the diagnosing, checking and approving doctors.
+CREATE TABLE IF NOT EXISTS t_bljbxxb (
+    Finterid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    blbh VARCHAR(20),
+    ybid VARCHAR(12),
+    brxm VARCHAR(20),
+    brsex VARCHAR(4),
+    brnl VARCHAR(10),
+    nllx VARCHAR(1),
+    sjks VARCHAR(40),
+    sjdoctor VARCHAR(200),
+    sjbb VARCHAR(100),
+    bzlbid INT NOT NULL DEFAULT 0,
+    jstime DATETIME NOT NULL,
+    cyrq DATETIME,
+    bgtime DATETIME,
+    rysj TEXT,
+    blzd TEXT,
+    zddoctor VARCHAR(200),
+    shdoctor VARCHAR(200),
+    pzr VARCHAR(200),
+    bglx VARCHAR(20)
+);
+
+-- Delay records of samples (YCReport): the reason, the delayed content, the expected report time
+-- and the time the delay was checked.
+CREATE TABLE IF NOT EXISTS lis_ycb (
+    yqdh VARCHAR(20) NOT NULL,
+    cdrq DATETIME NOT NULL,
+    ybbh VARCHAR(20) NOT NULL,
+    ycyy VARCHAR(500),
+    ycnr VARCHAR(500),
+    xcbgsj DATETIME,
+    shsj DATETIME,
+    PRIMARY KEY (yqdh, cdrq, ybbh)
+);
+
+-- The pathology case of a report (BLReport, ReportConfig/BLReport: ReportDA.GetPathologyReportDetail),
+-- its customer as the sending unit, signature flags for the report to fill in.
+DROP PROCEDURE IF EXISTS proc_CGblQueryDetail;
+DELIMITER //
+CREATE PROCEDURE proc_CGblQueryDetail(IN id INT)
+BEGIN
+    SELECT b.Finterid, b.blbh, b.ybid, b.brxm, b.brsex, b.brnl, b.nllx, b.sjks, b.sjdoctor, b.sjbb, b.bzlbid,
+           b.jstime, b.cyrq, b.bgtime, b.rysj, b.blzd, b.zddoctor, b.shdoctor, b.pzr, b.bglx, h.mc AS byh,
+           '0' AS IsZDYSDisp, '0' AS IsSHYSDisp, '0' AS IsPZRDisp
+    FROM t_bljbxxb b LEFT JOIN xt_yymc_print h ON h.dh = LEFT(b.ybid, 6)
+    WHERE b.Finterid = id;
+END //
+DELIMITER ;
+
+-- A delayed pathology case (YCReport.GetYCBLReport: ReportDA.GetYCPathologyReportDetail): the case,
+-- then the delay records of the LIS samples of its barcode.
+DROP PROCEDURE IF EXISTS proc_CGblYCQueryDetail20150812_byzhangsan;
+DELIMITER //
+CREATE PROCEDURE proc_CGblYCQueryDetail20150812_byzhangsan(IN id INT)
+BEGIN
+    CALL proc_CGblQueryDetail(id);
+    SELECT c.yqdh, c.cdrq, c.ybbh, c.ycyy, c.ycnr, c.xcbgsj, c.shsj
+    FROM t_bljbxxb b
+    JOIN lis_ybxx y ON y.ybid = b.ybid
+    JOIN lis_ycb c ON c.yqdh = y.yqdh AND c.cdrq = y.cdrq AND c.ybbh = y.ybbh
+    WHERE b.Finterid = id
+    ORDER BY c.shsj DESC;
+END //
+DELIMITER ;
+
+-- A delayed molecular pathology (分子病理) case (YCReport.GetYCFZBLReport:
+-- ReportDA.GetYCfzblxReportDetail): the same data.
+DROP PROCEDURE IF EXISTS proc_CGblYCQueryDetail20200812_byzhangsan;
+DELIMITER //
+CREATE PROCEDURE proc_CGblYCQueryDetail20200812_byzhangsan(IN id INT)
+BEGIN
+    CALL proc_CGblYCQueryDetail20150812_byzhangsan(id);
+END //
+DELIMITER ;
+
+-- Delayed routine reports (YCReport.GetYCClinicalReport: ReportDA.GetYCChinicalDetail): the samples
+-- and results of the routine report, then the delay records of the samples in list order.
+DROP PROCEDURE IF EXISTS proc_YCChinicalDetailPrintMerge_20150811_zhangsan;
+DELIMITER //
+CREATE PROCEDURE proc_YCChinicalDetailPrintMerge_20150811_zhangsan(IN yqdh VARCHAR(4000), IN cdrq VARCHAR(4000), IN ybbh VARCHAR(4000))
+BEGIN
+    CALL proc_YBDetailPrintMerge_dbdy_new(yqdh, cdrq, ybbh, '0');
+    CALL rpt_ReportKeys(yqdh, cdrq, ybbh);
+    SELECT c.yqdh, DATE_FORMAT(c.cdrq, '%Y-%m-%d %H:%i:%s') AS cdrq, c.ybbh, c.ycyy, c.ycnr, c.xcbgsj, c.shsj
+    FROM tmp_ReportKeys k JOIN lis_ycb c ON c.yqdh = k.yqdh AND c.cdrq = k.cdrq AND c.ybbh = k.ybbh
+    ORDER BY k.ord;
+    DROP TEMPORARY TABLE tmp_ReportKeys;
+END //
+DELIMITER ;
+
+-- Report-centre database (appSettings centerConnection and sqlCon).
+USE braviliareportserver;
+
+-- Hospital rows of a customer code by report type (HospitalDA.LoadHospital), merged into the
+-- pathology report data.
+CREATE TABLE IF NOT EXISTS Hospital (
+    Code VARCHAR(20) NOT NULL,
+    ReportType VARCHAR(20) NOT NULL,
+    PRIMARY KEY (Code, ReportType)
+);
+
+-- Report categories of the Report/ReportConfig variants: a top row (CateId 0) per report type and
+-- branch area with its layout under RptPath, and rows under it (CateId the top row's Id) with the
+-- layouts of its sub-types.
+CREATE TABLE IF NOT EXISTS T_ReportCate (
+    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    CateId INT NOT NULL DEFAULT 0,
+    ReportName VARCHAR(50),
+    BraviliaArea VARCHAR(20),
+    TeportRepx VARCHAR(200),
+    ReportCode VARCHAR(50),
+    CustomerTitle VARCHAR(100),
+    CustomJyys VARCHAR(50),
+    CustomShys VARCHAR(50),
+    CustomPzr VARCHAR(50),
+    IsShowCenterTitle BOOL NOT NULL DEFAULT 1,
+    IsShowSignature BOOL NOT NULL DEFAULT 1,
+    IsShowPZR BOOL NOT NULL DEFAULT 1,
+    IsShowSJHosp BOOL NOT NULL DEFAULT 1,
+    LogoImg BOOL NOT NULL DEFAULT 0,
+    LeftImg BOOL NOT NULL DEFAULT 0,
+    blIsShow BOOL NOT NULL DEFAULT 0
+);
+
+-- The letterhead of each branch of the centre.
+CREATE TABLE IF NOT EXISTS T_ReportConfig (
+    BraviliaName VARCHAR(20) NOT NULL PRIMARY KEY,
+    Hospital VARCHAR(100),
+    TitleEnName VARCHAR(200),
+    LogImgUrl VARCHAR(200),
+    Address VARCHAR(200),
+    Zipcode VARCHAR(20),
+    Tel VARCHAR(50),
+    Fax VARCHAR(50),
+    SiteUrl VARCHAR(100),
+    RptRmk1 VARCHAR(500),
+    RptRmk2 VARCHAR(500),
+    Bltel VARCHAR(50)
+);
+
+INSERT IGNORE INTO T_ReportConfig (BraviliaName, Hospital, TitleEnName, Address, Zipcode, Tel, Fax, SiteUrl)
+VALUES ('杭州', '示例医学检验中心', 'Example Medical Laboratory Center', '示例市示例路1号', '310000', '电话：0571-00000000', '传真：0571-00000001', 'www.labreports.example');
+INSERT INTO T_ReportCate (CateId, ReportName, BraviliaArea, TeportRepx)
+SELECT 0, '病理', '杭州', 'rptBLReport.repx' FROM DUAL
+WHERE NOT EXISTS (SELECT 1 FROM T_ReportCate WHERE ReportName = '病理' AND BraviliaArea = '杭州');
+
+-- The report configuration (BraviliaConfigDAL.GetReportConfig): categories, then letterheads; the
+-- typed DataSet's T_ReportConn and T_ReportOut are not read and stay empty.
+DROP PROCEDURE IF EXISTS proc_ReportConfig;
+DELIMITER //
+CREATE PROCEDURE proc_ReportConfig()
+BEGIN
+    SELECT c.* FROM T_ReportCate c ORDER BY c.Id;
+    SELECT f.* FROM T_ReportConfig f;
+END //
+DELIMITER ;
