@@ -5,8 +5,8 @@
 -- LIS database (appSettings Connection).
 USE lisdb;
 
--- Pathology cases (BLReport, YCReport.BindBLReport): Finterid is the case the report PDF is asked
--- for; ybid the barcode (customer code and number); bzlbid the specimen kind the picture service
+-- Pathology cases (BLReport, YCReport.BindBLReport): Finterid is the case a pathology report
+-- (T_ReportCenter.Sampleid) is made of; ybid the barcode (customer code and number); bzlbid the specimen kind the picture service
 -- takes; zddoctor, shdoctor and pzr the codes of the diagnosing, checking and approving doctors.
 CREATE TABLE IF NOT EXISTS t_bljbxxb (
     Finterid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -44,43 +44,61 @@ CREATE TABLE IF NOT EXISTS lis_ycb (
     PRIMARY KEY (yqdh, cdrq, ybbh)
 );
 
--- The pathology case of a report (BLReport, ReportConfig/BLReport: ReportDA.GetPathologyReportDetail),
--- its customer as the sending unit, signature flags for the report to fill in.
-DROP PROCEDURE IF EXISTS proc_CGblQueryDetail;
+-- The pathology cases of a case id or of a barcode, their customer as the sending unit, signature
+-- flags for the report to fill in.
+DROP PROCEDURE IF EXISTS rpt_BLCases;
 DELIMITER //
-CREATE PROCEDURE proc_CGblQueryDetail(IN id INT)
+CREATE PROCEDURE rpt_BLCases(IN finterid INT, IN barcode VARCHAR(12))
 BEGIN
     SELECT b.Finterid, b.blbh, b.ybid, b.brxm, b.brsex, b.brnl, b.nllx, b.sjks, b.sjdoctor, b.sjbb, b.bzlbid,
            b.jstime, b.cyrq, b.bgtime, b.rysj, b.blzd, b.zddoctor, b.shdoctor, b.pzr, b.bglx, h.mc AS byh,
            '0' AS IsZDYSDisp, '0' AS IsSHYSDisp, '0' AS IsPZRDisp
     FROM t_bljbxxb b LEFT JOIN xt_yymc_print h ON h.dh = LEFT(b.ybid, 6)
-    WHERE b.Finterid = id;
+    WHERE b.Finterid = finterid OR b.ybid = barcode
+    ORDER BY b.Finterid;
 END //
 DELIMITER ;
 
--- A delayed pathology case (YCReport.GetYCBLReport: ReportDA.GetYCPathologyReportDetail): the case,
--- then the delay records of the LIS samples of its barcode.
-DROP PROCEDURE IF EXISTS proc_CGblYCQueryDetail20150812_byzhangsan;
+-- The delay records of the LIS samples of a barcode, the last checked first.
+DROP PROCEDURE IF EXISTS rpt_BLDelays;
 DELIMITER //
-CREATE PROCEDURE proc_CGblYCQueryDetail20150812_byzhangsan(IN id INT)
+CREATE PROCEDURE rpt_BLDelays(IN barcode VARCHAR(12))
 BEGIN
-    CALL proc_CGblQueryDetail(id);
     SELECT c.yqdh, c.cdrq, c.ybbh, c.ycyy, c.ycnr, c.xcbgsj, c.shsj
-    FROM t_bljbxxb b
-    JOIN lis_ybxx y ON y.ybid = b.ybid
-    JOIN lis_ycb c ON c.yqdh = y.yqdh AND c.cdrq = y.cdrq AND c.ybbh = y.ybbh
-    WHERE b.Finterid = id
+    FROM lis_ybxx y JOIN lis_ycb c ON c.yqdh = y.yqdh AND c.cdrq = y.cdrq AND c.ybbh = y.ybbh
+    WHERE y.ybid = barcode
     ORDER BY c.shsj DESC;
 END //
 DELIMITER ;
 
--- A delayed molecular pathology (分子病理) case (YCReport.GetYCFZBLReport:
--- ReportDA.GetYCfzblxReportDetail): the same data.
+-- The pathology case of a report (BLReport, ReportConfig/BLReport: ReportDA.GetPathologyReportDetail).
+DROP PROCEDURE IF EXISTS proc_CGblQueryDetail;
+DELIMITER //
+CREATE PROCEDURE proc_CGblQueryDetail(IN id INT)
+BEGIN
+    CALL rpt_BLCases(id, NULL);
+END //
+DELIMITER ;
+
+-- A delayed pathology case (YCReport.GetYCBLReport: ReportDA.GetYCPathologyReportDetail): the case,
+-- then the delay records of its barcode.
+DROP PROCEDURE IF EXISTS proc_CGblYCQueryDetail20150812_byzhangsan;
+DELIMITER //
+CREATE PROCEDURE proc_CGblYCQueryDetail20150812_byzhangsan(IN id INT)
+BEGIN
+    CALL rpt_BLCases(id, NULL);
+    CALL rpt_BLDelays((SELECT b.ybid FROM t_bljbxxb b WHERE b.Finterid = id));
+END //
+DELIMITER ;
+
+-- The molecular pathology (分子病理) cases of a barcode (YCReport.GetYCFZBLReport:
+-- ReportDA.GetYCfzblxReportDetail), then the delay records of the barcode.
 DROP PROCEDURE IF EXISTS proc_CGblYCQueryDetail20200812_byzhangsan;
 DELIMITER //
-CREATE PROCEDURE proc_CGblYCQueryDetail20200812_byzhangsan(IN id INT)
+CREATE PROCEDURE proc_CGblYCQueryDetail20200812_byzhangsan(IN id VARCHAR(12))
 BEGIN
-    CALL proc_CGblYCQueryDetail20150812_byzhangsan(id);
+    CALL rpt_BLCases(NULL, id);
+    CALL rpt_BLDelays(id);
 END //
 DELIMITER ;
 

@@ -1,0 +1,157 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text;
+using Bravilia.Report.Client;
+using Xunit;
+using static Bravilia.Report.Tests.TestDatabase;
+using ExportProxy = Bravilia.Report.Client.AliPayWebService.AliPayWebService;
+
+namespace Bravilia.Report.Tests
+{
+    /// <summary>
+    /// The picture service stand-in (stubs/PdfService) on the address web.config gives it.
+    /// </summary>
+    public sealed class PictureService : IDisposable
+    {
+        private readonly ServedApplication host = new ServedApplication(Path.Combine("stubs", "PdfService"), "http://127.0.0.1:8090/", "PdfService.asmx");
+
+        /// <summary>
+        /// The folder of its files: the pictures of a barcode are barcode_1.png, ...
+        /// </summary>
+        public string Files
+        {
+            get { return Path.Combine(host.Folder, "Files"); }
+        }
+
+        public void Dispose()
+        {
+            host.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// The pathology, delayed and molecular pathology report PDFs of 008_BraviliaReportWeb, fetched
+    /// from the served application as the client fetches them, on rows each test writes (codes
+    /// starting with "BL"; customer BL0001, a Beijing branch customer).
+    /// </summary>
+    public class PathologyReportTests : IClassFixture<ServedApplication>, IClassFixture<PictureService>, IDisposable
+    {
+        private const string Centre = "示例医学检验中心";
+        private readonly ServedApplication app;
+        private readonly PictureService pictures;
+        private readonly ClientService client;
+
+        public PathologyReportTests(ServedApplication app, PictureService pictures)
+        {
+            this.app = app;
+            this.pictures = pictures;
+            // ClientWebServiceTests' class constructor keeps the test settings when a SOAP proxy
+            // starts System.Web.
+            RuntimeHelpers.RunClassConstructor(typeof(ClientWebServiceTests).TypeHandle);
+            Dispose();
+            client = new ClientService(app.Url + "ClientWebService.asmx");
+            Lis("INSERT INTO xt_yymc_print (dh, mc) VALUES (@p0, @p1)", "BL0001", "示例病理医院");
+        }
+
+        public void Dispose()
+        {
+            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE @p0", "BL%");
+            Lis("DELETE FROM t_bljbxxb WHERE ybid LIKE @p0", "BL%");
+            Lis("DELETE FROM lis_ybxx WHERE ybid LIKE @p0", "BL%");
+            Lis("DELETE FROM lis_ycb WHERE yqdh LIKE @p0", "BL%");
+            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE @p0", "BL%");
+            foreach (string file in Directory.GetFiles(pictures.Files, "BL*"))
+                File.Delete(file);
+        }
+
+        [Fact]
+        public void PathologyReportShowsTheCaseAndItsPictureUnderEitherLetterheadAndLayout()
+        {
+            string id = Report("BL0001000001", "赵一", "病理", "s", Case("BL0001000001", "赵一", "慢性浅表性胃炎"));
+
+            byte[] centre = client.GetPdfByIds(id, "1");
+            using (Bitmap picture = new Bitmap(40, 30))
+                picture.Save(Path.Combine(pictures.Files, "BL0001000001_1.png"), ImageFormat.Png);
+            byte[] customer = client.GetPdfByIds(id, "2");
+            Center("UPDATE T_ReportCenter SET Source = @p0 WHERE Id = @p1", "杭州", id);
+            byte[] fromDatabase = client.GetPdfByIds(id, "1");
+
+            foreach (byte[] pdf in new[] { centre, customer, fromDatabase })
+            {
+                string text = ReportPdfTests.Text(pdf);
+                Assert.Contains(Centre, text);
+                Assert.Contains("赵一", text);
+                Assert.Contains("慢性浅表性胃炎", text);
+                Assert.Equal(pdf != centre, Encoding.ASCII.GetString(pdf).Contains("/Subtype/Image"));
+            }
+        }
+
+        [Fact]
+        public void DelayedReportsAreNoticesWithTheReason()
+        {
+            string routine = Report("BL0001000002", "钱二", "常规报告", "y", "");
+            string pathology = Report("BL0001000003", "孙三", "病理", "y", Case("BL0001000003", "孙三", ""));
+            Delay("BL0001000002", "钱二", "2", "标本溶血需重新采样");
+            Delay("BL0001000003", "孙三", "3", "需加做免疫组化");
+
+            string routineText = ReportPdfTests.Text(client.GetPdfByIds(routine, "1"));
+            string pathologyText = ReportPdfTests.Text(client.GetPdfByIds(pathology, "1"));
+
+            Assert.Contains("延迟报告通知单", routineText);
+            Assert.Contains(Centre, routineText);
+            Assert.Contains("钱二", routineText);
+            Assert.Contains("标本溶血需重新采样", routineText);
+            Assert.Contains("延迟报告通知单", pathologyText);
+            Assert.Contains("孙三", pathologyText);
+            Assert.Contains("需加做免疫组化", pathologyText);
+        }
+
+        [Fact]
+        public void MolecularPathologyReportIsExportedWithTheCase()
+        {
+            Case("BL0001000004", "李四", "EGFR基因19外显子缺失突变");
+            string id = Report("BL0001000004", "李四", "分子病理", "s", "");
+
+            byte[] pdf = new ExportProxy { Url = app.Url + "AliPayWebService.asmx" }.GetPdfByteReport(id + "_BL0001000004_1");
+
+            string text = ReportPdfTests.Text(pdf);
+            Assert.Contains(Centre, text);
+            Assert.Contains("李四", text);
+            Assert.Contains("EGFR基因19外显子缺失突变", text);
+            Assert.DoesNotContain("延迟报告通知单", text);
+        }
+
+        /// <summary>
+        /// A pathology case of the barcode; its id.
+        /// </summary>
+        private static string Case(string ybid, string brxm, string blzd)
+        {
+            return Lis("INSERT INTO t_bljbxxb (ybid, blbh, brxm, brsex, brnl, nllx, sjbb, jstime, cyrq, bgtime, rysj, blzd, zddoctor) "
+                + "VALUES (@p0, @p1, @p2, '男', '45', '岁', '胃窦黏膜', '2024-03-05 09:00', '2024-03-04', '2024-03-07 16:00', '灰白色组织一块', @p3, 'BLdoc'); "
+                + "SELECT LAST_INSERT_ID()", ybid, "B" + ybid.Substring(8), brxm, blzd);
+        }
+
+        /// <summary>
+        /// A report of the barcode (its LIS sample BLyq / 2024-03-05 / the barcode's last digit); its id.
+        /// </summary>
+        private static string Report(string ybid, string brxm, string type, string ybzt, string sampleid)
+        {
+            return Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Yqdh, Cdrq, Ybbh, Ybzt, ReportType, ReportmodelType, PageType, Sampleid, web, IsReport) "
+                + "VALUES ('BL0001', @p0, @p1, 'BLyq', '2024-03-05', @p2, @p3, @p4, @p4, '4', @p5, 1, 1); SELECT LAST_INSERT_ID()",
+                ybid, brxm, ybid.Substring(11), ybzt, type, sampleid);
+        }
+
+        /// <summary>
+        /// The LIS sample of the barcode with its delay record.
+        /// </summary>
+        private static void Delay(string ybid, string brxm, string ybbh, string ycyy)
+        {
+            Lis("INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, brxm, cjtime) VALUES ('BLyq', '2024-03-05', @p0, @p1, @p2, '2024-03-05'); "
+                + "INSERT INTO lis_ycb (yqdh, cdrq, ybbh, ycyy, ycnr, xcbgsj, shsj) VALUES ('BLyq', '2024-03-05', @p0, @p3, '全部项目', '2024-03-12', '2024-03-06 10:00')",
+                ybbh, ybid, brxm, ycyy);
+        }
+    }
+}
