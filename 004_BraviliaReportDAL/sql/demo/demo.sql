@@ -33,3 +33,23 @@ INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Brxb, Brnl, Yqdh, Cdrq, Ybbh, Sjrq
 INSERT INTO T_ReportTrace (Ybid, TraceTime, TraceStep) VALUES
     ('D90001000001', CURDATE() + INTERVAL 8 HOUR, '接收'), ('D90001000001', CURDATE() + INTERVAL 10 HOUR, '检测'),
     ('D90001000001', NOW(), '审核');
+
+-- A pathology report (病理) and a molecular pathology report (分子病理) of 王小明, and the delayed
+-- routine report (Ybzt y) of 李小红's third sample.
+USE lisdb;
+DELETE FROM t_bljbxxb WHERE ybid LIKE 'D9%';
+DELETE FROM lis_ycb WHERE yqdh LIKE 'D9%';
+INSERT INTO t_bljbxxb (ybid, blbh, brxm, brsex, brnl, nllx, sjks, sjdoctor, sjbb, jstime, cyrq, bgtime, rysj, blzd, zddoctor) VALUES
+    ('D90001000001', 'B0001', '王小明', '男', '36', '岁', '内科', '张医生', '胃窦黏膜', CURDATE(), CURDATE(), NOW(), '灰白色组织一块', '慢性浅表性胃炎', '');
+SET @case = LAST_INSERT_ID();
+INSERT INTO t_bljbxxb (ybid, blbh, brxm, brsex, brnl, nllx, sjks, sjdoctor, sjbb, jstime, cyrq, bgtime, blzd) VALUES
+    ('D90001000003', 'F0001', '王小明', '男', '36', '岁', '内科', '张医生', '肺组织', CURDATE(), CURDATE(), NOW(), 'EGFR基因19外显子缺失突变');
+INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, brxm, brxb, brnl, nllx, bblx, sjys, cjtime) VALUES
+    ('D9yq', CURDATE(), '3', 'D90001000004', '李小红', '女', '29', '岁', '血清', '刘医生', CURDATE());
+INSERT INTO lis_ycb (yqdh, cdrq, ybbh, ycyy, ycnr, xcbgsj, shsj) VALUES
+    ('D9yq', CURDATE(), '3', '标本溶血，需重新采样', '全部项目', CURDATE() + INTERVAL 3 DAY, NOW());
+USE braviliareportserver;
+INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Brxb, Brnl, Yqdh, Cdrq, Ybbh, Sjrq, Bgrq, Ybzt, ReportType, ReportmodelType, PageType, Sampleid, Sjys, Sjks, web, IsReport) VALUES
+    ('D90001', 'D90001000001', '王小明', '男', '36', 'D9bl', CURDATE(), '1', CURDATE(), NOW(), 's', '病理', '病理', '4', @case, '张医生', '内科', 1, 1),
+    ('D90001', 'D90001000003', '王小明', '男', '36', 'D9fz', CURDATE(), '1', CURDATE(), NOW(), 's', '分子病理', '分子病理', '4', '', '张医生', '内科', 1, 1),
+    ('D90001', 'D90001000004', '李小红', '女', '29', 'D9yq', CURDATE(), '3', CURDATE(), NOW(), 'y', '常规报告', '', '4', '', '刘医生', '外科', 1, 1);
