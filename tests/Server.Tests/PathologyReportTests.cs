@@ -12,42 +12,21 @@ using ExportProxy = Bravilia.Report.Client.AliPayWebService.AliPayWebService;
 namespace Bravilia.Report.Tests
 {
     /// <summary>
-    /// The picture service stand-in (stubs/PdfService) on the address web.config gives it.
-    /// </summary>
-    public sealed class PictureService : IDisposable
-    {
-        private readonly ServedApplication host = new ServedApplication(Path.Combine("stubs", "PdfService"), "http://127.0.0.1:8090/", "PdfService.asmx");
-
-        /// <summary>
-        /// The folder of its files: the pictures of a barcode are barcode_1.png, ...
-        /// </summary>
-        public string Files
-        {
-            get { return Path.Combine(host.Folder, "Files"); }
-        }
-
-        public void Dispose()
-        {
-            host.Dispose();
-        }
-    }
-
-    /// <summary>
     /// The pathology, delayed and molecular pathology report PDFs of 008_BraviliaReportWeb, fetched
     /// from the served application as the client fetches them, on rows each test writes (codes
-    /// starting with "BL"; customer BL0001, a Beijing branch customer).
+    /// starting with "BL"; customer BL0001, a Beijing branch customer) and the pictures of the cases
+    /// the picture service's stand-in holds.
     /// </summary>
-    public class PathologyReportTests : IClassFixture<ServedApplication>, IClassFixture<PictureService>, IDisposable
+    public class PathologyReportTests : IClassFixture<ServedApplication>, IClassFixture<ServedPdfService>, IDisposable
     {
         private const string Centre = "示例医学检验中心";
         private readonly ServedApplication app;
-        private readonly PictureService pictures;
+        private readonly string pictures = Path.Combine(Path.GetDirectoryName(typeof(PathologyReportTests).Assembly.Location), "..", "..", "..", "..", "stubs", "PdfService", "Files");
         private readonly ClientService client;
 
-        public PathologyReportTests(ServedApplication app, PictureService pictures)
+        public PathologyReportTests(ServedApplication app, ServedPdfService pictureService)
         {
             this.app = app;
-            this.pictures = pictures;
             // ClientWebServiceTests' class constructor keeps the test settings when a SOAP proxy
             // starts System.Web.
             RuntimeHelpers.RunClassConstructor(typeof(ClientWebServiceTests).TypeHandle);
@@ -63,7 +42,7 @@ namespace Bravilia.Report.Tests
             Lis("DELETE FROM lis_ybxx WHERE ybid LIKE @p0", "BL%");
             Lis("DELETE FROM lis_ycb WHERE yqdh LIKE @p0", "BL%");
             Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE @p0", "BL%");
-            foreach (string file in Directory.GetFiles(pictures.Files, "BL*"))
+            foreach (string file in Directory.GetFiles(pictures, "BL*"))
                 File.Delete(file);
         }
 
@@ -74,7 +53,7 @@ namespace Bravilia.Report.Tests
 
             byte[] centre = client.GetPdfByIds(id, "1");
             using (Bitmap picture = new Bitmap(40, 30))
-                picture.Save(Path.Combine(pictures.Files, "BL0001000001_1.png"), ImageFormat.Png);
+                picture.Save(Path.Combine(pictures, "BL0001000001_1.png"), ImageFormat.Png);
             byte[] customer = client.GetPdfByIds(id, "2");
             Center("UPDATE T_ReportCenter SET Source = @p0 WHERE Id = @p1", "杭州", id);
             byte[] fromDatabase = client.GetPdfByIds(id, "1");

@@ -7,55 +7,68 @@ using System.Net.Sockets;
 namespace Bravilia.Report.Tests
 {
     /// <summary>
-    /// 008_BraviliaReportWeb served by the IIS stand-in on a free local port, as users start it (or
-    /// another folder of services on its own address).
+    /// 008_BraviliaReportWeb served by the IIS stand-in on a free local port, as users start it.
     /// </summary>
-    public sealed class ServedApplication : IDisposable
+    public class ServedApplication : IDisposable
     {
-        private readonly Process host;
+        private Process host;
 
         public string Url { get; }
-        public string Folder { get; }
 
-        public ServedApplication() : this("008_BraviliaReportWeb", "http://127.0.0.1:" + FreePort() + "/", "ClientWebService.asmx")
+        public ServedApplication()
+            : this("008_BraviliaReportWeb", null)
         {
         }
 
         /// <summary>
-        /// The folder (from the solution's root) served on url, once its service answers.
+        /// The application folder (from the repository root) served at the URL (a free port when
+        /// null), once it answers.
         /// </summary>
-        internal ServedApplication(string folder, string url, string service)
+        protected ServedApplication(string folder, string url)
         {
             string root = Path.GetDirectoryName(typeof(ServedApplication).Assembly.Location);
             while (!File.Exists(Path.Combine(root, "Bravilia.Report.sln")))
                 root = Path.GetDirectoryName(root);
-            Url = url;
-            Folder = Path.Combine(root, folder);
-            host = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(root, "stubs", "WebHost", "bin", "Debug", "WebHost.exe") + "\" \""
-                + Folder + "\" " + Url) { UseShellExecute = false });
+            Url = url ?? "http://127.0.0.1:" + FreePort() + "/";
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(root, "stubs", "WebHost", "bin", "Debug", "WebHost.exe") + "\" \""
+                + Path.Combine(root, folder) + "\" " + Url) { UseShellExecute = false };
             ServicePointManager.Expect100Continue = false;
-            for (int i = 0; ; i++)
+            // A file only this folder holds tells its server from another test run's on a fixed
+            // address, which is started again until that run has let the address go.
+            string marker = Path.Combine(root, folder, Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(marker, "");
+            try
             {
-                try
+                for (int i = 0; ; i++)
                 {
-                    new WebClient().DownloadString(Url + service + "?wsdl");
-                    return;
+                    if (host == null || host.HasExited)
+                        host = Process.Start(start);
+                    try
+                    {
+                        new WebClient().DownloadString(Url + Path.GetFileName(marker));
+                        return;
+                    }
+                    catch (WebException) when (i < 240)
+                    {
+                        System.Threading.Thread.Sleep(500);
+                    }
+                    catch (WebException)
+                    {
+                        Dispose();
+                        throw;
+                    }
                 }
-                catch (WebException) when (i < 120)
-                {
-                    System.Threading.Thread.Sleep(500);
-                }
-                catch (WebException)
-                {
-                    Dispose();
-                    throw;
-                }
+            }
+            finally
+            {
+                File.Delete(marker);
             }
         }
 
         public void Dispose()
         {
-            host.Kill();
+            if (!host.HasExited)
+                host.Kill();
             host.WaitForExit();
         }
 
