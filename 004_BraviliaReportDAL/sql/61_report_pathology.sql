@@ -5,9 +5,11 @@
 -- LIS database (appSettings Connection).
 USE lisdb;
 
--- Pathology cases (BLReport, YCReport.BindBLReport): Finterid is the case a pathology report
--- (T_ReportCenter.Sampleid) is made of; ybid the barcode (customer code and number); bzlbid the specimen kind the picture service
--- takes; zddoctor, shdoctor and pzr the codes of the diagnosing, checking and approving doctors.
+-- Pathology cases (BLReport, YCReport.BindBLReport): Finterid the case a pathology report
+-- (T_ReportCenter.Sampleid) is made of, blbh its number, ybid the barcode (customer code and number),
+-- jstime received, cyrq collected; sjbb the specimen, rysj what was seen, blzd the diagnosis; bzlbid
+-- the specimen kind the picture service takes; zddoctor, shdoctor and pzr the codes of the
+-- diagnosing, checking and approving doctors.
 CREATE TABLE IF NOT EXISTS t_bljbxxb (
     Finterid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     blbh VARCHAR(20),
@@ -15,21 +17,21 @@ CREATE TABLE IF NOT EXISTS t_bljbxxb (
     brxm VARCHAR(20),
     brsex VARCHAR(4),
     brnl VARCHAR(10),
-    nllx VARCHAR(1),
     sjks VARCHAR(40),
-    sjdoctor VARCHAR(200),
-    sjbb VARCHAR(100),
-    bzlbid INT NOT NULL DEFAULT 0,
-    jstime DATETIME NOT NULL,
-    cyrq DATETIME,
-    bgtime DATETIME,
-    rysj TEXT,
-    blzd TEXT,
-    zddoctor VARCHAR(200),
-    shdoctor VARCHAR(200),
-    pzr VARCHAR(200),
-    bglx VARCHAR(20)
+    jstime DATETIME,
+    bgtime DATETIME
 );
+ALTER TABLE t_bljbxxb
+    ADD COLUMN IF NOT EXISTS nllx VARCHAR(1),
+    ADD COLUMN IF NOT EXISTS sjdoctor VARCHAR(200),
+    ADD COLUMN IF NOT EXISTS sjbb VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS bzlbid INT NOT NULL DEFAULT 0,
+    ADD COLUMN IF NOT EXISTS cyrq DATETIME,
+    ADD COLUMN IF NOT EXISTS rysj TEXT,
+    ADD COLUMN IF NOT EXISTS blzd TEXT,
+    ADD COLUMN IF NOT EXISTS zddoctor VARCHAR(200),
+    ADD COLUMN IF NOT EXISTS shdoctor VARCHAR(200),
+    ADD COLUMN IF NOT EXISTS pzr VARCHAR(200);
 
 -- Delay records of samples (YCReport): the reason, the delayed content, the expected report time
 -- and the time the delay was checked.
@@ -51,7 +53,7 @@ DELIMITER //
 CREATE PROCEDURE rpt_BLCases(IN finterid INT, IN barcode VARCHAR(12))
 BEGIN
     SELECT b.Finterid, b.blbh, b.ybid, b.brxm, b.brsex, b.brnl, b.nllx, b.sjks, b.sjdoctor, b.sjbb, b.bzlbid,
-           b.jstime, b.cyrq, b.bgtime, b.rysj, b.blzd, b.zddoctor, b.shdoctor, b.pzr, b.bglx, h.mc AS byh,
+           b.jstime, b.cyrq, b.bgtime, b.rysj, b.blzd, b.zddoctor, b.shdoctor, b.pzr, h.mc AS byh,
            '0' AS IsZDYSDisp, '0' AS IsSHYSDisp, '0' AS IsPZRDisp
     FROM t_bljbxxb b LEFT JOIN xt_yymc_print h ON h.dh = LEFT(b.ybid, 6)
     WHERE b.Finterid = finterid OR b.ybid = barcode
@@ -120,11 +122,21 @@ DELIMITER ;
 -- Report-centre database (appSettings centerConnection and sqlCon).
 USE braviliareportserver;
 
--- Hospital rows of a customer code by report type (HospitalDA.LoadHospital), merged into the
--- pathology report data.
+-- The report settings of a customer per report type (its first two characters), kept as the text
+-- the callers send (HospitalWebBiz, HospitalBiz.LoadReportHospital).
 CREATE TABLE IF NOT EXISTS Hospital (
     Code VARCHAR(20) NOT NULL,
-    ReportType VARCHAR(20) NOT NULL,
+    ReportType VARCHAR(2) NOT NULL,
+    Name VARCHAR(100), NameAB VARCHAR(50), Address VARCHAR(200), Doctor VARCHAR(50), Phone VARCHAR(30),
+    ConfigColumn VARCHAR(200), SpecialClaim VARCHAR(200), CustomerType VARCHAR(10), Status VARCHAR(10),
+    OperationUser VARCHAR(50), SampleUser VARCHAR(50), LoginUser VARCHAR(50), LoginPass VARCHAR(100),
+    LogisticsType VARCHAR(10), HeaderType VARCHAR(10), UseHospitalDept VARCHAR(10), UseHospitalCode VARCHAR(10),
+    PrintCopy VARCHAR(10), CanPrintReport VARCHAR(10), Network VARCHAR(50), IsAutoFax VARCHAR(10), FaxTime VARCHAR(30),
+    FaxCode VARCHAR(30), FaxPhone VARCHAR(30), MergePrint VARCHAR(10), MergePrintT VARCHAR(10), CodeT VARCHAR(20),
+    ReportHeader VARCHAR(200), ReportFooter VARCHAR(200), ReportTitle VARCHAR(200), Signature VARCHAR(10),
+    UseAuditSignature VARCHAR(10), Remark VARCHAR(200), REF1 VARCHAR(100), REF2 VARCHAR(100), REF3 VARCHAR(100),
+    REF4 VARCHAR(100), REF5 VARCHAR(100), Organization VARCHAR(50), TctVer VARCHAR(20), BlVer VARCHAR(20),
+    ShowHospital VARCHAR(10), ShowPzr VARCHAR(10), ShowJyys VARCHAR(10), ShowShys VARCHAR(10), ReportHint VARCHAR(200),
     PRIMARY KEY (Code, ReportType)
 );
 
