@@ -73,11 +73,11 @@ namespace Bravilia.Report.Tests
         {
             string routine = Report("BL0001000002", "钱二", "常规报告", "y", "");
             string pathology = Report("BL0001000003", "孙三", "病理", "y", Case("BL0001000003", "孙三", ""));
-            Delay("BL0001000002", "钱二", "2", "标本溶血需重新采样");
-            Delay("BL0001000003", "孙三", "3", "需加做免疫组化");
+            Delay("BL0001000002", "钱二", "标本溶血需重新采样");
+            Delay("BL0001000003", "孙三", "需加做免疫组化");
 
             string routineText = ReportPdfTests.Text(client.GetPdfByIds(routine, "1"));
-            string pathologyText = ReportPdfTests.Text(client.GetPdfByIds(pathology, "1"));
+            string pathologyText = ReportPdfTests.Text(client.GetPdfByIds(pathology, "2"));
 
             Assert.Contains("延迟报告通知单", routineText);
             Assert.Contains(Centre, routineText);
@@ -124,13 +124,13 @@ namespace Bravilia.Report.Tests
         }
 
         /// <summary>
-        /// The LIS sample of the barcode with its delay record.
+        /// The LIS sample of the barcode (as its report's) with its delay record.
         /// </summary>
-        private static void Delay(string ybid, string brxm, string ybbh, string ycyy)
+        private static void Delay(string ybid, string brxm, string ycyy)
         {
             Lis("INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, brxm, cjtime) VALUES ('BLyq', '2024-03-05', @p0, @p1, @p2, '2024-03-05'); "
                 + "INSERT INTO lis_ycb (yqdh, cdrq, ybbh, ycyy, ycnr, xcbgsj, shsj) VALUES ('BLyq', '2024-03-05', @p0, @p3, '全部项目', '2024-03-12', '2024-03-06 10:00')",
-                ybbh, ybid, brxm, ycyy);
+                ybid.Substring(11), ybid, brxm, ycyy);
         }
     }
 }
