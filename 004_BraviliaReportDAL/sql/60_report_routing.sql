@@ -63,19 +63,6 @@ INSERT INTO T_ReportCate (ReportName, BraviliaArea, TeportRepx)
 SELECT '常规报告', '杭州', 'rptCGRoutineA4.repx' FROM DUAL
 WHERE NOT EXISTS (SELECT 1 FROM T_ReportCate WHERE ReportName = '常规报告' AND BraviliaArea = '杭州');
 
--- The report configuration (BraviliaConfigDAL.GetReportConfig into DSReportConfig): categories,
--- letterheads, the customers of each category and those kept out.
-DROP PROCEDURE IF EXISTS proc_ReportConfig;
-DELIMITER //
-CREATE PROCEDURE proc_ReportConfig()
-BEGIN
-    SELECT * FROM T_ReportCate ORDER BY Id;
-    SELECT * FROM T_ReportConfig ORDER BY BraviliaName;
-    SELECT * FROM T_ReportConn ORDER BY Id;
-    SELECT * FROM T_ReportOut ORDER BY Id;
-END //
-DELIMITER ;
-
 -- LIS database (appSettings Connection).
 USE lisdb;
 

@@ -8,17 +8,6 @@ USE lisdb;
 -- Pathology cases (Finterid the case, blbh its number, ybid the barcode, jstime received) as the
 -- pathology report reads them; the lists add the kind, bed, diagnosis, whether it has pictures
 -- (ispic 1), its product code and its special report type.
-CREATE TABLE IF NOT EXISTS t_bljbxxb (
-    Finterid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    blbh VARCHAR(20),
-    ybid VARCHAR(12),
-    brxm VARCHAR(20),
-    brsex VARCHAR(4),
-    brnl VARCHAR(10),
-    sjks VARCHAR(40),
-    jstime DATETIME,
-    bgtime DATETIME
-);
 ALTER TABLE t_bljbxxb
     ADD COLUMN IF NOT EXISTS bllx VARCHAR(20),
     ADD COLUMN IF NOT EXISTS brch VARCHAR(20),
