@@ -143,7 +143,7 @@ namespace Bravilia.Report.Tests
             }
         }
 
-        private static string Text(byte[] pdf)
+        internal static string Text(byte[] pdf)
         {
             return string.Join("", Pages(pdf));
         }

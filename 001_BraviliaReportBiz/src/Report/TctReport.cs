@@ -162,6 +162,7 @@ namespace Bravilia.Report.Biz.Report
                             tab.Columns.Add("logImgUrl");
                             tab.Columns.Add("address");
                             tab.Columns.Add("zipcode");
+                            tab.Columns.Add("tel");
                             tab.Columns.Add("bltel");
                             tab.Columns.Add("fax");
                             tab.Columns.Add("siteUrl");
@@ -404,9 +405,10 @@ namespace Bravilia.Report.Biz.Report
         //添加图片显示
         private void pic2_BeforePrint(object sender, PrintEventArgs e)
         {
-            // Runs at print time; it expects Tag to hold a PicEntity with picture bytes, set when
-            // the handler was attached.
+            // Runs at print time with the PicEntity set in Tag when the handler was attached; a
+            // sample with no picture prints none.
             PicEntity picEntity = (PicEntity)((XRPictureBox)sender).Tag;
+            if (picEntity.Pic == null) return;
             //图片自动适应大小
             ((XRPictureBox)sender).Sizing = DevExpress.XtraPrinting.ImageSizeMode.ZoomImage;
             ((XRPictureBox)sender).Image = System.Drawing.Image.FromStream(new MemoryStream(picEntity.Pic));

@@ -32,10 +32,11 @@ namespace DevExpress.XtraReports.UI
 
         public Watermark Watermark { get; private set; }
 
-        /// <summary>Replaces the report's bands and settings with those of the layout file.</summary>
+        /// <summary>Replaces the report's bands and settings with those of the layout file (a path written with
+        /// Windows separators, as the report code writes some, read as well).</summary>
         public void LoadLayout(string fileName)
         {
-            using (FileStream stream = File.OpenRead(fileName))
+            using (FileStream stream = File.OpenRead(fileName.Replace('\\', Path.DirectorySeparatorChar)))
                 LoadLayout(stream);
         }
 

@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using Bravilia.Report.Client;
+using Xunit;
+using static Bravilia.Report.Tests.ReportPdfTests;
+using static Bravilia.Report.Tests.TestDatabase;
+
+namespace Bravilia.Report.Tests
+{
+    /// <summary>
+    /// The picture service stand-in (stubs/PdfService) on the address 008_BraviliaReportWeb's settings
+    /// name; it holds no pictures of the tests' keys.
+    /// </summary>
+    public sealed class PictureService : ServedApplication
+    {
+        public PictureService() : base(Path.Combine("stubs", "PdfService"), "http://127.0.0.1:8090/", "PdfService.asmx")
+        {
+        }
+    }
+
+    /// <summary>
+    /// The TCT, TS and microbiology report PDFs as the client fetches them, with the centre (title 1) and
+    /// the customer (title 2) letterhead, on rows each test writes (codes starting with "2T6" or "T6"):
+    /// customer 2T6001 (示例第六医院) of the Nanjing branch, its TCT report of 周小芳 (sample 2T6001000001),
+    /// TS report of 吴小宝 (2T6001000002) and microbiology report of 郑小军 (2T6001000003).
+    /// </summary>
+    public class TctTsMicrobeReportTests : IClassFixture<ServedApplication>, IClassFixture<PictureService>, IDisposable
+    {
+        private const string Centre = "示例医学检验中心";
+        private readonly ClientService client;
+
+        public TctTsMicrobeReportTests(ServedApplication app, PictureService pictures)
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(ClientWebServiceTests).TypeHandle);
+            Dispose();
+            client = new ClientService(app.Url + "ClientWebService.asmx");
+            Lis("INSERT INTO xt_yymc_print (dh, mc) VALUES ('2T6001', '示例第六医院')");
+            Lis("INSERT INTO t_tctjbxxb (finterid, ybid, brxm, Bbmyd, Xbblxzd, Zddoctor, pzr) VALUES (620001, '2T6001000001', '周小芳', '满意', '未见上皮内病变或恶性病变', 'T6doc', 'T6pzr')");
+            Lis("INSERT INTO t_tsbg (id, id_report, ybid, brxm, title_1, title_2, jl, jyys) VALUES (620001, '1', '2T6001000002', '吴小宝', @p0, 'Example Medical Laboratory Center', '未见异常', 'T6doc')", Centre);
+            Lis("INSERT INTO t_tsbg_jg (id, xh, a) VALUES (620001, 1, @p0), (620001, 2, @p1)", "1\r苯丙氨酸\rPhe\r45.2\r\r20-100", "2\r酪氨酸\rTyr\r60.1\r\r25-120");
+            Lis("INSERT INTO xj_ybxx (ybbh, byh, brxm, khmc, jymdmc, jyys) VALUES ('T62001', '2T6001000003', '郑小军', '示例第六医院', '尿培养+药敏', 'T6doc')");
+            Lis("INSERT INTO xj_xmcdz (ybbh, xmdh, xmbh, lxxh, xmmc, jg, jg2, jglx) VALUES ('T62001', 'T6a', 1, 1, '大肠埃希菌', '10^5 CFU/ml', 'MIC法', 'ym')");
+            Lis("INSERT INTO xj_xmcdz_detail (ybbh, xmbh, xh, ywmc, mic, jg) VALUES ('T62001', 1, 1, '氨苄西林', '>=32', '耐药')");
+            Center("INSERT INTO T_ReportCenter (Source, Khdh, Ybid, Brxm, Yqdh, Cdrq, Ybbh, Ybzt, ReportType, Sampleid, PageType, web, IsReport) VALUES "
+                + "('南京', '2T6001', '2T6001000001', '周小芳', 'T6yq', '2024-03-05', '1', 's', 'TCT', '620001', '4', 1, 1),"
+                + "('南京', '2T6001', '2T6001000002', '吴小宝', 'T6yq', '2024-03-05', '2', 's', 'TS', '620001', '4', 1, 1),"
+                + "('南京', '2T6001', '2T6001000003', '郑小军', 'T6yq', '2024-03-05', 'T62001', 's', '微生物', '', '4', 1, 1)");
+        }
+
+        public void Dispose()
+        {
+            Lis("DELETE FROM xt_yymc_print WHERE dh = '2T6001'");
+            Lis("DELETE FROM t_tctjbxxb WHERE finterid = 620001");
+            Lis("DELETE FROM t_tsbg WHERE id = 620001");
+            Lis("DELETE FROM t_tsbg_jg WHERE id = 620001");
+            Lis("DELETE FROM xj_ybxx WHERE ybbh = 'T62001'");
+            Lis("DELETE FROM xj_xmcdz WHERE ybbh = 'T62001'");
+            Lis("DELETE FROM xj_xmcdz_detail WHERE ybbh = 'T62001'");
+            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE '2T6001%'");
+        }
+
+        [Fact]
+        public void TctReportWithoutASlidePictureHoldsThePatientAndTheDiagnosisUnderEitherLetterhead()
+        {
+            string centre = Report("2T6001000001", "1"), customer = Report("2T6001000001", "2");
+
+            Assert.Contains(Centre, centre);
+            Assert.Contains("周小芳", centre);
+            Assert.Contains("未见上皮内病变或恶性病变", centre);
+            Assert.Contains("示例第六医院", customer);
+            Assert.DoesNotContain(Centre, customer);
+            Assert.Contains("周小芳", customer);
+        }
+
+        [Fact]
+        public void TsReportHoldsThePatientAndTheResultsOfItsReportType()
+        {
+            string text = Report("2T6001000002", "1");
+
+            Assert.Contains(Centre, text);
+            Assert.Contains("吴小宝", text);
+            Assert.Contains("苯丙氨酸", text);
+            Assert.Contains("45.2", text);
+            Assert.Contains("60.1", text);
+            Assert.Contains("未见异常", text);
+            Assert.Contains("吴小宝", Report("2T6001000002", "2"));
+        }
+
+        [Fact]
+        public void MicrobiologyReportHoldsThePatientTheCultureAndItsDrugsUnderEitherLetterhead()
+        {
+            string centre = Report("2T6001000003", "1"), customer = Report("2T6001000003", "2");
+
+            Assert.Contains(Centre, centre);
+            Assert.Contains("郑小军", centre);
+            Assert.Contains("大肠埃希菌", centre);
+            Assert.Contains("氨苄西林", centre);
+            Assert.Contains("示例第六医院", customer);
+            Assert.DoesNotContain(Centre, customer);
+            Assert.Contains("大肠埃希菌", customer);
+        }
+
+        private string Report(string ybid, string title)
+        {
+            return Text(client.GetPdfByIds(Center("SELECT Id FROM T_ReportCenter WHERE Ybid = @p0", ybid), title));
+        }
+    }
+}
