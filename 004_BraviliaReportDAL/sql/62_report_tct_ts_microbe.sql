@@ -187,58 +187,7 @@ CREATE TABLE IF NOT EXISTS Hospital (
     PRIMARY KEY (Code, ReportType)
 );
 
--- Report categories of the Report/ReportConfig variants: a top row (CateId 0) per report type and
--- branch area with its layout under RptPath, and rows under it (CateId the top row's Id) with the
--- layouts of its sub-types (ReportCode for TCT, ReportName the TS report type).
-CREATE TABLE IF NOT EXISTS T_ReportCate (
-    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    CateId INT NOT NULL DEFAULT 0,
-    ReportName VARCHAR(50),
-    BraviliaArea VARCHAR(20),
-    TeportRepx VARCHAR(200),
-    ReportCode VARCHAR(50),
-    CustomerTitle VARCHAR(100),
-    CustomJyys VARCHAR(50),
-    CustomShys VARCHAR(50),
-    CustomPzr VARCHAR(50),
-    IsShowCenterTitle BOOL NOT NULL DEFAULT 1,
-    IsShowSignature BOOL NOT NULL DEFAULT 1,
-    IsShowPZR BOOL NOT NULL DEFAULT 1,
-    IsShowSJHosp BOOL NOT NULL DEFAULT 1,
-    LogoImg BOOL NOT NULL DEFAULT 0,
-    LeftImg BOOL NOT NULL DEFAULT 0,
-    blIsShow BOOL NOT NULL DEFAULT 0
-);
-
--- The letterhead of each branch of the centre.
-CREATE TABLE IF NOT EXISTS T_ReportConfig (
-    BraviliaName VARCHAR(20) NOT NULL PRIMARY KEY,
-    Hospital VARCHAR(100),
-    TitleEnName VARCHAR(200),
-    LogImgUrl VARCHAR(200),
-    Address VARCHAR(200),
-    Zipcode VARCHAR(20),
-    Tel VARCHAR(50),
-    Fax VARCHAR(50),
-    SiteUrl VARCHAR(100),
-    RptRmk1 VARCHAR(500),
-    RptRmk2 VARCHAR(500),
-    Bltel VARCHAR(50)
-);
-
-INSERT IGNORE INTO T_ReportConfig (BraviliaName, Hospital, TitleEnName, Address, Zipcode, Tel, Fax, SiteUrl)
-VALUES ('杭州', '示例医学检验中心', 'Example Medical Laboratory Center', '示例市示例路1号', '310000', '电话：0571-00000000', '传真：0571-00000001', 'www.labreports.example');
-INSERT INTO T_ReportCate (CateId, ReportName, BraviliaArea, TeportRepx)
-SELECT 0, n.ReportName, '杭州', n.TeportRepx FROM (SELECT 'tct' AS ReportName, 'rptTctReport.repx' AS TeportRepx UNION ALL SELECT 'ts', 'rptTSReport.repx') n
+-- The layouts of the TCT and TS reports of the report configuration (T_ReportCate, 60_report_routing.sql).
+INSERT INTO T_ReportCate (ReportName, BraviliaArea, TeportRepx)
+SELECT n.ReportName, '杭州', n.TeportRepx FROM (SELECT 'tct' AS ReportName, 'rptTctReport.repx' AS TeportRepx UNION ALL SELECT 'ts', 'rptTSReport.repx') n
 WHERE NOT EXISTS (SELECT 1 FROM T_ReportCate c WHERE c.ReportName = n.ReportName AND c.BraviliaArea = '杭州');
-
--- The report configuration (BraviliaConfigDAL.GetReportConfig): categories, then letterheads; the
--- typed DataSet's T_ReportConn and T_ReportOut are not read and stay empty.
-DROP PROCEDURE IF EXISTS proc_ReportConfig;
-DELIMITER //
-CREATE PROCEDURE proc_ReportConfig()
-BEGIN
-    SELECT c.* FROM T_ReportCate c ORDER BY c.Id;
-    SELECT f.* FROM T_ReportConfig f;
-END //
-DELIMITER ;

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Runtime.CompilerServices;
 using Bravilia.Report.Client;
 using Xunit;
@@ -9,28 +8,17 @@ using static Bravilia.Report.Tests.TestDatabase;
 namespace Bravilia.Report.Tests
 {
     /// <summary>
-    /// The picture service stand-in (stubs/PdfService) on the address 008_BraviliaReportWeb's settings
-    /// name; it holds no pictures of the tests' keys.
-    /// </summary>
-    public sealed class PictureService : ServedApplication
-    {
-        public PictureService() : base(Path.Combine("stubs", "PdfService"), "http://127.0.0.1:8090/", "PdfService.asmx")
-        {
-        }
-    }
-
-    /// <summary>
     /// The TCT, TS and microbiology report PDFs as the client fetches them, with the centre (title 1) and
     /// the customer (title 2) letterhead, on rows each test writes (codes starting with "2T6" or "T6"):
     /// customer 2T6001 (示例第六医院) of the Nanjing branch, its TCT report of 周小芳 (sample 2T6001000001),
     /// TS report of 吴小宝 (2T6001000002) and microbiology report of 郑小军 (2T6001000003).
     /// </summary>
-    public class TctTsMicrobeReportTests : IClassFixture<ServedApplication>, IClassFixture<PictureService>, IDisposable
+    public class TctTsMicrobeReportTests : IClassFixture<ServedApplication>, IClassFixture<ServedPdfService>, IDisposable
     {
         private const string Centre = "示例医学检验中心";
         private readonly ClientService client;
 
-        public TctTsMicrobeReportTests(ServedApplication app, PictureService pictures)
+        public TctTsMicrobeReportTests(ServedApplication app, ServedPdfService pictures)
         {
             RuntimeHelpers.RunClassConstructor(typeof(ClientWebServiceTests).TypeHandle);
             Dispose();
