@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Text;
 using System.Runtime.CompilerServices;
 using Bravilia.Report.Client;
 using Xunit;
@@ -62,6 +64,21 @@ namespace Bravilia.Report.Tests
         }
 
         [Fact]
+        public void TctReportPrintsTheSlidePictureThePictureServiceHolds()
+        {
+            string picture = Path.Combine(Path.GetDirectoryName(typeof(ServedPdfService).Assembly.Location), "..", "..", "..", "..", "stubs", "PdfService", "Files", "620001_1.png");
+            File.WriteAllBytes(picture, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg=="));
+            try
+            {
+                Assert.Contains("/Subtype/Image", Encoding.ASCII.GetString(client.GetPdfByIds(Id("2T6001000001"), "1")));
+            }
+            finally
+            {
+                File.Delete(picture);
+            }
+        }
+
+        [Fact]
         public void TsReportHoldsThePatientAndTheResultsOfItsReportType()
         {
             string text = Report("2T6001000002", "1");
@@ -91,7 +108,12 @@ namespace Bravilia.Report.Tests
 
         private string Report(string ybid, string title)
         {
-            return Text(client.GetPdfByIds(Center("SELECT Id FROM T_ReportCenter WHERE Ybid = @p0", ybid), title));
+            return Text(client.GetPdfByIds(Id(ybid), title));
+        }
+
+        private static string Id(string ybid)
+        {
+            return Center("SELECT Id FROM T_ReportCenter WHERE Ybid = @p0", ybid);
         }
     }
 }
