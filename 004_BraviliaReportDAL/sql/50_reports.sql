@@ -98,9 +98,9 @@ CREATE PROCEDURE proc_YBDetailPrintMerge_dbdy_new(IN yqdh VARCHAR(4000), IN cdrq
 BEGIN
     CALL rpt_ReportKeys(yqdh, cdrq, ybbh);
     SELECT s.yqdh, DATE_FORMAT(s.cdrq, '%Y-%m-%d %H:%i:%s') AS cdrq, s.ybbh, s.ybid, s.yytm, s.brxm, s.brxb, s.brnl, s.nllx, s.brbq, s.brch, s.bblx, s.brxz,
-           s.sjys, s.cjtime, s.cyrq, s.bgrq, s.jyys, s.shys, s.pzr, s.brphone, s.beizhu, s.byh,
+           s.sjys, s.cjtime, s.cyrq, s.bgrq, s.jyys, s.shys, s.pzr, s.brphone, s.beizhu, s.khmc AS byh,
            '0' AS IsJYYSDisp, '0' AS IsSHYSDisp, '0' AS IsPZRDisp
-    FROM (SELECT y.*, h.mc AS byh, k.ord, ROW_NUMBER() OVER (PARTITION BY y.ybid ORDER BY k.ord) AS n
+    FROM (SELECT y.*, h.mc AS khmc, k.ord, ROW_NUMBER() OVER (PARTITION BY y.ybid ORDER BY k.ord) AS n
           FROM tmp_ReportKeys k
           JOIN lis_ybxx y ON y.yqdh = k.yqdh AND y.cdrq = k.cdrq AND y.ybbh = k.ybbh
           LEFT JOIN xt_yymc_print h ON h.dh = LEFT(y.ybid, 6)) s

@@ -179,14 +179,6 @@ DELIMITER ;
 -- Report-centre database (appSettings centerConnection and sqlCon).
 USE braviliareportserver;
 
--- Hospital rows of a customer code by report type (HospitalDA.LoadHospital), merged into the data of
--- the TS report of the report configuration.
-CREATE TABLE IF NOT EXISTS Hospital (
-    Code VARCHAR(20) NOT NULL,
-    ReportType VARCHAR(20) NOT NULL,
-    PRIMARY KEY (Code, ReportType)
-);
-
 -- The layouts of the TCT and TS reports of the report configuration (T_ReportCate, 60_report_routing.sql).
 INSERT INTO T_ReportCate (ReportName, BraviliaArea, TeportRepx)
 SELECT n.ReportName, '杭州', n.TeportRepx FROM (SELECT 'tct' AS ReportName, 'rptTctReport.repx' AS TeportRepx UNION ALL SELECT 'ts', 'rptTSReport.repx') n

@@ -10,6 +10,7 @@ USE lisdb;
 -- Sample columns the lists filter on and the special-product report reads.
 ALTER TABLE lis_ybxx
     ADD COLUMN IF NOT EXISTS ybzt VARCHAR(5),
+    ADD COLUMN IF NOT EXISTS byh VARCHAR(100),
     ADD COLUMN IF NOT EXISTS lczd VARCHAR(200),
     ADD COLUMN IF NOT EXISTS khks VARCHAR(50),
     ADD COLUMN IF NOT EXISTS bbzl VARCHAR(20),
@@ -52,7 +53,6 @@ CREATE TABLE IF NOT EXISTS xt_xmzh (
 );
 
 -- Microbiology samples (byh the barcode), their results and the results' details (drugs).
-CREATE TABLE IF NOT EXISTS xj_ybxx (ybbh VARCHAR(20) NOT NULL PRIMARY KEY, byh VARCHAR(30));
 ALTER TABLE xj_ybxx
     ADD COLUMN IF NOT EXISTS yytm VARCHAR(30),
     ADD COLUMN IF NOT EXISTS brxm VARCHAR(50),
@@ -80,7 +80,6 @@ ALTER TABLE xj_ybxx
     ADD COLUMN IF NOT EXISTS zs VARCHAR(200),
     ADD COLUMN IF NOT EXISTS bgbh VARCHAR(30),
     ADD COLUMN IF NOT EXISTS ybzt VARCHAR(5);
-CREATE TABLE IF NOT EXISTS xj_xmcdz (ybbh VARCHAR(20) NOT NULL, xmdh VARCHAR(20) NOT NULL, PRIMARY KEY (ybbh, xmdh));
 ALTER TABLE xj_xmcdz
     ADD COLUMN IF NOT EXISTS xmbh INT,
     ADD COLUMN IF NOT EXISTS lxxh INT,
@@ -89,18 +88,11 @@ ALTER TABLE xj_xmcdz
     ADD COLUMN IF NOT EXISTS jg2 VARCHAR(10),
     ADD COLUMN IF NOT EXISTS dw VARCHAR(20),
     ADD COLUMN IF NOT EXISTS ckz VARCHAR(100);
-CREATE TABLE IF NOT EXISTS xj_xmcdz_detail (
-    ybbh VARCHAR(20) NOT NULL,
-    xmbh INT NOT NULL,
-    xh INT NOT NULL,
-    ywmc VARCHAR(100),
-    jg VARCHAR(100),
-    mic VARCHAR(50),
-    PRIMARY KEY (ybbh, xmbh, xh)
-);
+ALTER TABLE xj_xmcdz_detail
+    ADD COLUMN IF NOT EXISTS ywmc VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS jg VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS mic VARCHAR(50);
 
--- The special report types.
-CREATE TABLE IF NOT EXISTS t_bb_zd_tsreport (id VARCHAR(20) NOT NULL PRIMARY KEY, mc VARCHAR(100));
 
 -- Whether d lies in the range b..e (either end may be empty).
 DROP FUNCTION IF EXISTS fn_InRange;

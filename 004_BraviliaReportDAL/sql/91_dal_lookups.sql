@@ -76,11 +76,6 @@ CREATE PROCEDURE rpt_BusiUserQuery(IN logid VARCHAR(50))
     SELECT DISTINCT h.ywy FROM xt_yymc_print h
     WHERE h.ywy IS NOT NULL AND fn_LoginSeesCustomer(logid, h.dh) ORDER BY h.ywy;
 
--- CroReportDAL.GeXJDetailQuerybyelwin: the microbiology results of a sample.
-DROP PROCEDURE IF EXISTS xt_XJDetailQuerybyelwin;
-CREATE PROCEDURE xt_XJDetailQuerybyelwin(IN ybbh VARCHAR(20), IN type VARCHAR(10))
-    SELECT x.* FROM xj_xmcdz x WHERE x.ybbh = ybbh ORDER BY x.xmdh;
-
 -- DA_ReportCenter.GetReportListZhmc: the item groups of the reports ids ("12,15") of a barcode.
 DROP PROCEDURE IF EXISTS proc_ReportListByZhmc;
 CREATE PROCEDURE proc_ReportListByZhmc(IN Ybid VARCHAR(30), IN ids VARCHAR(4000))

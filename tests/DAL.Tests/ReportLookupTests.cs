@@ -129,7 +129,7 @@ namespace Bravilia.Report.Tests
                 "L9yq", "2024-03-05", "1", "YL9001", "L9P01", "L9J");
             Lis("INSERT INTO xt_yqb (yqdh, pzr) VALUES (@p0, @p1)", "L9yq", "L9Z");
             Lis("INSERT INTO xj_ybxx (ybbh, byh) VALUES (@p0, @p1)", "L9X01", "YL9001");
-            Lis("INSERT INTO xj_xmcdz (ybbh, xmdh) VALUES (@p0, @p1)", "L9X01", "L9菌");
+            Lis("INSERT INTO xj_xmcdz (ybbh, xmdh, xmmc) VALUES (@p0, @p1, @p1)", "L9X01", "L9菌");
             Lis("INSERT INTO blsjk.t_tctbgd (Ybid, brxm) VALUES (@p0, @p1)", "YL9003", "王五");
             string first = Id("YL9001");
             CroReportDAL cro = new CroReportDAL();
@@ -139,7 +139,7 @@ namespace Bravilia.Report.Tests
             Assert.Equal(new[] { "L9J", "L9Z" }, new[] { people["jyys"], people["pzr"] });
             Assert.Equal(first, Assert.Single(center.GetOldShowPdf("L9X01").Tables[0].Rows.Cast<DataRow>())["Id"].ToString());
             Assert.Equal("L9X01", Assert.Single(cro.GetXjYbxxToDataTable("YL9001").Rows.Cast<DataRow>())["ybbh"]);
-            Assert.Equal("L9菌", Assert.Single(cro.GeXJDetailQuerybyelwin("L9X01").Tables[0].Rows.Cast<DataRow>())["xmdh"]);
+            Assert.Equal("L9菌", Assert.Single(cro.GeXJDetailQuerybyelwin("L9X01").Tables[1].Rows.Cast<DataRow>())["ybjg"]);
             Assert.Equal("王五", Assert.Single(center.GetHangZhouTxt_146051("YL9003").Rows.Cast<DataRow>())["brxm"]);
             Assert.Equal("杭州", center.GetInfoFromShosiptal("YL9003", "TS", Bravilia.Framework.Data.Database.CreateDatabase(ApplicationSettingsFactory.GetApplicationSettings().ReportConnection)).Rows[0]["Source"]);
             Assert.Equal(1, center.Gett_parm_info().Tables[0].Rows.Count);

@@ -25,29 +25,38 @@ namespace Bravilia.Report.Tests
             RuntimeHelpers.RunClassConstructor(typeof(ClientWebServiceTests).TypeHandle);
             Dispose();
             client = new ClientService(app.Url + "ClientWebService.asmx");
-            Lis("INSERT INTO xt_yymc_print (dh, mc) VALUES ('2T6001', '示例第六医院')");
-            Lis("INSERT INTO t_tctjbxxb (finterid, ybid, brxm, Bbmyd, Xbblxzd, Zddoctor, pzr) VALUES (620001, '2T6001000001', '周小芳', '满意', '未见上皮内病变或恶性病变', 'T6doc', 'T6pzr')");
-            Lis("INSERT INTO t_tsbg (id, id_report, ybid, brxm, title_1, title_2, jl, jyys) VALUES (620001, '1', '2T6001000002', '吴小宝', @p0, 'Example Medical Laboratory Center', '未见异常', 'T6doc')", Centre);
-            Lis("INSERT INTO t_tsbg_jg (id, xh, a) VALUES (620001, 1, @p0), (620001, 2, @p1)", "1\r苯丙氨酸\rPhe\r45.2\r\r20-100", "2\r酪氨酸\rTyr\r60.1\r\r25-120");
-            Lis("INSERT INTO xj_ybxx (ybbh, byh, brxm, khmc, jymdmc, jyys) VALUES ('T62001', '2T6001000003', '郑小军', '示例第六医院', '尿培养+药敏', 'T6doc')");
-            Lis("INSERT INTO xj_xmcdz (ybbh, xmdh, xmbh, lxxh, xmmc, jg, jg2, jglx) VALUES ('T62001', 'T6a', 1, 1, '大肠埃希菌', '10^5 CFU/ml', 'MIC法', 'ym')");
-            Lis("INSERT INTO xj_xmcdz_detail (ybbh, xmbh, xh, ywmc, mic, jg) VALUES ('T62001', 1, 1, '氨苄西林', '>=32', '耐药')");
+            Lis("INSERT INTO xt_yymc_print (dh, mc) VALUES (@p0, @p1)", "2T6001", "示例第六医院");
+            Lis("INSERT INTO t_tctjbxxb (finterid, ybid, brxm, Bbmyd, Xbblxzd, Zddoctor, pzr) VALUES (620001, @p0, @p1, @p2, @p3, @p4, @p5)",
+                "2T6001000001", "周小芳", "满意", "未见上皮内病变或恶性病变", "T6doc", "T6pzr");
+            Lis("INSERT INTO t_tsbg (id, id_report, ybid, brxm, title_1, title_2, jl, jyys) VALUES (620001, @p1, @p2, @p3, @p0, @p4, @p5, @p6)",
+                Centre, "1", "2T6001000002", "吴小宝", "Example Medical Laboratory Center", "未见异常", "T6doc");
+            Lis("INSERT INTO t_tsbg_jg (id, xh, a) VALUES (620001, 1, @p0), (620001, 2, @p1)",
+                "1\r苯丙氨酸\rPhe\r45.2\r\r20-100", "2\r酪氨酸\rTyr\r60.1\r\r25-120");
+            Lis("INSERT INTO xj_ybxx (ybbh, byh, brxm, khmc, jymdmc, jyys) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                "T62001", "2T6001000003", "郑小军", "示例第六医院", "尿培养+药敏", "T6doc");
+            Lis("INSERT INTO xj_xmcdz (ybbh, xmdh, xmbh, lxxh, xmmc, jg, jg2, jglx) VALUES (@p0, @p1, 1, 1, @p2, @p3, @p4, @p5)",
+                "T62001", "T6a", "大肠埃希菌", "10^5 CFU/ml", "MIC法", "ym");
+            Lis("INSERT INTO xj_xmcdz_detail (ybbh, xmbh, xh, ywmc, mic, jg) VALUES (@p0, 1, 1, @p1, @p2, @p3)",
+                "T62001", "氨苄西林", ">=32", "耐药");
             Center("INSERT INTO T_ReportCenter (Source, Khdh, Ybid, Brxm, Yqdh, Cdrq, Ybbh, Ybzt, ReportType, Sampleid, PageType, web, IsReport) VALUES "
-                + "('南京', '2T6001', '2T6001000001', '周小芳', 'T6yq', '2024-03-05', '1', 's', 'TCT', '620001', '4', 1, 1),"
-                + "('南京', '2T6001', '2T6001000002', '吴小宝', 'T6yq', '2024-03-05', '2', 's', 'TS', '620001', '4', 1, 1),"
-                + "('南京', '2T6001', '2T6001000003', '郑小军', 'T6yq', '2024-03-05', 'T62001', 's', '微生物', '', '4', 1, 1)");
+                + "(@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, 1, 1),"
+                + "(@p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18, @p19, @p20, @p21, 1, 1),"
+                + "(@p22, @p23, @p24, @p25, @p26, @p27, @p28, @p29, @p30, @p31, @p32, 1, 1)",
+                "南京", "2T6001", "2T6001000001", "周小芳", "T6yq", "2024-03-05", "1", "s", "TCT", "620001", "4",
+                "南京", "2T6001", "2T6001000002", "吴小宝", "T6yq", "2024-03-05", "2", "s", "TS", "620001", "4",
+                "南京", "2T6001", "2T6001000003", "郑小军", "T6yq", "2024-03-05", "T62001", "s", "微生物", "", "4");
         }
 
         public void Dispose()
         {
-            Lis("DELETE FROM xt_yymc_print WHERE dh = '2T6001'");
+            Lis("DELETE FROM xt_yymc_print WHERE dh = @p0", "2T6001");
             Lis("DELETE FROM t_tctjbxxb WHERE finterid = 620001");
             Lis("DELETE FROM t_tsbg WHERE id = 620001");
             Lis("DELETE FROM t_tsbg_jg WHERE id = 620001");
-            Lis("DELETE FROM xj_ybxx WHERE ybbh = 'T62001'");
-            Lis("DELETE FROM xj_xmcdz WHERE ybbh = 'T62001'");
-            Lis("DELETE FROM xj_xmcdz_detail WHERE ybbh = 'T62001'");
-            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE '2T6001%'");
+            Lis("DELETE FROM xj_ybxx WHERE ybbh = @p0", "T62001");
+            Lis("DELETE FROM xj_xmcdz WHERE ybbh = @p0", "T62001");
+            Lis("DELETE FROM xj_xmcdz_detail WHERE ybbh = @p0", "T62001");
+            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE @p0", "2T6001%");
         }
 
         [Fact]
