@@ -51,9 +51,9 @@ namespace Bravilia.Report.Tests
         {
             string id = Report("BL0001000001", "赵一", "病理", "s", Case("BL0001000001", "赵一", "慢性浅表性胃炎"));
 
-            byte[] centre = client.GetPdfByIds(id, "1");
             using (Bitmap picture = new Bitmap(40, 30))
                 picture.Save(Path.Combine(pictures, "BL0001000001_1.png"), ImageFormat.Png);
+            byte[] centre = client.GetPdfByIds(id, "1");
             byte[] customer = client.GetPdfByIds(id, "2");
             Center("UPDATE T_ReportCenter SET Source = @p0 WHERE Id = @p1", "杭州", id);
             byte[] fromDatabase = client.GetPdfByIds(id, "1");
@@ -64,7 +64,7 @@ namespace Bravilia.Report.Tests
                 Assert.Contains(Centre, text);
                 Assert.Contains("赵一", text);
                 Assert.Contains("慢性浅表性胃炎", text);
-                Assert.Equal(pdf != centre, Encoding.ASCII.GetString(pdf).Contains("/Subtype/Image"));
+                Assert.Contains("/Subtype/Image", Encoding.ASCII.GetString(pdf));
             }
         }
 

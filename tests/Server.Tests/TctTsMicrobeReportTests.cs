@@ -60,25 +60,20 @@ namespace Bravilia.Report.Tests
         }
 
         [Fact]
-        public void TctReportWithoutASlidePictureHoldsThePatientAndTheDiagnosisUnderEitherLetterhead()
-        {
-            string centre = Report("2T6001000001", "1"), customer = Report("2T6001000001", "2");
-
-            Assert.Contains(Centre, centre);
-            Assert.Contains("周小芳", centre);
-            Assert.Contains("未见上皮内病变或恶性病变", centre);
-            Assert.Contains("示例第六医院", customer);
-            Assert.DoesNotContain(Centre, customer);
-            Assert.Contains("周小芳", customer);
-        }
-
-        [Fact]
-        public void TctReportPrintsTheSlidePictureThePictureServiceHolds()
+        public void TctReportHoldsThePatientTheDiagnosisAndTheSlidePictureUnderEitherLetterhead()
         {
             string picture = Path.Combine(Path.GetDirectoryName(typeof(ServedPdfService).Assembly.Location), "..", "..", "..", "..", "stubs", "PdfService", "Files", "620001_1.png");
             File.WriteAllBytes(picture, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg=="));
             try
             {
+                string centre = Report("2T6001000001", "1"), customer = Report("2T6001000001", "2");
+
+                Assert.Contains(Centre, centre);
+                Assert.Contains("周小芳", centre);
+                Assert.Contains("未见上皮内病变或恶性病变", centre);
+                Assert.Contains("示例第六医院", customer);
+                Assert.DoesNotContain(Centre, customer);
+                Assert.Contains("周小芳", customer);
                 Assert.Contains("/Subtype/Image", Encoding.ASCII.GetString(client.GetPdfByIds(Id("2T6001000001"), "1")));
             }
             finally

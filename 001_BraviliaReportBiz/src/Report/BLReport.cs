@@ -226,7 +226,7 @@ namespace Bravilia.Report.Biz.Report
                     // is checked.
                     PicEntity ret = (PicEntity)XmlHelper.Deserialize(typeof(PicEntity), retobj.ToString());
                    
-                    if (pic1 != null && ret.TotalCount > 0)
+                    if (pic1 != null)
                     {
                         pic1.Tag = ret;
                         pic1.BeforePrint += new PrintEventHandler(pic1_BeforePrint);

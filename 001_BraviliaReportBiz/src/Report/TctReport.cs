@@ -405,10 +405,9 @@ namespace Bravilia.Report.Biz.Report
         //添加图片显示
         private void pic2_BeforePrint(object sender, PrintEventArgs e)
         {
-            // Runs at print time with the PicEntity set in Tag when the handler was attached; a
-            // sample with no picture prints none.
+            // Runs at print time; it expects Tag to hold a PicEntity with picture bytes, set when
+            // the handler was attached.
             PicEntity picEntity = (PicEntity)((XRPictureBox)sender).Tag;
-            if (picEntity.Pic == null) return;
             //图片自动适应大小
             ((XRPictureBox)sender).Sizing = DevExpress.XtraPrinting.ImageSizeMode.ZoomImage;
             ((XRPictureBox)sender).Image = System.Drawing.Image.FromStream(new MemoryStream(picEntity.Pic));

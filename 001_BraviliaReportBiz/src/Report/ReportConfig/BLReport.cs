@@ -179,7 +179,7 @@ namespace Bravilia.Report.Biz.Report.ReportConfig
                     string Url = PDFWebServiceFactory.BlTctPicServiceUrl(ybid.Substring(0, 1));
                     object returnResult = WebServiceHelper.InvokeWebService(Url, "GetBLTCTPic", new object[] { ybid, bzlbid, "病理", 1 });
                     PicEntity ent = (PicEntity)XmlHelper.Deserialize(typeof(PicEntity), returnResult.ToString());
-                    if (pic1 != null && ent.TotalCount > 0)
+                    if (pic1 != null)
                     {
                         pic1.Tag = ent;
                         pic1.BeforePrint += new System.Drawing.Printing.PrintEventHandler(pic1_BeforePrint);

@@ -326,9 +326,9 @@ namespace Bravilia.Report.Biz.Report.ReportConfig
         /// <param name="e"></param>
         void pic2_BeforePrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
-            // Tag must hold the PicEntity set in GetTctReport; a sample with no picture prints none.
+            // Tag must hold the PicEntity set in GetTctReport. A null Pic makes the MemoryStream
+            // constructor throw.
             PicEntity svf = (PicEntity)((XRPictureBox)sender).Tag;
-            if (svf.Pic == null) return;
             MemoryStream stream = new MemoryStream(svf.Pic);
             ((XRPictureBox)sender).Sizing = DevExpress.XtraPrinting.ImageSizeMode.ZoomImage;
             ((XRPictureBox)sender).Image = Image.FromStream(stream);
