@@ -144,6 +144,7 @@ namespace Bravilia.Report.Tests
             Assert.Equal(new[] { "T13A010001" }, Column(List(null, "GetGJJCReport", new ReportQueryHelper { Logid = "T13Alog1", BeginCyrq = "2013-01-12", EndCyrq = "2013-01-12" }, "T13AG"), "listtable", "ybid"));
             Assert.Equal(new[] { "7.1" }, Column(List(null, "GetGJJCRpt", "T13AYQ", "2013-01-13 00:00:00", "1"), "lis_xmcdz", "xmcdz"));
             Assert.Equal(new[] { "★GLU" }, Column((DataTable)app.Requests.Lis(null, null, "GetYNSpecialProductJg", "T13AY1", "2013-01-12", "T13A01"), "ywmc"));
+            Assert.Equal(new[] { "张一" }, Column(((DataSet)app.Requests.Lis(null, null, "GetYNSpecialProductybxx", "T13AYQ", "2013-01-13", "1")).Tables[0], "brxm"));
 
             ReportQueryHelper tested = new ReportQueryHelper { Logid = "T13Aadm", Begincdrq = "2013-01-13", Endcdrq = "2013-01-13" };
             DataSet micro = List(null, "QueryAllMicroorganism", tested);
