@@ -100,6 +100,10 @@ BEGIN
 END //
 DELIMITER ;
 
+-- The same data for the second TS layout (ReportDA.GetSpecialDetail2, DSWuShui).
+DROP PROCEDURE IF EXISTS proc_SpecialDetail2;
+CREATE PROCEDURE proc_SpecialDetail2(IN id VARCHAR(4000)) CALL proc_SpecialDetail(id);
+
 -- Microbiology samples (byh the barcode), their results (jglx the kind: ym, yi, ya culture; jg2 the
 -- method, MIC法) and the results' drugs (zb the count, empty for none).
 CREATE TABLE IF NOT EXISTS xj_ybxx (ybbh VARCHAR(20) NOT NULL PRIMARY KEY, byh VARCHAR(30));
