@@ -28,6 +28,7 @@ namespace DevExpress.XtraReports.UI
         public XRControl()
         {
             Visible = true;
+            Text = "";
             DataBindings = new XRBindingCollection();
         }
 
