@@ -165,7 +165,7 @@ DELIMITER ;
 -- Report-centre database (appSettings centerConnection).
 USE braviliareportserver;
 
--- The finished and delayed reports (status s, p or y) of the ids ("12,15"), in the order of the ids.
+-- The finished, delayed and returned reports (status s, p, y or t) of the ids ("12,15"), in the order of the ids.
 DROP PROCEDURE IF EXISTS proc_GetReportInfoByIds;
 DELIMITER //
 CREATE PROCEDURE proc_GetReportInfoByIds(IN ids VARCHAR(4000))
@@ -173,7 +173,7 @@ BEGIN
     SELECT r.Id, r.Ybid, r.Khdh, r.Brxm, r.Yqdh, r.Cdrq, r.Ybbh, r.PageType, r.Bglx, r.ReportType, r.PDFFileType, r.Source,
         r.Ybzt, r.Sampleid, r.ReportmodelType, r.Bgrq, r.Bh, r.ReportSummary
     FROM T_ReportCenter r
-    WHERE FIND_IN_SET(r.Id, ids) AND r.Ybzt IN ('s', 'p', 'y')
+    WHERE FIND_IN_SET(r.Id, ids) AND r.Ybzt IN ('s', 'p', 'y', 't')
     ORDER BY FIND_IN_SET(r.Id, ids);
 END //
 DELIMITER ;

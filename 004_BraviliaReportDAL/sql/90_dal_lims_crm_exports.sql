@@ -381,7 +381,7 @@ BEGIN
       AND (IFNULL(brxm, '') = '' OR r.Brxm LIKE CONCAT('%', brxm, '%'))
       AND (IFNULL(hospital, '') IN ('', '1@XSD1') OR r.Khdh = hospital);
     IF doCount = 1 THEN SELECT COUNT(*) AS allcount FROM tmp_Trace;
-    ELSE SELECT Ybid, Brxm, Khdh, TraceTime, TraceStep, Operator, Remark FROM tmp_Trace ORDER BY Ybid, TraceTime, Id; END IF;
+    ELSE SELECT x.Ybid, x.Brxm, x.Khdh, x.TraceTime, x.TraceStep, x.Operator, x.Remark FROM tmp_Trace x ORDER BY x.Ybid, x.TraceTime, x.Id; END IF;
 END //
 DELIMITER ;
 

@@ -83,7 +83,7 @@ namespace Bravilia.Report.Web
             message = null;
             if (r["PDFFileType"].ToString() == "1" || Folders.ContainsKey(type) && type != "分子病理")
                 return PreMade(r, title, context, out message);
-            if (ybzt == "y" || type == "分子病理")
+            if (ybzt == "y" || ybzt == "t" || type == "分子病理")
                 return type == "常规报告" ? new YCReport().GetYCClinicalReport(Keys(rows, x => x["Ybzt"]), yqdhs, cdrqs, ybbhs, pagetype, bglx, context)
                     : type == "分子病理" ? new YCReport().GetYCFZBLReport(ybid, type, context, ybzt, source)
                     : new YCReport().GetYCBLReport(sampleid, r["ReportmodelType"].ToString(), pagetype, context, ybzt, source);
@@ -113,7 +113,7 @@ namespace Bravilia.Report.Web
 
         /// <summary>
         /// A pre-made PDF: from the folder its type's setting names (PDFPathHelper's candidates), or
-        /// where that setting is empty from the PDF web service of the report's source; null with
+        /// where that setting is empty from the PDF web service of the barcode's branch; null with
         /// the message when neither has it.
         /// </summary>
         private static string PreMade(DataRow r, string title, HttpContext context, out string message)
@@ -129,7 +129,7 @@ namespace Bravilia.Report.Web
                     new WebClient().DownloadFile(url, path = PDFWS.GetGuidMapPath(context, ybid.Substring(0, 6)));
             }
             else
-                path = PDFWS.GetTitleReportByWebService(ybid, context, PDFWebServiceFactory.ServiceUrl(r["Source"].ToString(), type), title);
+                path = PDFWS.GetTitleReportByWebService(ybid, context, PDFWebServiceFactory.ServiceUrl(ybid.Substring(0, 1), type), title);
             message = path == null ? "没有找到" + type + "的PDF报告" : null;
             return path;
         }

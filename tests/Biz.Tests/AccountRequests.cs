@@ -105,11 +105,5 @@ namespace Bravilia.Report.Tests
             NewContext();
             return StorePermission.Instance.GetIsMixTest(logid, iUserLoginSource);
         }
-
-        public string Md5(string key)
-        {
-            NewContext();
-            return ReportCSBiz.Md5(key);
-        }
     }
 }

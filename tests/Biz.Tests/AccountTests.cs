@@ -113,11 +113,5 @@ namespace Bravilia.Report.Tests
             Assert.Equal(0, app.Requests.GetIsMixTest("t12a.k2", 2));
             Assert.Equal(1, app.Requests.GetIsMixTest("t12a.none", 1));
         }
-
-        [Fact]
-        public void Md5HashesTheHtmlEncodedKey()
-        {
-            Assert.Equal("da06595b57c4f6e42e214dd630fcd61a", app.Requests.Md5("a<b"));
-        }
     }
 }

@@ -25,8 +25,8 @@ namespace Bravilia.Report.Tests
             Dispose();
             Lis("INSERT INTO xt_yymc_print (dh, mc, LoginName, ywmc, printfs, ywy, discount) VALUES "
                 + "(@p0, @p1, @p2, @p3, @p4, @p5, 0.8), (@p6, @p7, @p8, @p9, @p10, @p11, 1);"
-                + "INSERT INTO xt_department VALUES (97001, @p12, 0, @p13), (97002, @p14, 97001, @p15), (97003, @p16, 97001, @p17), "
-                + "(97004, @p18, 97002, @p19), (97005, @p20, 97003, @p21);"
+                + "INSERT INTO xt_department VALUES (@p82, @p12, 0, @p13), (@p83, @p14, @p82, @p15), (@p84, @p16, @p82, @p17), "
+                + "(@p85, @p18, @p83, @p19), (@p86, @p20, @p84, @p21);"
                 + "INSERT INTO a_datapur VALUES (@p22, @p23); INSERT INTO xt_user (logid, username, status) VALUES (@p24, @p25, 0);"
                 + "INSERT INTO xt_xmb (yqdh, xmdh, xmmc, price) VALUES (@p26, @p27, @p28, 10), (@p29, @p30, @p31, 30);"
                 + "INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid, brxm, bblx, lczd, ybzt, cyrq, bgrq) VALUES "
@@ -44,15 +44,15 @@ namespace Bravilia.Report.Tests
                     "Q7YQ", "2001-07-08 09:00", "Q7003", "Q7A1010003", "张三", "血清", "乙肝复查", "f", "2001-07-07",
                     "2001-07-09", "Q7YQ", "2001-07-02 09:00", "Q7001", "X1", "阳性", "Q7YQ", "2001-07-02 09:00", "Q7001",
                     "X2", "阴性", "Q7YQ", "2001-07-05 09:00", "Q7002", "X1", "阴性", "Q7YQ", "2001-07-08 09:00", "Q7003",
-                    "X1", "阳性");
+                    "X1", "阳性", 97001, 97002, 97003, 97004, 97005);
         }
 
         public void Dispose()
         {
             Lis("DELETE FROM lis_xmcdz WHERE yqdh = @p0; DELETE FROM lis_ybxx WHERE yqdh = @p1; DELETE FROM xt_xmb WHERE yqdh = @p2;"
-                + "DELETE FROM xt_yymc_print WHERE dh IN (@p3, @p4); DELETE FROM xt_department WHERE id BETWEEN 97001 AND 97005;"
+                + "DELETE FROM xt_yymc_print WHERE dh IN (@p3, @p4); DELETE FROM xt_department WHERE id BETWEEN @p8 AND @p9;"
                 + "DELETE FROM a_datapur WHERE LoginId = @p5; DELETE FROM xt_user WHERE logid = @p6; DELETE FROM Table_Export_Field WHERE Logid = @p7",
-                    "Q7YQ", "Q7YQ", "Q7YQ", "Q7A101", "Q7B101", "q7user", "q7staff", "Q7A101");
+                    "Q7YQ", "Q7YQ", "Q7YQ", "Q7A101", "Q7B101", "q7user", "q7staff", "Q7A101", 97001, 97005);
         }
 
         private static ReportQueryHelper July(string hospitals = "")

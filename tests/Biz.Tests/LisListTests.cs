@@ -107,7 +107,7 @@ namespace Bravilia.Report.Tests
             Assert.Equal(new[] { "孙五" }, Column(List("Biz", "Microorganism", day), "listtable", "brxm"));
             Assert.Equal(new[] { "孙五" }, Column(List("Merge", "Microorganism", day), "listtable", "brxm"));
             foreach (string method in new[] { "ClinicalList", "ClinicalAll", "HPV32List" })
-                Assert.Throws<InvalidOperationException>(() => List("Merge", method, day));
+                Assert.Equal("The method or operation is not implemented.", Assert.Throws<InvalidOperationException>(() => List("Merge", method, day)).Message);
         }
 
         [Fact]

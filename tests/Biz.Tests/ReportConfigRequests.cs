@@ -1,10 +1,6 @@
 using System.Data;
-using System.Linq;
 using Bravilia.Report.Biz;
-using Bravilia.Report.Biz.Report;
 using Bravilia.Report.Configuration;
-using Bravilia.Report.DAL;
-using Bravilia.Report.Model;
 
 namespace Bravilia.Report.Tests
 {
@@ -67,23 +63,6 @@ namespace Bravilia.Report.Tests
         {
             NewContext();
             return Config().Del_CustomerConfig(id);
-        }
-
-        /// <summary>
-        /// The centre letterhead of a branch with the report category of that name, read from the
-        /// database into a report's configureInfo table.
-        /// </summary>
-        public DataTable ReadRptConfig(string braviliaName, string reportName)
-        {
-            NewContext();
-            DSReportConfig config = new BraviliaConfigDAL().GetReportConfig();
-            DataSet ds = new DataSet();
-            DataTable info = ds.Tables.Add("configureInfo");
-            foreach (string column in new[] { "titleName", "reportName", "titleEnName", "codeImgUrl", "logImgUrl", "address", "zipcode", "tel", "fax", "siteUrl", "rptRmk1", "rptRmk2", "bltel" })
-                info.Columns.Add(column);
-            ReadXml.ReadRptConfig(ds, config.T_ReportConfig.First(r => r.BraviliaName == braviliaName),
-                config.T_ReportCate.First(r => r["ReportName"].Equals(reportName)), reportName);
-            return info;
         }
     }
 }

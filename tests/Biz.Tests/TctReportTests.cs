@@ -20,13 +20,13 @@ namespace Bravilia.Report.Tests
 
         public void Dispose()
         {
-            Lis("DELETE FROM t_tctjbxxb WHERE finterid = 620002");
+            Lis("DELETE FROM t_tctjbxxb WHERE finterid = @p0", 620002);
         }
 
         [Fact]
         public void TctVerSettingPicksTheDataVersionAndAnUnknownVersionTakesTheSecond()
         {
-            Lis("INSERT INTO t_tctjbxxb (finterid, ybid, brxm) VALUES (620002, @p0, @p1)", "2T6001000004", "冯小兰");
+            Lis("INSERT INTO t_tctjbxxb (finterid, ybid, brxm) VALUES (@p0, @p1, @p2)", 620002, "2T6001000004", "冯小兰");
 
             Assert.Equal("Tct_View_Default:冯小兰", app.Requests.TctReportDetail("620002", null));
             Assert.Equal("Tct_View_Second:冯小兰", app.Requests.TctReportDetail("620002", 2));

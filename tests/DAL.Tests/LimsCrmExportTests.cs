@@ -30,8 +30,9 @@ namespace Bravilia.Report.Tests
                 + "DELETE FROM braviliacrm.Hospital WHERE Code LIKE @p4; DELETE FROM braviliacrm.FBill WHERE Hospital LIKE @p5;"
                 + "DELETE FROM braviliacrm.FBillDetail WHERE Hospital LIKE @p6; DELETE FROM common.ApplicationDD WHERE Value LIKE @p7;"
                 + "DELETE FROM braviliacrm.T_SignificantPositiveJudgeVelraRex WHERE Source LIKE @p8;"
-                + "DELETE FROM braviliareportserver.T_ReportCenter WHERE Khdh LIKE @p9",
-                    "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%");
+                + "DELETE FROM braviliareportserver.T_ReportCenter WHERE Khdh LIKE @p9; DELETE FROM braviliareportserver.T_ReportTrace WHERE Ybid LIKE @p10;"
+                + "DELETE FROM xt_yymc_print WHERE dh LIKE @p11",
+                    "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%", "A14%");
         }
 
         [Fact]
@@ -141,6 +142,29 @@ namespace Bravilia.Report.Tests
         }
 
         [Fact]
+        public void TraceExportGivesTheStepsOfTheSamplesTheNameFinds()
+        {
+            Lis("INSERT INTO xt_yymc_print (dh, mc) VALUES (@p0, @p1)", "A14001", "测试医院");
+            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm) VALUES (@p0, @p1, @p2), (@p3, @p4, @p5)",
+                "A14001", "A14T1", "周一",
+                "A14001", "A14T2", "吴二");
+            Center("INSERT INTO T_ReportTrace (Ybid, TraceTime, TraceStep) VALUES (@p0, @p1, @p2), (@p3, @p4, @p5), (@p6, @p7, @p8)",
+                "A14T1", "2024-03-05 15:00", "检测",
+                "A14T2", "2024-03-05 10:00", "接收",
+                "A14T1", "2024-03-05 09:00", "接收");
+            Model_ReportTrace trace = new Model_ReportTrace { Barcode = "", BeginCreateDate = "", EndCreateDate = "", PatientName = "", Hospital = "", Logid = "A14001" };
+
+            Assert.Equal(new[] { "A14T1 周一 接收", "A14T1 周一 检测", "A14T2 吴二 接收" }, Steps(center.GetTraceDetailExport(trace)));
+            trace.PatientName = "周";
+            Assert.Equal(new[] { "A14T1 周一 接收", "A14T1 周一 检测" }, Steps(center.GetTraceDetailExport(trace)));
+        }
+
+        private static string[] Steps(DataSet export)
+        {
+            return export.Tables[0].Rows.Cast<DataRow>().Select(r => r["Ybid"] + " " + r["Brxm"] + " " + r["TraceStep"]).ToArray();
+        }
+
+        [Fact]
         public void CrmLookupsAtTheFixedAddressesReachThisMachine()
         {
             Lis("INSERT INTO braviliacrm.Hospital (Code, RegionCode, Organization, FrozenState) VALUES (@p0, @p1, @p2, 1), (@p3, @p4, @p5, 1)",
@@ -152,7 +176,7 @@ namespace Bravilia.Report.Tests
 
             Assert.Equal("R9", center.GetRegionCodeByHosCode("A14001-77"));
             Assert.Equal(new[] { "A14002" }, center.GetCrmFrozenKh(1, "1019").Rows.Cast<DataRow>().Select(r => r["code"].ToString()).Where(c => c.StartsWith("A14")).ToArray());
-            // Through the raw connection of GetJudgeVelraRex: newest first, the remark as a filter when given.
+            // GetJudgeVelraRex: newest first, the remark as a filter when given.
             Assert.Equal(new[] { ">5", ">10" }, center.GetJudgeVelraRex("A14", "").Rows.Cast<DataRow>().Select(r => r["JudgeValue"].ToString()).ToArray());
             Assert.Equal(">10", Assert.Single(center.GetJudgeVelraRex("A14", "乙").Rows.Cast<DataRow>())["JudgeValue"]);
         }

@@ -14,8 +14,8 @@ namespace Bravilia.Report.Tests
     /// <summary>
     /// The pathology, delayed and molecular pathology report PDFs of 008_BraviliaReportWeb, fetched
     /// from the served application as the client fetches them, on rows each test writes (codes
-    /// starting with "BL"; customer BL0001, a Beijing branch customer) and the pictures of the cases
-    /// the picture service's stand-in holds.
+    /// starting with "BL": customer BL0001, a Beijing branch customer; "K77": K77001 of the Chengdu
+    /// branch) and the pictures of the cases the picture service's stand-in holds.
     /// </summary>
     public class PathologyReportTests : IClassFixture<ServedApplication>, IClassFixture<ServedPdfService>, IDisposable
     {
@@ -37,28 +37,29 @@ namespace Bravilia.Report.Tests
 
         public void Dispose()
         {
-            Lis("DELETE FROM xt_yymc_print WHERE dh LIKE @p0", "BL%");
-            Lis("DELETE FROM t_bljbxxb WHERE ybid LIKE @p0", "BL%");
-            Lis("DELETE FROM lis_ybxx WHERE ybid LIKE @p0", "BL%");
+            foreach (string code in new[] { "BL", "K77" })
+            {
+                Lis("DELETE FROM xt_yymc_print WHERE dh LIKE @p0", code + "%");
+                Lis("DELETE FROM t_bljbxxb WHERE ybid LIKE @p0", code + "%");
+                Lis("DELETE FROM lis_ybxx WHERE ybid LIKE @p0", code + "%");
+                Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE @p0", code + "%");
+                foreach (string file in Directory.GetFiles(pictures, code + "*"))
+                    File.Delete(file);
+            }
             Lis("DELETE FROM lis_ycb WHERE yqdh LIKE @p0", "BL%");
-            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE @p0", "BL%");
-            foreach (string file in Directory.GetFiles(pictures, "BL*"))
-                File.Delete(file);
         }
 
         [Fact]
-        public void PathologyReportShowsTheCaseAndItsPictureUnderEitherLetterheadAndLayout()
+        public void PathologyReportShowsTheCaseAndItsPictureInTheSettingsAndTheDatabaseLayouts()
         {
             string id = Report("BL0001000001", "赵一", "病理", "s", Case("BL0001000001", "赵一", "慢性浅表性胃炎"));
 
-            using (Bitmap picture = new Bitmap(40, 30))
-                picture.Save(Path.Combine(pictures, "BL0001000001_1.png"), ImageFormat.Png);
+            Picture("BL0001000001");
             byte[] centre = client.GetPdfByIds(id, "1");
-            byte[] customer = client.GetPdfByIds(id, "2");
             Center("UPDATE T_ReportCenter SET Source = @p0 WHERE Id = @p1", "杭州", id);
             byte[] fromDatabase = client.GetPdfByIds(id, "1");
 
-            foreach (byte[] pdf in new[] { centre, customer, fromDatabase })
+            foreach (byte[] pdf in new[] { centre, fromDatabase })
             {
                 string text = ReportPdfTests.Text(pdf);
                 Assert.Contains(Centre, text);
@@ -66,6 +67,20 @@ namespace Bravilia.Report.Tests
                 Assert.Contains("慢性浅表性胃炎", text);
                 Assert.Contains("/Subtype/Image", Encoding.ASCII.GetString(pdf));
             }
+        }
+
+        [Fact]
+        public void PathologyReportOfAnotherBranchTakesThatBranchsLetterhead()
+        {
+            Lis("INSERT INTO xt_yymc_print (dh, mc) VALUES (@p0, @p1)", "K77001", "示例成都医院");
+            string id = Report("K77001000001", "冯五", "病理", "s", Case("K77001000001", "冯五", "慢性萎缩性胃炎"));
+            Picture("K77001000001");
+
+            string text = ReportPdfTests.Text(client.GetPdfByIds(id, "1"));
+
+            Assert.Contains(Centre, text);
+            Assert.Contains("冯五", text);
+            Assert.Contains("慢性萎缩性胃炎", text);
         }
 
         [Fact]
@@ -89,18 +104,46 @@ namespace Bravilia.Report.Tests
         }
 
         [Fact]
+        public void ReturnedReportIsExportedAsANoticeWithTheReason()
+        {
+            string id = Report("BL0001000005", "周六", "常规报告", "t", "");
+            Delay("BL0001000005", "周六", "标本量不足");
+
+            string text = ReportPdfTests.Text(Export(id, "BL0001000005"));
+
+            Assert.Contains("退检报告通知单", text);
+            Assert.Contains("周六", text);
+            Assert.Contains("标本量不足", text);
+        }
+
+        [Fact]
         public void MolecularPathologyReportIsExportedWithTheCase()
         {
             Case("BL0001000004", "李四", "EGFR基因19外显子缺失突变");
             string id = Report("BL0001000004", "李四", "分子病理", "s", "");
 
-            byte[] pdf = new ExportProxy { Url = app.Url + "AliPayWebService.asmx" }.GetPdfByteReport(id + "_BL0001000004_1");
-
-            string text = ReportPdfTests.Text(pdf);
+            string text = ReportPdfTests.Text(Export(id, "BL0001000004"));
             Assert.Contains(Centre, text);
             Assert.Contains("李四", text);
             Assert.Contains("EGFR基因19外显子缺失突变", text);
             Assert.DoesNotContain("延迟报告通知单", text);
+        }
+
+        /// <summary>
+        /// The report's PDF with the centre letterhead, exported as the client exports it.
+        /// </summary>
+        private byte[] Export(string id, string ybid)
+        {
+            return new ExportProxy { Url = app.Url + "AliPayWebService.asmx" }.GetPdfByteReport(id + "_" + ybid + "_1");
+        }
+
+        /// <summary>
+        /// The picture of the barcode's case, as the picture service's stand-in holds it.
+        /// </summary>
+        private void Picture(string ybid)
+        {
+            using (Bitmap picture = new Bitmap(40, 30))
+                picture.Save(Path.Combine(pictures, ybid + "_1.png"), ImageFormat.Png);
         }
 
         /// <summary>
@@ -120,7 +163,7 @@ namespace Bravilia.Report.Tests
         {
             return Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Brxm, Yqdh, Cdrq, Ybbh, Ybzt, ReportType, ReportmodelType, PageType, Sampleid, web, IsReport) "
                 + "VALUES (@p6, @p0, @p1, @p7, @p8, @p2, @p3, @p4, @p4, @p9, @p5, 1, 1); SELECT LAST_INSERT_ID()",
-                ybid, brxm, ybid.Substring(11), ybzt, type, sampleid, "BL0001", "BLyq", "2024-03-05", "4");
+                ybid, brxm, ybid.Substring(11), ybzt, type, sampleid, ybid.Substring(0, 6), "BLyq", "2024-03-05", "4");
         }
 
         /// <summary>

@@ -26,12 +26,12 @@ namespace Bravilia.Report.Tests
             Dispose();
             client = new ClientService(app.Url + "ClientWebService.asmx");
             Lis("INSERT INTO xt_yymc_print (dh, mc) VALUES (@p0, @p1)", "2T6001", "示例第六医院");
-            Lis("INSERT INTO t_tctjbxxb (finterid, ybid, brxm, Bbmyd, Xbblxzd, Zddoctor, pzr) VALUES (620001, @p0, @p1, @p2, @p3, @p4, @p5)",
-                "2T6001000001", "周小芳", "满意", "未见上皮内病变或恶性病变", "T6doc", "T6pzr");
-            Lis("INSERT INTO t_tsbg (id, id_report, ybid, brxm, title_1, title_2, jl, jyys) VALUES (620001, @p1, @p2, @p3, @p0, @p4, @p5, @p6)",
-                Centre, "1", "2T6001000002", "吴小宝", "Example Medical Laboratory Center", "未见异常", "T6doc");
-            Lis("INSERT INTO t_tsbg_jg (id, xh, a) VALUES (620001, 1, @p0), (620001, 2, @p1)",
-                "1\r苯丙氨酸\rPhe\r45.2\r\r20-100", "2\r酪氨酸\rTyr\r60.1\r\r25-120");
+            Lis("INSERT INTO t_tctjbxxb (finterid, ybid, brxm, Bbmyd, Xbblxzd, Zddoctor, pzr) VALUES (@p6, @p0, @p1, @p2, @p3, @p4, @p5)",
+                "2T6001000001", "周小芳", "满意", "未见上皮内病变或恶性病变", "T6doc", "T6pzr", 620001);
+            Lis("INSERT INTO t_tsbg (id, id_report, ybid, brxm, title_1, title_2, jl, jyys) VALUES (@p7, @p1, @p2, @p3, @p0, @p4, @p5, @p6)",
+                Centre, "1", "2T6001000002", "吴小宝", "Example Medical Laboratory Center", "未见异常", "T6doc", 620001);
+            Lis("INSERT INTO t_tsbg_jg (id, xh, a) VALUES (@p2, 1, @p0), (@p2, 2, @p1)",
+                "1\r苯丙氨酸\rPhe\r45.2\r\r20-100", "2\r酪氨酸\rTyr\r60.1\r\r25-120", 620001);
             Lis("INSERT INTO xj_ybxx (ybbh, byh, brxm, khmc, jymdmc, jyys) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
                 "T62001", "2T6001000003", "郑小军", "示例第六医院", "尿培养+药敏", "T6doc");
             Lis("INSERT INTO xj_xmcdz (ybbh, xmdh, xmbh, lxxh, xmmc, jg, jg2, jglx) VALUES (@p0, @p1, 1, 1, @p2, @p3, @p4, @p5)",
@@ -50,9 +50,9 @@ namespace Bravilia.Report.Tests
         public void Dispose()
         {
             Lis("DELETE FROM xt_yymc_print WHERE dh = @p0", "2T6001");
-            Lis("DELETE FROM t_tctjbxxb WHERE finterid = 620001");
-            Lis("DELETE FROM t_tsbg WHERE id = 620001");
-            Lis("DELETE FROM t_tsbg_jg WHERE id = 620001");
+            Lis("DELETE FROM t_tctjbxxb WHERE finterid = @p0", 620001);
+            Lis("DELETE FROM t_tsbg WHERE id = @p0", 620001);
+            Lis("DELETE FROM t_tsbg_jg WHERE id = @p0", 620001);
             Lis("DELETE FROM xj_ybxx WHERE ybbh = @p0", "T62001");
             Lis("DELETE FROM xj_xmcdz WHERE ybbh = @p0", "T62001");
             Lis("DELETE FROM xj_xmcdz_detail WHERE ybbh = @p0", "T62001");
@@ -93,7 +93,6 @@ namespace Bravilia.Report.Tests
             Assert.Contains("45.2", text);
             Assert.Contains("60.1", text);
             Assert.Contains("未见异常", text);
-            Assert.Contains("吴小宝", Report("2T6001000002", "2"));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Net;
@@ -20,10 +21,12 @@ namespace Bravilia.Utilities
         /// <summary>
         /// args go to the method's parameters in order (null ones are left out). The result comes
         /// back as byte[], bool, int, long, double, decimal or DateTime when the WSDL says so, else
-        /// as its text; null when the service returns none. A SOAP fault is thrown.
+        /// as its text; null when the service returns none. A SOAP fault is thrown. An appSettings key
+        /// holding the url (a fixed address of the code) names the address called instead.
         /// </summary>
         public static object InvokeWebService(string url, string methodname, params object[] args)
         {
+            url = ConfigurationManager.AppSettings[url] ?? url;
             XmlDocument wsdl = GetWsdl(url);
             XmlNamespaceManager ns = new XmlNamespaceManager(wsdl.NameTable);
             ns.AddNamespace("s", "http://www.w3.org/2001/XMLSchema");
