@@ -11,9 +11,10 @@ namespace Bravilia.Report.Tests
 {
     /// <summary>
     /// The TCT, TS and microbiology report PDFs as the client fetches them, with the centre (title 1) and
-    /// the customer (title 2) letterhead, on rows each test writes (codes starting with "2T6" or "T6"):
-    /// customer 2T6001 (示例第六医院) of the Nanjing branch, its TCT report of 周小芳 (sample 2T6001000001),
-    /// TS report of 吴小宝 (2T6001000002) and microbiology report of 郑小军 (2T6001000003).
+    /// the customer (title 2) letterhead, on rows each test writes (codes starting with "2T6", "KT6" or "T6"):
+    /// customer 2T6001 (示例第六医院) of the Nanjing branch, its TCT report of 周小芳 (sample 2T6001000001) and
+    /// microbiology report of 郑小军 (2T6001000003), and the TS report of 吴小宝 (KT6001000002) of customer KT6001
+    /// of the Chengdu branch.
     /// </summary>
     public class TctTsMicrobeReportTests : IClassFixture<ServedApplication>, IClassFixture<ServedPdfService>, IDisposable
     {
@@ -29,7 +30,7 @@ namespace Bravilia.Report.Tests
             Lis("INSERT INTO t_tctjbxxb (finterid, ybid, brxm, Bbmyd, Xbblxzd, Zddoctor, pzr) VALUES (@p6, @p0, @p1, @p2, @p3, @p4, @p5)",
                 "2T6001000001", "周小芳", "满意", "未见上皮内病变或恶性病变", "T6doc", "T6pzr", 620001);
             Lis("INSERT INTO t_tsbg (id, id_report, ybid, brxm, title_1, title_2, jl, jyys) VALUES (@p7, @p1, @p2, @p3, @p0, @p4, @p5, @p6)",
-                Centre, "1", "2T6001000002", "吴小宝", "Example Medical Laboratory Center", "未见异常", "T6doc", 620001);
+                Centre, "1", "KT6001000002", "吴小宝", "Example Medical Laboratory Center", "未见异常", "T6doc", 620001);
             Lis("INSERT INTO t_tsbg_jg (id, xh, a) VALUES (@p2, 1, @p0), (@p2, 2, @p1)",
                 "1\r苯丙氨酸\rPhe\r45.2\r\r20-100", "2\r酪氨酸\rTyr\r60.1\r\r25-120", 620001);
             Lis("INSERT INTO xj_ybxx (ybbh, byh, brxm, khmc, jymdmc, jyys) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
@@ -43,7 +44,7 @@ namespace Bravilia.Report.Tests
                 + "(@p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18, @p19, @p20, @p21, 1, 1),"
                 + "(@p22, @p23, @p24, @p25, @p26, @p27, @p28, @p29, @p30, @p31, @p32, 1, 1)",
                 "南京", "2T6001", "2T6001000001", "周小芳", "T6yq", "2024-03-05", "1", "s", "TCT", "620001", "4",
-                "南京", "2T6001", "2T6001000002", "吴小宝", "T6yq", "2024-03-05", "2", "s", "TS", "620001", "4",
+                "成都", "KT6001", "KT6001000002", "吴小宝", "T6yq", "2024-03-05", "2", "s", "TS", "620001", "4",
                 "南京", "2T6001", "2T6001000003", "郑小军", "T6yq", "2024-03-05", "T62001", "s", "微生物", "", "4");
         }
 
@@ -56,7 +57,7 @@ namespace Bravilia.Report.Tests
             Lis("DELETE FROM xj_ybxx WHERE ybbh = @p0", "T62001");
             Lis("DELETE FROM xj_xmcdz WHERE ybbh = @p0", "T62001");
             Lis("DELETE FROM xj_xmcdz_detail WHERE ybbh = @p0", "T62001");
-            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE @p0", "2T6001%");
+            Center("DELETE FROM T_ReportCenter WHERE Ybid LIKE @p0 OR Ybid LIKE @p1", "2T6001%", "KT6001%");
         }
 
         [Fact]
@@ -83,9 +84,9 @@ namespace Bravilia.Report.Tests
         }
 
         [Fact]
-        public void TsReportHoldsThePatientAndTheResultsOfItsReportType()
+        public void TsReportOfAChengduCustomerHoldsThePatientAndTheResultsOfItsReportType()
         {
-            string text = Report("2T6001000002", "1");
+            string text = Report("KT6001000002", "1");
 
             Assert.Contains(Centre, text);
             Assert.Contains("吴小宝", text);
