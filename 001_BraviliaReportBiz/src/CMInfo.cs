@@ -53,10 +53,9 @@ namespace Bravilia.Report.Biz
         public DataTable GetReportDefaultNewsData(string loginId, string starttime, string endtime, string newsType, string infoType)
         {
             //操作缓存数据集
-            string cacheKey = C_CacheKey_NewsData;
-            // The cache key does not include the parameters. Whatever was cached first is returned
-            // for every filter until the entry expires (expiry value 10, passed to CacheHelper),
-            // so a different loginId, date range or type will not change the result before then.
+            string cacheKey = C_CacheKey_NewsData + "|" + loginId + "|" + starttime + "|" + endtime + "|" + newsType + "|" + infoType;
+            // The cache key includes the parameters, so each loginId, date range and type is cached
+            // separately until its entry expires (expiry value 10, passed to CacheHelper).
             if (!CacheHelper.IsExist(cacheKey))
             {
                 DataTable ds = CMInfoDA.GetPubNewsQueryByType(loginId, starttime, endtime, newsType, infoType);
@@ -87,9 +86,8 @@ namespace Bravilia.Report.Biz
         public DataTable GetDefaultPubNewsInfo(string loginId, string starttime, string endtime, string newsType, string infoType)
         {
             //操作缓存数据集
-            string cacheKey = C_CacheKey_DefaultNewsData;
-            // Same shared-key caching as the news query, under a separate key: the parameters of
-            // the first call decide the cached result.
+            string cacheKey = C_CacheKey_DefaultNewsData + "|" + loginId + "|" + starttime + "|" + endtime + "|" + newsType + "|" + infoType;
+            // Same per-parameter caching as the news query, under a separate key prefix.
             if (!CacheHelper.IsExist(cacheKey))
             {
                 DataTable ds = CMInfoDA.GetDefaultPubNewsInfo(loginId, starttime, endtime, newsType, infoType);

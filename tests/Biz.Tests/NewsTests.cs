@@ -69,7 +69,7 @@ namespace Bravilia.Report.Tests
         }
 
         [Fact]
-        public void NewsForCustomersIsListedOnceThenKeptWhateverTheFilter()
+        public void NewsIsListedOnceThenKeptForTheSameOperatorAndFilterOnly()
         {
             Lis("INSERT INTO CM_PubNews (Title, PubDate, NewsType, InfoType, ObjType, IsDefault) VALUES "
                 + "(@p0, @p1, @p2, @p3, @p4, 1), (@p5, @p6, @p7, @p8, @p9, 1), "
@@ -84,8 +84,10 @@ namespace Bravilia.Report.Tests
             Assert.Equal(new[] { "T12n客户", "T12n客户默认" }, news("T12n01"));
             Lis("DELETE FROM CM_PubNews WHERE Title LIKE @p0", "T12n%");
 
-            Assert.Equal(new[] { "T12n客户默认" }, defaults("t12n.zx"));
-            Assert.Equal(new[] { "T12n客户", "T12n客户默认" }, news("t12n.zx"));
+            Assert.Equal(new[] { "T12n客户默认" }, defaults("T12n01"));
+            Assert.Equal(new[] { "T12n客户", "T12n客户默认" }, news("T12n01"));
+            Assert.Empty(defaults("t12n.zx"));
+            Assert.Empty(news("t12n.zx"));
         }
     }
 }
