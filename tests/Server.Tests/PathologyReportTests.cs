@@ -15,7 +15,8 @@ namespace Bravilia.Report.Tests
     /// The pathology, delayed and molecular pathology report PDFs of 008_BraviliaReportWeb, fetched
     /// from the served application as the client fetches them, on rows each test writes (codes
     /// starting with "BL": customer BL0001, a Beijing branch customer; "K77": K77001 of the Chengdu
-    /// branch) and the pictures of the cases the picture service's stand-in holds.
+    /// branch; "2K1002": customer 2K1002, which has no branch letterhead) and the pictures of the
+    /// cases the picture service's stand-in holds.
     /// </summary>
     public class PathologyReportTests : IClassFixture<ServedApplication>, IClassFixture<ServedPdfService>, IDisposable
     {
@@ -37,7 +38,7 @@ namespace Bravilia.Report.Tests
 
         public void Dispose()
         {
-            foreach (string code in new[] { "BL", "K77" })
+            foreach (string code in new[] { "BL", "K77", "2K1002" })
             {
                 Lis("DELETE FROM xt_yymc_print WHERE dh LIKE @p0", code + "%");
                 Lis("DELETE FROM t_bljbxxb WHERE ybid LIKE @p0", code + "%");
@@ -70,7 +71,7 @@ namespace Bravilia.Report.Tests
         }
 
         [Fact]
-        public void PathologyReportOfAnotherBranchTakesThatBranchsLetterhead()
+        public void PathologyReportTakesTheLetterheadOfItsCustomersBranchIfItHasOne()
         {
             Lis("INSERT INTO xt_yymc_print (dh, mc) VALUES (@p0, @p1)", "K77001", "示例成都医院");
             string id = Report("K77001000001", "冯五", "病理", "s", Case("K77001000001", "冯五", "慢性萎缩性胃炎"));
@@ -81,6 +82,9 @@ namespace Bravilia.Report.Tests
             Assert.Contains(Centre, text);
             Assert.Contains("冯五", text);
             Assert.Contains("慢性萎缩性胃炎", text);
+            string none = Report("2K1002000001", "陈七", "病理", "s", Case("2K1002000001", "陈七", "慢性浅表性胃炎"));
+            Picture("2K1002000001");
+            Assert.Contains("陈七", ReportPdfTests.Text(client.GetPdfByIds(none, "1")));
         }
 
         [Fact]

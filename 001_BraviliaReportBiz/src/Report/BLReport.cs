@@ -276,7 +276,7 @@ namespace Bravilia.Report.Biz.Report
                             case "2":
                                 // For the codes excluded here and in the X/8/Z, H and K cases,
                                 // myArray stays null, and so does any code that matches no case.
-                                // Filling the cells then throws a NullReferenceException.
+                                // The branch contact cells are then left as the template has them.
                                 if (sshos != "2K1002")
                                 {
                                     myArray = conf.Nanjing.Split("$".ToCharArray());
@@ -370,29 +370,32 @@ namespace Bravilia.Report.Biz.Report
 			if(prefix=="8A"){
 			myArray = conf.Changsha.Split("$".ToCharArray());
 			}
-                        XRTableCell cellHosNameCN = (XRTableCell)reportModel.FindControl("cellHosNameCN", true);
-                        XRTableCell cellHosNameEN = (XRTableCell)reportModel.FindControl("cellHosNameEN", true);
-                        // Name, address, postcode and phone cells are assumed to exist in every
-                        // template; fax and website are optional.
-                        cellHosNameCN.Text = myArray[0].ToString().Trim();
-                        cellHosNameEN.Text = myArray[1].ToString().Trim();
+                        if (myArray != null)
+                        {
+                            XRTableCell cellHosNameCN = (XRTableCell)reportModel.FindControl("cellHosNameCN", true);
+                            XRTableCell cellHosNameEN = (XRTableCell)reportModel.FindControl("cellHosNameEN", true);
+                            // Name, address, postcode and phone cells are assumed to exist in every
+                            // template; fax and website are optional.
+                            cellHosNameCN.Text = myArray[0].ToString().Trim();
+                            cellHosNameEN.Text = myArray[1].ToString().Trim();
 
 
-                        XRTableCell CellAddress = (XRTableCell)reportModel.FindControl("CellAddress", true);
-                        CellAddress.Text = myArray[2].ToString().Trim();
+                            XRTableCell CellAddress = (XRTableCell)reportModel.FindControl("CellAddress", true);
+                            CellAddress.Text = myArray[2].ToString().Trim();
 
-                        XRTableCell CellYouBian = (XRTableCell)reportModel.FindControl("CellYouBian", true);
-                        CellYouBian.Text = myArray[3].ToString().Trim();
+                            XRTableCell CellYouBian = (XRTableCell)reportModel.FindControl("CellYouBian", true);
+                            CellYouBian.Text = myArray[3].ToString().Trim();
 
-                        XRTableCell CellPhone = (XRTableCell)reportModel.FindControl("CellPhone", true);
-                        CellPhone.Text = myArray[7].ToString().Trim();
-                        XRTableCell CellFax = (XRTableCell)reportModel.FindControl("CellFax", true);
-                        if (CellFax != null)
-                            CellFax.Text = myArray[5].ToString().Trim();
+                            XRTableCell CellPhone = (XRTableCell)reportModel.FindControl("CellPhone", true);
+                            CellPhone.Text = myArray[7].ToString().Trim();
+                            XRTableCell CellFax = (XRTableCell)reportModel.FindControl("CellFax", true);
+                            if (CellFax != null)
+                                CellFax.Text = myArray[5].ToString().Trim();
 
-                        XRTableCell CellWebAddress = (XRTableCell)reportModel.FindControl("CellWebAddress", true);
-                        if(CellWebAddress!=null)
-                            CellWebAddress.Text = myArray[6].ToString().Trim();
+                            XRTableCell CellWebAddress = (XRTableCell)reportModel.FindControl("CellWebAddress", true);
+                            if(CellWebAddress!=null)
+                                CellWebAddress.Text = myArray[6].ToString().Trim();
+                        }
 
                         //----加载自定义------
                         CommonHelper.SetCustomer(ref reportModel, doc, sshos, ds, "pathology");
