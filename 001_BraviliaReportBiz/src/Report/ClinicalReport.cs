@@ -986,14 +986,12 @@ namespace Bravilia.Report.Biz.Report
                     {
                         if (ds != null && ds.Tables.Count > 0)
                         {
+                            ToStringColumn(ds.Tables["lis_ybxx"], "brxb");
                             foreach (DataRow dr in ds.Tables["lis_ybxx"].Rows)
                             {
                                 string xb = ReportDataConverHelper.BaseInfoToCHSEnglish(dr["brxb"].ToString(), "()");
                                 string nllx = ReportDataConverHelper.BaseInfoToCHSEnglish(dr["nllx"].ToString(), "()");
                                 dr["nllx"] = nllx;
-                                ds.Tables["lis_ybxx"].Columns.Remove("brxb");
-                                ds.Tables["lis_ybxx"].Columns.Add("brxb");
-                                ds.Tables["lis_ybxx"].Columns["brxb"].DataType = System.Type.GetType("System.String");
                                 dr["brxb"] = xb;
                                 if (ds.Tables["lis_ybxx"].Columns.IndexOf("brxzmc_en") > 0)
                                 {
@@ -1055,14 +1053,12 @@ namespace Bravilia.Report.Biz.Report
                     {
                         if (ds != null && ds.Tables.Count > 0)
                         {
+                            ToStringColumn(ds.Tables["lis_ybxx"], "brxb");
                             foreach (DataRow dr in ds.Tables["lis_ybxx"].Rows)
                             {
                                 string xb = ReportDataConverHelper.BaseInfoToCHSEnglish(dr["brxb"].ToString(), "()");
                                 string nllx = ReportDataConverHelper.BaseInfoToCHSEnglish(dr["nllx"].ToString(), "()");
                                 dr["nllx"] = nllx;
-                                ds.Tables["lis_ybxx"].Columns.Remove("brxb");
-                                ds.Tables["lis_ybxx"].Columns.Add("brxb");
-                                ds.Tables["lis_ybxx"].Columns["brxb"].DataType = System.Type.GetType("System.String");
                                 dr["brxb"] = xb;
                                 if (dr["brxz"].ToString() == "外观正常")
                                 {
@@ -1105,12 +1101,10 @@ namespace Bravilia.Report.Biz.Report
                     {
                         if (ds != null && ds.Tables.Count > 0)
                         {
+                            ToStringColumn(ds.Tables["lis_ybxx"], "brxb");
                             foreach (DataRow dr in ds.Tables["lis_ybxx"].Rows)
                             {
                                 string xb = ReportDataConverHelper.BaseInfoToCHSEnglish(dr["brxb"].ToString(), "()");
-                                ds.Tables["lis_ybxx"].Columns.Remove("brxb");
-                                ds.Tables["lis_ybxx"].Columns.Add("brxb");
-                                ds.Tables["lis_ybxx"].Columns["brxb"].DataType = System.Type.GetType("System.String");
                                 dr["brxb"] = xb;
                                 string nllx = ReportDataConverHelper.BaseInfoToCHSEnglish(dr["nllx"].ToString(), "()");
                                 dr["nllx"] = nllx;
@@ -1727,12 +1721,10 @@ namespace Bravilia.Report.Biz.Report
                     {
                         if (ds != null && ds.Tables.Count > 0)
                         {
+                            ToStringColumn(ds.Tables["lis_ybxx"], "brxb");
                             foreach (DataRow dr in ds.Tables["lis_ybxx"].Rows)
                             {
                                 string xb = Bravilia.Utilities.ReportDataConverHelper.BaseInfoToCHSEnglish(dr["brxb"].ToString(), "()");
-                                ds.Tables["lis_ybxx"].Columns.Remove("brxb");
-                                ds.Tables["lis_ybxx"].Columns.Add("brxb");
-                                ds.Tables["lis_ybxx"].Columns["brxb"].DataType = System.Type.GetType("System.String");
                                 dr["brxb"] = xb;
 
                                 string nllx = Bravilia.Utilities.ReportDataConverHelper.BaseInfoToCHSEnglish(dr["nllx"].ToString(), "()");
@@ -2006,6 +1998,21 @@ namespace Bravilia.Report.Biz.Report
         public string GetClinicalReport(string yqdhs, string cdrqs, string ybbhs, string pagetype, string bglx, HttpContext context, string title, string merage = "1")
         {
             return GetClinicalReport(yqdhs, cdrqs, ybbhs, pagetype, bglx, context, "");
+        }
+
+        /// <summary>
+        /// Retypes the column as a string column, each row keeping its value as text.
+        /// </summary>
+        private static void ToStringColumn(DataTable dt, string columnName)
+        {
+            DataColumn oldColumn = dt.Columns[columnName];
+            oldColumn.ColumnName = columnName + "_src";
+            DataColumn newColumn = dt.Columns.Add(columnName, typeof(string));
+            foreach (DataRow row in dt.Rows)
+            {
+                row[newColumn] = row[oldColumn].ToString();
+            }
+            dt.Columns.Remove(oldColumn);
         }
 
         private void IsXJS(ref DataSet ds)
