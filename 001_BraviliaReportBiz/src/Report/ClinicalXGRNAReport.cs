@@ -289,18 +289,24 @@ namespace Bravilia.Report.Biz.Report
                     {
                         if (ds != null && ds.Tables.Count > 0)
                         {
+                            DataTable ybxxOriginal = ds.Tables["lis_ybxx"].Copy();
                             foreach (DataRow dr in ds.Tables["lis_ybxx"].Rows)
                             {
-                                string brxb = ReportDataConverHelper.BaseInfoToCHSEnglish(dr["brxb"].ToString(), dr_Type: "()");
+                                int rowIndex = ds.Tables["lis_ybxx"].Rows.IndexOf(dr);
+                                string brxb = ReportDataConverHelper.BaseInfoToCHSEnglish(ybxxOriginal.Rows[rowIndex]["brxb"].ToString(), dr_Type: "()");
                                 string nllx = ReportDataConverHelper.BaseInfoToCHSEnglish(dr["nllx"].ToString(), dr_Type: "()");
                                 dr["nllx"] = nllx;
                                 // Dropping and re-adding brxb turns the column into a string,
                                 // whatever type the query gave it, so the "中(En)"-style text can
                                 // be stored. Re-adding puts the column last and clears its value
-                                // in every row, so each row must set brxb again after this.
-                                ds.Tables["lis_ybxx"].Columns.Remove("brxb");
-                                ds.Tables["lis_ybxx"].Columns.Add("brxb");
-                                ds.Tables["lis_ybxx"].Columns["brxb"].DataType = Type.GetType("System.String");
+                                // in every row, so it is done once, at the first row, and each
+                                // row's original value is read from a copy taken before the loop.
+                                if (rowIndex == 0)
+                                {
+                                    ds.Tables["lis_ybxx"].Columns.Remove("brxb");
+                                    ds.Tables["lis_ybxx"].Columns.Add("brxb");
+                                    ds.Tables["lis_ybxx"].Columns["brxb"].DataType = Type.GetType("System.String");
+                                }
                                 dr["brxb"] = brxb;
                                 // IndexOf > 0, not >= 0, so a column at index 0 is treated as
                                 // missing. When the table supplies no English name, only the
@@ -439,19 +445,24 @@ namespace Bravilia.Report.Biz.Report
 
                                 string brxb = ReportDataConverHelper.BaseInfoToKorean(dr["brxb"].ToString(), dr_Type: "()");
                                 string nllx = ReportDataConverHelper.BaseInfoToKorean(dr["nllx"].ToString(), dr_Type: "()");
-                                // Columns.Add here runs once per row, so adding a column that
-                                // already exists throws. This branch assumes a single lis_ybxx
-                                // row.
-                                ds.Tables["lis_ybxx"].Columns.Add("nllx_Korean");
-                                ds.Tables["lis_ybxx"].Columns["nllx_Korean"].DataType = Type.GetType("System.String");
-                                ds.Tables["lis_ybxx"].Columns.Add("brxb_Korean");
-                                ds.Tables["lis_ybxx"].Columns["brxb_Korean"].DataType = Type.GetType("System.String");
+                                // The Korean columns are added only at the first row, when they
+                                // are still missing, so any number of lis_ybxx rows works.
+                                if (!ds.Tables["lis_ybxx"].Columns.Contains("nllx_Korean"))
+                                {
+                                    ds.Tables["lis_ybxx"].Columns.Add("nllx_Korean");
+                                    ds.Tables["lis_ybxx"].Columns["nllx_Korean"].DataType = Type.GetType("System.String");
+                                    ds.Tables["lis_ybxx"].Columns.Add("brxb_Korean");
+                                    ds.Tables["lis_ybxx"].Columns["brxb_Korean"].DataType = Type.GetType("System.String");
+                                }
                                 dr["nllx_Korean"] = nllx;
                                 dr["brxb_Korean"] = brxb;
-                                ds.Tables["lis_ybxx"].Columns.Add("brxz_Korean");
-                                ds.Tables["lis_ybxx"].Columns["brxz_Korean"].DataType = Type.GetType("System.String");
-                                ds.Tables["lis_ybxx"].Columns.Add("bblx_Korean");
-                                ds.Tables["lis_ybxx"].Columns["bblx_Korean"].DataType = Type.GetType("System.String");
+                                if (!ds.Tables["lis_ybxx"].Columns.Contains("brxz_Korean"))
+                                {
+                                    ds.Tables["lis_ybxx"].Columns.Add("brxz_Korean");
+                                    ds.Tables["lis_ybxx"].Columns["brxz_Korean"].DataType = Type.GetType("System.String");
+                                    ds.Tables["lis_ybxx"].Columns.Add("bblx_Korean");
+                                    ds.Tables["lis_ybxx"].Columns["bblx_Korean"].DataType = Type.GetType("System.String");
+                                }
                                 if (typeEn != null && typeEn.Rows.Count > 0)
                                 {
                                     dr["bblx_Korean"] = ReportDataConverHelper.BaseInfoToKorean(dr["bblx"].ToString());
@@ -484,16 +495,21 @@ namespace Bravilia.Report.Biz.Report
                 case "21":
                     if (ds != null && ds.Tables.Count > 0)
                     {
+                        DataTable ybxxOriginal = ds.Tables["lis_ybxx"].Copy();
                         foreach (DataRow dr in ds.Tables["lis_ybxx"].Rows)
                         {
-                            string brxb = ReportDataConverHelper.BaseInfoToEnglish(dr["brxb"].ToString());
+                            int rowIndex = ds.Tables["lis_ybxx"].Rows.IndexOf(dr);
+                            string brxb = ReportDataConverHelper.BaseInfoToEnglish(ybxxOriginal.Rows[rowIndex]["brxb"].ToString());
                             string nllx = ReportDataConverHelper.BaseInfoToEnglish(dr["nllx"].ToString());
                             dr["nllx"] = nllx;
                             // Same string-retyping of brxb as the bilingual branch, but with
                             // English only.
-                            ds.Tables["lis_ybxx"].Columns.Remove("brxb");
-                            ds.Tables["lis_ybxx"].Columns.Add("brxb");
-                            ds.Tables["lis_ybxx"].Columns["brxb"].DataType = Type.GetType("System.String");
+                            if (rowIndex == 0)
+                            {
+                                ds.Tables["lis_ybxx"].Columns.Remove("brxb");
+                                ds.Tables["lis_ybxx"].Columns.Add("brxb");
+                                ds.Tables["lis_ybxx"].Columns["brxb"].DataType = Type.GetType("System.String");
+                            }
                             dr["brxb"] = brxb;
 
                         }
@@ -1036,7 +1052,7 @@ namespace Bravilia.Report.Biz.Report
                                     if (CellAddress != null)
                                     {
                                         //只有南宁、广州中英文的地址显示纳检查报告平台的表头的url地址信息
-                                        if(source=="南宁" || (bglx == "cgxg02(sy)" && "广州,天津".Contains(source) && ",1,2,".Contains(context.Request["tag"])))
+                                        if(source=="南宁" || (bglx == "cgxg02(sy)" && "广州,天津".Contains(source) && ",1,2,".Contains(context.Request["tag"] ?? string.Empty)))
                                         {
                                             string hotelAddress = GetReportParmInfo(ReportProperty.中英文地址);
                                             if (!string.IsNullOrEmpty(hotelAddress))
@@ -1163,7 +1179,7 @@ namespace Bravilia.Report.Biz.Report
 
                         // The watermark is kept only for this client-and-source pair. Every other
                         // report has it removed.
-                        if (ybid1 != "H64007" && source != "沈阳")
+                        if (ybid1 != "H64007" || source != "沈阳")
                         {
                             if (reportModel.Watermark.Image != null)
                             {
