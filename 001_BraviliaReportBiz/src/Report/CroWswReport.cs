@@ -140,6 +140,7 @@ namespace Bravilia.Report.Biz.Report
             }
             catch (Exception)
             {
+                throw;
             }
             string szReportUrl = GetPDFFilePath(xrReport, Guid.NewGuid().ToString().Replace("-", ""), context);
             return szReportUrl;
