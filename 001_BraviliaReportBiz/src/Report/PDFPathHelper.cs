@@ -47,8 +47,8 @@ namespace Bravilia.Report.Biz.Report
 
             // Groups samples into folders of 100000, e.g. sampleid 1234567 gives folder 12.
             int sID = sampleid / 100000;
-            // Needs ybid to have at least 6 characters, otherwise Substring throws.
-            string strID2 = ybid.Substring(0, 6);
+            // Uses the first 6 characters of ybid, or the whole ybid when it is shorter.
+            string strID2 = ybid.Length >= 6 ? ybid.Substring(0, 6) : ybid;
             if (!string.IsNullOrEmpty(bgrq))
             {
                 // Throws a FormatException when bgrq or cdrq is not a parsable date.
