@@ -250,13 +250,13 @@ namespace Bravilia.Report.Biz.Report.ReportConfig
                                             dr["IsJYYSDisp"] = "0";
                                             dr["jyys"] = _ReportCateRow.CustomJyys;
                                         }
-                                        else dr["IsJYYSDisp"] = "0";
+                                        else if (dr["IsJYYSDisp"].ToString() != "1") dr["IsJYYSDisp"] = "0";
                                         if (!_ReportCateRow.IsCustomShysNull())
                                         {
                                             dr["IsSHYSDisp"] = "0";
                                             dr["shys"] = _ReportCateRow.CustomShys;
                                         }
-                                        else dr["IsSHYSDisp"] = "0";
+                                        else if (dr["IsSHYSDisp"].ToString() != "1") dr["IsSHYSDisp"] = "0";
                                     }
                                     else
                                     {
