@@ -293,8 +293,8 @@ namespace Bravilia.Report.Biz.Report
                             {
                                 // 2K1002, HZ1001, HZ9001 and KZ0001 get no branch config, so
                                 // hospitalConfig stays null. Any code without a case also leaves
-                                // it null, and the address cells below then throw if the layout
-                                // has them.
+                                // it null, and the address cells below then keep their layout
+                                // text.
                                 if(medCode != "2K1002")
                                 {
                                     N = xmlDoc.SelectSingleNode("/rptConfigInfo/individuation/hospital[@key='Nanjing']");
@@ -466,19 +466,19 @@ namespace Bravilia.Report.Biz.Report
                     // Branch 8 keeps the address, postcode, phone, fax and web text from its
                     // layout. hospitalConfig indexes 2 to 6 are address, postcode, phone, fax and
                     // site.
-                    if (CellAddress != null && provinceCode.ToUpper() != "8")
+                    if (CellAddress != null && hospitalConfig != null && provinceCode.ToUpper() != "8")
                         CellAddress.Text = hospitalConfig[2].ToString().Trim();
                     XRTableCell CellYouBian = (XRTableCell)reportModel.FindControl("CellYouBian", true);
-                    if (CellYouBian != null && provinceCode.ToUpper() != "8")
+                    if (CellYouBian != null && hospitalConfig != null && provinceCode.ToUpper() != "8")
                         CellYouBian.Text = hospitalConfig[3].ToString().Trim();
                     XRTableCell CellPhone = (XRTableCell)reportModel.FindControl("CellPhone", true);
-                    if (CellPhone != null && provinceCode.ToUpper() != "8")
+                    if (CellPhone != null && hospitalConfig != null && provinceCode.ToUpper() != "8")
                         CellPhone.Text = hospitalConfig[4].ToString().Trim();
                     XRTableCell CellFax = (XRTableCell)reportModel.FindControl("CellFax", true);
-                    if (CellFax != null && provinceCode.ToUpper() != "8")
+                    if (CellFax != null && hospitalConfig != null && provinceCode.ToUpper() != "8")
                         CellFax.Text = hospitalConfig[5].ToString().Trim();
                     XRTableCell CellWebAddress = (XRTableCell)reportModel.FindControl("CellWebAddress", true);
-                    if (CellWebAddress != null && provinceCode.ToUpper() != "8")
+                    if (CellWebAddress != null && hospitalConfig != null && provinceCode.ToUpper() != "8")
                         CellWebAddress.Text = hospitalConfig[6].ToString().Trim();
                     //绑定部分客户显示样式
                     XmlNode xNode = xmlDoc.SelectSingleNode("/rptConfigInfo/individuation/customer[@key='" + medCode + "']");
