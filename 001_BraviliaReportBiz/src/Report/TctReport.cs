@@ -320,11 +320,11 @@ namespace Bravilia.Report.Biz.Report
                         // regional header.
                         node1 = xmlDoc.SelectSingleNode("/rptConfigInfo/individuation/customer[@key='" + dq + "']");
                         // When the client hides the centre title, the header shows only the
-                        // client's name and all contact fields and footer cells are blanked; this
-                        // branch needs row 0 of configureInfo to exist, which only happens when a
-                        // regional branch above filled it.
+                        // client's name and all contact fields and footer cells are blanked; when
+                        // no regional branch above filled configureInfo, an empty row is added.
                         if (node1 != null && node1.Attributes["isShowCenterTitle"] != null && node1.Attributes["isShowCenterTitle"].Value.ToLower() == "false")
                         {
+                            if (ds.Tables["configureInfo"].Rows.Count == 0) ds.Tables["configureInfo"].Rows.Add(ds.Tables["configureInfo"].NewRow());
                             ds.Tables["configureInfo"].Rows[0]["titleEnName"] = "";
                             ds.Tables["configureInfo"].Rows[0]["titleName"] = node1.Attributes["name"].Value.Trim();
                             ds.Tables["configureInfo"].Rows[0]["address"] = "";
@@ -386,7 +386,10 @@ namespace Bravilia.Report.Biz.Report
                         // This check runs whether or not the centre title was hidden, so a client
                         // with tctIsShow="true" always puts its name in the English title field.
                         if (node1 != null && node1.Attributes["tctIsShow"] != null && node1.Attributes["tctIsShow"].Value.ToLower() == "true")
+                        {
+                            if (ds.Tables["configureInfo"].Rows.Count == 0) ds.Tables["configureInfo"].Rows.Add(ds.Tables["configureInfo"].NewRow());
                             ds.Tables["configureInfo"].Rows[0]["titleEnName"] = node1.Attributes["name"].Value.Trim();
+                        }
                         // Client-specific adjustments run last so they see the header values set
                         // above.
                         CommonHelper.SetCustomer(ref reportPDF, xmlDoc, dq, ds, "tct");
