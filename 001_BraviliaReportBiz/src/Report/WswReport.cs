@@ -243,6 +243,7 @@ namespace Bravilia.Report.Biz.Report
             }
             catch (Exception)
             {
+                throw;
             }
 
             // A new GUID without hyphens gives a 32-character file name, so each call writes a
