@@ -419,7 +419,7 @@ namespace Bravilia.Report.Biz.Report
                                 CustomerInfo = ReadXml.ReadRptConfig(ds, xmlNode);
                                 break;
                             case "8":
-                                if (specialitem.Substring(0, 4) == "8A02" || specialitem.Substring(4, 1) == "1" && specialitem.Substring(4, 1) == "0")
+                                if (specialitem.Substring(0, 4) == "8A02" || specialitem.Substring(4, 1) == "1" || specialitem.Substring(4, 1) == "0")
                                 {
                                     xmlNode = xmlDoc.SelectSingleNode("/rptConfigInfo/individuation/hospital[@key='Nanjing']");
                                     CustomerInfo = ReadXml.ReadRptConfig(ds, xmlNode);
