@@ -31,17 +31,20 @@ namespace Bravilia.Report.Biz
         {
             // Only the first two characters of reportType are used, so it must be at least two
             // long. A miss loads from the database once and then stays cached.
-            if (_dsHospital.Hospital.FindByCodeReportType(hospitalCode, reportType.Substring(0,2)) == null)
+            lock (_dsHospital)
             {
-                _dsHospital.Merge(HospitalDA.LoadHospital(hospitalCode));//将数据集添加进来
-            }
-            if (!dsSource.Tables.Contains("Hospital"))
-            {
-                DataTable _dt = _dsHospital.Hospital.Clone();
-                // If the database has no row for this code and type, the lookup returns null and
-                // this line throws.
-                _dt.Rows.Add(_dsHospital.Hospital.FindByCodeReportType(hospitalCode, reportType.Substring(0, 2)).ItemArray);
-                dsSource.Tables.Add(_dt);
+                if (_dsHospital.Hospital.FindByCodeReportType(hospitalCode, reportType.Substring(0,2)) == null)
+                {
+                    _dsHospital.Merge(HospitalDA.LoadHospital(hospitalCode));//将数据集添加进来
+                }
+                if (!dsSource.Tables.Contains("Hospital"))
+                {
+                    DataTable _dt = _dsHospital.Hospital.Clone();
+                    // If the database has no row for this code and type, the lookup returns null and
+                    // this line throws.
+                    _dt.Rows.Add(_dsHospital.Hospital.FindByCodeReportType(hospitalCode, reportType.Substring(0, 2)).ItemArray);
+                    dsSource.Tables.Add(_dt);
+                }
             }
 
             return true;
