@@ -1428,18 +1428,16 @@ namespace Bravilia.Report.Biz
         {
             if (!ApplyCache)
             {
-                // The uncached path ignores khdh and always asks for the full list. The cached
-                // path below passes khdh, and its result is stored under a single key that does
-                // not include khdh.
-                return this._ReportDA.GeMergePrintingKhToDataTable(null);
+                // Both paths pass khdh. The cached path below stores each khdh under its own key.
+                return this._ReportDA.GeMergePrintingKhToDataTable(khdh);
             }
             else
             {
-                var chacheKey = C_Cache_t_MergePrintingKh;
+                var chacheKey = C_Cache_t_MergePrintingKh + khdh;
                 if (!CacheHelper.IsExist(chacheKey))
                 {
-                    // Whatever khdh the first caller passes determines the cached table for every
-                    // later caller until the entry expires.
+                    // The key includes khdh, so each customer code gets its own entry, and a null
+                    // khdh uses the bare prefix.
                     var val = this._ReportDA.GeMergePrintingKhToDataTable(khdh);
                     //缓存5分钟
                     CacheHelper.Insert(chacheKey, val, minute);
