@@ -17,8 +17,8 @@ namespace Bravilia.Report.Client
         public fmExportPDF()
         {
             InitializeComponent();
-            // Cross-thread checks are turned off because the export task updates labels, buttons
-            // and the progress bar from a worker thread.
+            // Cross-thread checks are turned off; the export task passes its label, button and
+            // progress bar updates to the UI thread.
             Control.CheckForIllegalCrossThreadCalls = false;
             InitView();
         }
@@ -125,7 +125,7 @@ namespace Bravilia.Report.Client
             {
                 try
                 {
-                    this.Cursor = Cursors.WaitCursor;
+                    this.Invoke(new Action(() => this.Cursor = Cursors.WaitCursor));
                     BeforeExport();
 
                     AliPayWebService.AliPayWebService ws = new Bravilia.Report.Client.AliPayWebService.AliPayWebService();
@@ -199,7 +199,7 @@ namespace Bravilia.Report.Client
                     // Buttons are enabled again even after a fatal error, so another export can be
                     // started.
                     AfterExport();
-                    this.Cursor = Cursors.Arrow;
+                    this.Invoke(new Action(() => this.Cursor = Cursors.Arrow));
                 }
             }
                );
@@ -219,12 +219,22 @@ namespace Bravilia.Report.Client
 
         private void Notice(string message)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<string>(Notice), message);
+                return;
+            }
             lblNotice.Text = message;
             lblNotice.Update();
         }
 
         private void FinishOne()
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(FinishOne));
+                return;
+            }
             pbExport.PerformStep();
         }
 
@@ -243,6 +253,11 @@ namespace Bravilia.Report.Client
 
         private void BeforeExport()
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(BeforeExport));
+                return;
+            }
             btnChangeExportDir.Enabled = false;
             btnExport.Enabled = false;
             pbExport.Value = 0;
@@ -250,6 +265,11 @@ namespace Bravilia.Report.Client
 
         private void AfterExport()
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(AfterExport));
+                return;
+            }
             btnChangeExportDir.Enabled = true;
             btnExport.Enabled = true;
         }
