@@ -513,9 +513,11 @@ namespace Bravilia.Report.Client
                 Pub.SetProgress(false, "");
                 this.Cursor = Cursors.Arrow;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                throw;
+                Pub.SetProgress(false, "");
+                this.Cursor = Cursors.Arrow;
+                XtraMessageBox.Show("查询数据出现异常：" + ex.Message, "提示");
             }
             finally
             {
@@ -555,22 +557,23 @@ namespace Bravilia.Report.Client
         }
         private void GetDate(string type, ref DateTime beginDate, ref DateTime endDate)
         {
-            DateTime dtNow = DateTime.Now;
+            // Both ranges run from midnight of their first day to midnight after their last day.
+            DateTime dtNow = DateTime.Now.Date;
             DateTime begin = dtNow;
             DateTime end = dtNow;
 
             if (type == "本周")
             {
                 //星期天为0
-                begin = dtNow.AddDays(1 - Convert.ToInt32(dtNow.DayOfWeek.ToString("d")));
-                end = begin.AddDays(6);
+                begin = dtNow.AddDays(-((Convert.ToInt32(dtNow.DayOfWeek.ToString("d")) + 6) % 7));
+                end = begin.AddDays(7);
             }
             else if (type == "本月")
             {
-                // On the 15th, AddDays(1 - 15) gives the 1st. Adding a month and subtracting a day
-                // then gives the last day of the month.
+                // On the 15th, AddDays(1 - 15) gives the 1st. Adding a month then gives the 1st of
+                // the next month.
                 begin = dtNow.AddDays(1 - dtNow.Day);
-                end = begin.AddMonths(1).AddDays(-1);
+                end = begin.AddMonths(1);
             }
             beginDate = begin;
             endDate = end;
@@ -730,7 +733,14 @@ namespace Bravilia.Report.Client
         }
         private void grdcMain_DoubleClick(object sender, EventArgs e)
         {
-            ShowPdfFocusRow();        
+            try
+            {
+                ShowPdfFocusRow();
+            }
+            catch (Exception ex)
+            {
+                XtraMessageBox.Show("预览报告单出现异常：" + ex.Message, "提示");
+            }
         }
         private void btnQuery_Click(object sender, EventArgs e)
         {
@@ -751,9 +761,9 @@ namespace Bravilia.Report.Client
         {
             splitContainerControl1.Panel1.Text = string.Format("样本列表（红色表示未打印的报告单，绿色表示LIS系统已打印）   {0}", this.bbiDay.Caption);
             ResetQuery();
-            // Both report-date bounds are set to the current moment, not to midnight.
-            BGRQBegin.EditValue = DateTime.Now;
-            BGRQEnd.EditValue = DateTime.Now;
+            // The report-date range runs from today's midnight to tomorrow's midnight.
+            BGRQBegin.EditValue = DateTime.Now.Date;
+            BGRQEnd.EditValue = DateTime.Now.Date.AddDays(1);
             bbiPageIndex.EditValue = 1;
             Query();
         }
