@@ -413,10 +413,10 @@ namespace Bravilia.Report.DAL
                         {
                             string ybid = reader[0].ToString();
                             string xmcdz = reader[1].ToString();
-                            // The ybid is inserted into the filter expression as it is. Only a
-                            // single exact match is filled, and rows with zero or several matches
-                            // keep Result empty.
-                            DataRow[] drs = ds.Tables["T_ReportCenter"].Select("Ybid =" + ybid);
+                            // The ybid is inserted into the filter expression as a quoted
+                            // literal. Only a single exact match is filled, and rows with zero or
+                            // several matches keep Result empty.
+                            DataRow[] drs = ds.Tables["T_ReportCenter"].Select("Ybid ='" + ybid + "'");
                             if (drs.Length == 1)
                             {
                                 drs[0]["Result"] = xmcdz;
@@ -673,7 +673,7 @@ namespace Bravilia.Report.DAL
                     {
                         string ybid = reader[0].ToString();
                         string xmcdz = reader[1].ToString();
-                        DataRow[] drs = ds.Tables["T_ReportCenter"].Select("Ybid =" + ybid);
+                        DataRow[] drs = ds.Tables["T_ReportCenter"].Select("Ybid ='" + ybid + "'");
                         if (drs.Length == 1)
                         {
                             drs[0]["Result"] = xmcdz;

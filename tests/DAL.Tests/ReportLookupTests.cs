@@ -96,6 +96,12 @@ namespace Bravilia.Report.Tests
             Assert.Equal(2L, Assert.Single(center.GetReportListZhmc("YL9001", first + "," + second).Rows.Cast<DataRow>())["xmcount"]);
             Assert.Equal(first, Assert.Single(center.GetMergeIdsByBarcode("YL9001").Rows.Cast<DataRow>())["Id"].ToString());
             Assert.Equal("L9C01", Assert.Single(center.GetClassReportListById(first + "_L9C01").Tables[0].Rows.Cast<DataRow>())["ChildBarcode"]);
+
+            // Customer 111107's print list carries each report's result.
+            Center("INSERT INTO T_ReportCenter (Khdh, Ybid, Yqdh, Cdrq, Ybbh, web, IsReport) VALUES (@p0, @p1, @p2, @p3, @p4, 1, 1)", "111107", "YL9004", "L9yq", "2024-03-05", "4");
+            Lis("INSERT INTO lis_ybxx (yqdh, cdrq, ybbh, ybid) VALUES (@p0, @p1, @p2, @p3); INSERT INTO lis_xmcdz (yqdh, cdrq, ybbh, xmdh, xmcdz) VALUES (@p0, @p1, @p2, @p4, @p5)",
+                "L9yq", "2024-03-05", "4", "YL9004", "GLU", "5.6");
+            Assert.Equal("5.6", Assert.Single(center.GetReportPrintListChoose1(Id("YL9004"), "111107").Tables["T_ReportCenter"].Rows.Cast<DataRow>())["Result"]);
         }
 
         [Fact]
