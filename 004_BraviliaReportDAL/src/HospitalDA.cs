@@ -155,9 +155,9 @@ namespace Bravilia.Report.DAL
             Database db = Database.CreateDatabase(Configuration.ApplicationSettingsFactory.GetApplicationSettings().ReportConnection);
             string sqlCommand = "rpt_UpdateHospital";
             DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
-            // Each column is sent via ToString, so DBNull becomes an empty string. For Int32,
-            // Boolean and DateTime parameters, that empty string, or any text that will not
-            // convert, fails when the command executes. The row must also contain every column
+            // String columns are sent via ToString, so DBNull becomes an empty string. Int32,
+            // Boolean and DateTime columns are sent as their stored values, so DBNull stays a
+            // database null. The row must also contain every column
             // named here, or the indexer throws.
             db.AddInParameter(dbCommand, "@Code", DbType.String, dr["Code"].ToString());
             db.AddInParameter(dbCommand, "@Name", DbType.String, dr["Name"].ToString());
@@ -167,35 +167,35 @@ namespace Bravilia.Report.DAL
             db.AddInParameter(dbCommand, "@Phone", DbType.String, dr["Phone"].ToString());
             db.AddInParameter(dbCommand, "@ConfigColumn", DbType.String, dr["ConfigColumn"].ToString());
             db.AddInParameter(dbCommand, "@SpecialClaim", DbType.String, dr["SpecialClaim"].ToString());
-            db.AddInParameter(dbCommand, "@CustomerType", DbType.Int32, dr["CustomerType"].ToString());
-            db.AddInParameter(dbCommand, "@Status", DbType.Int32, dr["Status"].ToString());
+            db.AddInParameter(dbCommand, "@CustomerType", DbType.Int32, dr["CustomerType"]);
+            db.AddInParameter(dbCommand, "@Status", DbType.Int32, dr["Status"]);
             db.AddInParameter(dbCommand, "@OperationUser", DbType.String, dr["OperationUser"].ToString());
             db.AddInParameter(dbCommand, "@SampleUser", DbType.String, dr["SampleUser"].ToString());
             db.AddInParameter(dbCommand, "@LoginUser", DbType.String, dr["LoginUser"].ToString());
             db.AddInParameter(dbCommand, "@LoginPass", DbType.String, dr["LoginPass"].ToString());
-            db.AddInParameter(dbCommand, "@LogisticsType", DbType.Int32, dr["LogisticsType"].ToString());
-            db.AddInParameter(dbCommand, "@HeaderType", DbType.Int32, dr["HeaderType"].ToString());
-            // Boolean columns are sent as "True"/"False" text, which relies on the provider
+            db.AddInParameter(dbCommand, "@LogisticsType", DbType.Int32, dr["LogisticsType"]);
+            db.AddInParameter(dbCommand, "@HeaderType", DbType.Int32, dr["HeaderType"]);
+            // Boolean columns are sent as their stored values, which relies on the provider
             // converting them to the declared DbType.
-            db.AddInParameter(dbCommand, "@UseHospitalDept", DbType.Boolean, dr["UseHospitalDept"].ToString());
-            db.AddInParameter(dbCommand, "@UseHospitalCode", DbType.Boolean, dr["UseHospitalCode"].ToString());
-            db.AddInParameter(dbCommand, "@PrintCopy", DbType.Int32, dr["PrintCopy"].ToString());
-            db.AddInParameter(dbCommand, "@CanPrintReport", DbType.Boolean, dr["CanPrintReport"].ToString());
+            db.AddInParameter(dbCommand, "@UseHospitalDept", DbType.Boolean, dr["UseHospitalDept"]);
+            db.AddInParameter(dbCommand, "@UseHospitalCode", DbType.Boolean, dr["UseHospitalCode"]);
+            db.AddInParameter(dbCommand, "@PrintCopy", DbType.Int32, dr["PrintCopy"]);
+            db.AddInParameter(dbCommand, "@CanPrintReport", DbType.Boolean, dr["CanPrintReport"]);
             db.AddInParameter(dbCommand, "@Network", DbType.String, dr["Network"].ToString());
-            db.AddInParameter(dbCommand, "@IsAutoFax", DbType.Boolean, dr["IsAutoFax"].ToString());
-            // FaxTime is converted through the current culture's ToString format, so the database
-            // side must be able to parse that format.
-            db.AddInParameter(dbCommand, "@FaxTime", DbType.DateTime, dr["FaxTime"].ToString());
+            db.AddInParameter(dbCommand, "@IsAutoFax", DbType.Boolean, dr["IsAutoFax"]);
+            // FaxTime is sent as its stored value, so no culture-specific text format is
+            // involved.
+            db.AddInParameter(dbCommand, "@FaxTime", DbType.DateTime, dr["FaxTime"]);
             db.AddInParameter(dbCommand, "@FaxCode", DbType.String, dr["FaxCode"].ToString());
             db.AddInParameter(dbCommand, "@FaxPhone", DbType.String, dr["FaxPhone"].ToString());
-            db.AddInParameter(dbCommand, "@MergePrint", DbType.Int32, dr["MergePrint"].ToString());
-            db.AddInParameter(dbCommand, "@MergePrintT", DbType.Int32, dr["MergePrintT"].ToString());
+            db.AddInParameter(dbCommand, "@MergePrint", DbType.Int32, dr["MergePrint"]);
+            db.AddInParameter(dbCommand, "@MergePrintT", DbType.Int32, dr["MergePrintT"]);
             db.AddInParameter(dbCommand, "@CodeT", DbType.String, dr["CodeT"].ToString());
             db.AddInParameter(dbCommand, "@ReportHeader", DbType.String, dr["ReportHeader"].ToString());
             db.AddInParameter(dbCommand, "@ReportFooter", DbType.String, dr["ReportFooter"].ToString());
             db.AddInParameter(dbCommand, "@ReportTitle", DbType.String, dr["ReportTitle"].ToString());
-            db.AddInParameter(dbCommand, "@Signature", DbType.Int32, dr["Signature"].ToString());
-            db.AddInParameter(dbCommand, "@UseAuditSignature", DbType.Boolean, dr["UseAuditSignature"].ToString());
+            db.AddInParameter(dbCommand, "@Signature", DbType.Int32, dr["Signature"]);
+            db.AddInParameter(dbCommand, "@UseAuditSignature", DbType.Boolean, dr["UseAuditSignature"]);
             db.AddInParameter(dbCommand, "@Remark", DbType.String, dr["Remark"].ToString());
             db.AddInParameter(dbCommand, "@REF1", DbType.String, dr["REF1"].ToString());
             db.AddInParameter(dbCommand, "@REF2", DbType.String, dr["REF2"].ToString());
