@@ -25,12 +25,12 @@ namespace Bravilia.Report.DAL
             DbCommand com = database.GetStoredProcCommand(sql);
             database.AddParameter(com, "@Hid", Hid);
             // Only the date part of dt1 is sent, so the range starts at midnight of that day.
-            database.AddParameter(com, "@dt1", dt1.ToShortDateString());
+            database.AddParameter(com, "@dt1", dt1.Date);
             // The end is moved to 23:59:59 of dt2's day, so that whole day is included. For
-            // example, 5 March 10:00 becomes 5 March 23:59:59. Both dates are formatted with the
-            // server's current culture.
-            database.AddParameter(com, "@dt2", Convert.ToDateTime(dt2.ToShortDateString()).AddHours(23).AddMinutes(59)
-                                                      .AddSeconds(59).ToString());
+            // example, 5 March 10:00 becomes 5 March 23:59:59. Both dates are passed as DateTime
+            // values, independent of the server's culture.
+            database.AddParameter(com, "@dt2", dt2.Date.AddHours(23).AddMinutes(59)
+                                                      .AddSeconds(59));
             database.AddParameter(com, "@pageSize", pageSize);
             database.AddParameter(com, "@pageIndex", pageIndex);
             DataSet ds = new DataSet();
