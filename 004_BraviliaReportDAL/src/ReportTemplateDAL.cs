@@ -33,7 +33,7 @@ namespace Bravilia.Report.DAL
             // Loads into the typed ReportTemplate dataset, so the selected columns must match its
             // T_ReportTemplate table schema.
             Bravilia.Report.Model.ReportTemplate ds = new Bravilia.Report.Model.ReportTemplate();
-            database.LoadDataSet(com, ds, "ds");
+            database.LoadDataSet(com, ds, "T_ReportTemplate");
             return ds;
         }
         /// <summary>

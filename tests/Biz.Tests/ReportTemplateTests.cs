@@ -73,7 +73,7 @@ namespace Bravilia.Report.Tests
 
         private DataRow Template(string name)
         {
-            return app.Requests.GetReportTemplates().Tables["ds"].Rows.Cast<DataRow>().SingleOrDefault(r => r["TemplateName"].Equals(name));
+            return app.Requests.GetReportTemplates().Tables["T_ReportTemplate"].Rows.Cast<DataRow>().SingleOrDefault(r => r["TemplateName"].Equals(name));
         }
 
         private DataRow[] Layouts()
