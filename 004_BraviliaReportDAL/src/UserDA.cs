@@ -46,6 +46,7 @@ namespace Bravilia.Report.DAL
             }
             catch (System.Exception ex)
             {               
+                if (ex.InnerException == null) throw;
                 throw ex.InnerException;
             }       
         }
@@ -71,6 +72,7 @@ namespace Bravilia.Report.DAL
             }
             catch (System.Exception ex)
             {               
+                if (ex.InnerException == null) throw;
                 throw ex.InnerException;
             }
         }
@@ -95,6 +97,7 @@ namespace Bravilia.Report.DAL
             }
             catch (Exception ex)
             {
+                if (ex.InnerException == null) throw;
                 throw ex.InnerException;
             }
         }
@@ -154,6 +157,7 @@ select top 1 logid,username,Password2,'xt_user' sourcetable,isnull(lastlogintime
             }
             catch (Exception ex)
             {
+                if (ex.InnerException == null) throw;
                 throw ex.InnerException;
             }
         }
@@ -233,6 +237,7 @@ select top 1 logid,username,Password2,'xt_user' sourcetable,isnull(lastlogintime
             }
             catch (System.Exception ex)
             {
+                if (ex.InnerException == null) throw;
                 throw ex.InnerException;
             }
         }
