@@ -51,7 +51,7 @@ namespace DralaTix.LocalSetting
         internal void setModifyEdit(ConfigKeyValue ckv, LocalConfig _localConfig)
         {
             this.NewOrModify = "edit";
-            this.txb_KeyName.ReadOnly = false;
+            this.txb_KeyName.ReadOnly = true;
             base.Text = "配置项 编辑";
             this.localConfig = _localConfig;
             this.currentEditConfigKeyValue = ckv;
@@ -99,8 +99,8 @@ namespace DralaTix.LocalSetting
                 {
                     throw new Exception("配置项父节点不能为空！");
                 }
-                // The duplicate check runs only for new entries. When editing, a renamed key is
-                // looked up under its new name by the change call.
+                // The duplicate check runs only for new entries. When editing, the key name is
+                // read-only, so the change call looks the entry up under its existing name.
                 if ((this.NewOrModify == "new") && this.localConfig.rootSection.CheckExistConfigKeyValue(keyName))
                 {
                     throw new Exception("该名称配置项 已存在");
