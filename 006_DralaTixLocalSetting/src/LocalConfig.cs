@@ -291,11 +291,11 @@ namespace DralaTix.LocalSetting
             if (obj == null) return 4008;
 
             Type valueType;
-            // The type check below runs only when looking up the declared type fails; with a valid
-            // type the value is stored unchecked.
-            if (getTypeByConfigKeyName(out valueType, KeyName) != 4000)
+            // The type check below runs only when the declared type is found; the value must then
+            // match that type.
+            if (getTypeByConfigKeyName(out valueType, KeyName) == 4000)
             {
-                if (Value.GetType() != valueType)
+                if (Value != null && Value.GetType() != valueType)
                 {
                     if (IsInDebug)
                     {
@@ -475,8 +475,8 @@ namespace DralaTix.LocalSetting
 
                 foreach (XmlNode childNode in xmlElement.ChildNodes)
                 {
-                    // Every child node is cast to XmlElement, so a comment, text or whitespace
-                    // node inside a section makes loading throw, and LoadConfig then reports 4002.
+                    // Only element nodes are loaded; comment, text and whitespace nodes are skipped.
+                    if (childNode.NodeType != XmlNodeType.Element) continue;
                     LoadConfigFromXmlElement((XmlElement)childNode, configSection);
                 }
             }

@@ -14,7 +14,7 @@ namespace DralaTix.LocalSetting.Tests
             File.WriteAllText(path,
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?>" +
                 "<ConfigRoot KeyName=\"系统配置\" ParentKeyName=\"null\" Description=\"\" Remark=\"\">" +
-                "<ConfigSection KeyName=\"Client\" ParentKeyName=\"系统配置\" Description=\"\" Remark=\"\">" +
+                "<ConfigSection KeyName=\"Client\" ParentKeyName=\"系统配置\" Description=\"\" Remark=\"\"><!-- 客户端 -->" +
                 "<ConfigKeyValue KeyName=\"PageSize\" ParentKeyName=\"Client\" Description=\"\" Remark=\"\" IsEncript=\"False\" ValueType=\"MyInt\" Value=\"50\" />" +
                 "<ConfigKeyValue KeyName=\"ExportDir\" ParentKeyName=\"Client\" Description=\"\" Remark=\"\" IsEncript=\"False\" ValueType=\"MyString\" Value=\"pdf\" />" +
                 "</ConfigSection></ConfigRoot>");
@@ -52,6 +52,7 @@ namespace DralaTix.LocalSetting.Tests
             config.LoadConfig(path);
             Assert.Equal(4008, config.GetSettingValue(out value, "NoSuchKey"));
             Assert.Equal(4008, config.SetSettingValue("NoSuchKey", 1));
+            Assert.Equal(4018, config.SetSettingValue("PageSize", "100"));
             long wide;
             Assert.Equal(4013, config.GetSettingValue(out wide, "PageSize"));
             Assert.Throws<Exception>(() => config.GetSettingValue<int>("NoSuchKey"));
