@@ -188,6 +188,8 @@ namespace DralaTix.LocalSetting
             string tmp;
             for (int i = 0; i < xnl.Count; i++)
             {
+                if (xnl.Item(i).Attributes == null)
+                    continue;
                 tmp=getAttrValue(xnl.Item(i).Attributes, name);
                 if (tmp != null)
                 {
