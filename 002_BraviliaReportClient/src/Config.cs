@@ -26,7 +26,7 @@ namespace Bravilia.Report.Client
         /// </summary>
         public static void SetValue(string key, object value)
         {
-            if (Settings.SetSettingValue(key, value) == 4008)
+            if (Settings.SetSettingValue(key, value) == (int)ReturnValue.ConfigKeyValueNotExist)
                 Settings.AddNewConfigKeyValueWithSaveFile(Section, key, "MyString", value, true, false, "", "");
             else
                 Settings.SaveConfig();

@@ -66,7 +66,7 @@ namespace DralaTix.LocalSetting
         {
             if (!this.CheckExistSectionKeyName(KeyName))
             {
-                return 4016;
+                return (int)ReturnValue.DeleteConfigSectionError;
             }
             ConfigSection configSection = this.getConfigSection(KeyName);
             // The root is only in ConfigSectionList if it was added there, so a top-level section
@@ -74,7 +74,7 @@ namespace DralaTix.LocalSetting
             ConfigSection parentSection = this.getConfigSection(configSection.ParentKeyName);
             if (parentSection == null)
             {
-                return 4011;
+                return (int)ReturnValue.ConfigSectionParentSectionNotExist;
             }
             foreach (ConfigKeyValue keyValue in configSection.KeyValuesList)
             {
@@ -82,7 +82,7 @@ namespace DralaTix.LocalSetting
             }
             parentSection.SectionsList.Remove(configSection);
             this.ConfigSectionList.Remove(KeyName);
-            return 4000;
+            return (int)ReturnValue.Sucess;
         }
 
         /// <summary>
@@ -93,17 +93,17 @@ namespace DralaTix.LocalSetting
         {
             if (!this.CheckExistConfigKeyValue(KeyName))
             {
-                return 4017;
+                return (int)ReturnValue.DeleteConfigKeyValueError;
             }
             ConfigKeyValue configKeyValue = this.getConfigKeyValue(KeyName);
             ConfigSection section = this.getConfigSection(configKeyValue.ParentKeyName);
             if (section == null)
             {
-                return 4009;
+                return (int)ReturnValue.ConfigKeyValueParentSectionNotExist;
             }
             section.KeyValuesList.Remove(configKeyValue);
             this.ConfigKeyNameValueList.Remove(KeyName);
-            return 4000;
+            return (int)ReturnValue.Sucess;
         }
 
         /// <summary>
@@ -114,16 +114,16 @@ namespace DralaTix.LocalSetting
         {
             if (this.CheckExistSectionKeyName(configSection.KeyName))
             {
-                return 4012;
+                return (int)ReturnValue.ConfigSectionAlreadyExist;
             }
             ConfigSection section = this.getConfigSection(configSection.ParentKeyName);
             if (section == null)
             {
-                return 4011;
+                return (int)ReturnValue.ConfigSectionParentSectionNotExist;
             }
             section.SectionsList.Add(configSection);
             this.ConfigSectionList.Add(configSection.KeyName, configSection);
-            return 4000;
+            return (int)ReturnValue.Sucess;
         }
 
         /// <summary>
@@ -134,16 +134,16 @@ namespace DralaTix.LocalSetting
         {
             if (this.CheckExistConfigKeyValue(configKeyValue.KeyName))
             {
-                return 4007;
+                return (int)ReturnValue.ConfigKeyValueAlreadyExist;
             }
             ConfigSection section = this.getConfigSection(configKeyValue.ParentKeyName);
             if (section == null)
             {
-                return 4009;
+                return (int)ReturnValue.ConfigKeyValueParentSectionNotExist;
             }
             section.KeyValuesList.Add(configKeyValue);
             this.ConfigKeyNameValueList.Add(configKeyValue.KeyName, configKeyValue);
-            return 4000;
+            return (int)ReturnValue.Sucess;
         }
 
         /// <summary>
@@ -154,12 +154,12 @@ namespace DralaTix.LocalSetting
         {
             if (!this.CheckExistSectionKeyName(configSection.KeyName))
             {
-                return 4010;
+                return (int)ReturnValue.ConfigSectionNotExist;
             }
             ConfigSection section = this.getConfigSection(configSection.ParentKeyName);
             if (section == null)
             {
-                return 4011;
+                return (int)ReturnValue.ConfigSectionParentSectionNotExist;
             }
             ConfigSection oldSection = this.getConfigSection(configSection.KeyName);
             // List.Remove goes by reference equality here, so the indexed object is the one
@@ -168,7 +168,7 @@ namespace DralaTix.LocalSetting
             section.SectionsList.Add(configSection);
             this.ConfigSectionList.Remove(oldSection.KeyName);
             this.ConfigSectionList.Add(configSection.KeyName, configSection);
-            return 4000;
+            return (int)ReturnValue.Sucess;
         }
 
         /// <summary>
@@ -179,19 +179,19 @@ namespace DralaTix.LocalSetting
         {
             if (!this.CheckExistConfigKeyValue(configKeyValue.KeyName))
             {
-                return 4008;
+                return (int)ReturnValue.ConfigKeyValueNotExist;
             }
             ConfigSection section = this.getConfigSection(configKeyValue.ParentKeyName);
             if (section == null)
             {
-                return 4009;
+                return (int)ReturnValue.ConfigKeyValueParentSectionNotExist;
             }
             ConfigKeyValue oldKeyValue = this.getConfigKeyValue(configKeyValue.KeyName);
             section.KeyValuesList.Remove(oldKeyValue);
             section.KeyValuesList.Add(configKeyValue);
             this.ConfigKeyNameValueList.Remove(oldKeyValue.KeyName);
             this.ConfigKeyNameValueList.Add(configKeyValue.KeyName, configKeyValue);
-            return 4000;
+            return (int)ReturnValue.Sucess;
         }
     }
 }

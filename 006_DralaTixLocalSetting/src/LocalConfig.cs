@@ -54,7 +54,7 @@ namespace DralaTix.LocalSetting
             // The watcher is only (re)built after a successful load; on failure the previous
             // watcher, if any, is left as it was.
             int iReturn = LoadConfig(xmlFilePath);
-            if (iReturn == 4000)
+            if (iReturn == (int)ReturnValue.Sucess)
             {
                 //初始化文件协同
                 initConfigWatch(needWatchingConfig);
@@ -84,7 +84,7 @@ namespace DralaTix.LocalSetting
                 }
                 else
                 {
-                    return 4003;
+                    return (int)ReturnValue.XmlDocumentNotExist;
                 }
             }
 
@@ -107,11 +107,11 @@ namespace DralaTix.LocalSetting
                     throw x;
                 }
 
-                return 4002;
+                return (int)ReturnValue.LocalConfigError;
             }
 
             IsInitial = true;
-            return 4000;
+            return (int)ReturnValue.Sucess;
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace DralaTix.LocalSetting
         internal int EditConfigKeyValueWithSaveFile(string configKeyName, object Value)
         {
             int iReturn = EditConfigKeyValueWithoutSaveFile(configKeyName, Value);
-            if (iReturn == 4000)
+            if (iReturn == (int)ReturnValue.Sucess)
             {
                 SaveConfig();
             }
@@ -162,19 +162,19 @@ namespace DralaTix.LocalSetting
             Type getType = null;
             int iReturn = getTypeByConfigKeyName(out getType, configKeyName);
 
-            if (iReturn != 4000) return iReturn;
+            if (iReturn != (int)ReturnValue.Sucess) return iReturn;
 
             // getTypeByConfigKeyName already returns 4008 for a missing key; this check also
             // covers the key being mapped to a null entry.
-            if (!rootSection.ConfigKeyNameValueList.ContainsKey(configKeyName)) return 4008;
+            if (!rootSection.ConfigKeyNameValueList.ContainsKey(configKeyName)) return (int)ReturnValue.ConfigKeyValueNotExist;
 
             ConfigKeyValue ckv = rootSection.ConfigKeyNameValueList[configKeyName];
-            if (ckv == null) return 4008;
+            if (ckv == null) return (int)ReturnValue.ConfigKeyValueNotExist;
 
             // The value is stored as given, without checking it against the entry's declared type.
             ckv.Value = Value;
 
-            return 4000;
+            return (int)ReturnValue.Sucess;
         }
 
         /// <summary>
@@ -189,16 +189,16 @@ namespace DralaTix.LocalSetting
                 try
                 {
                     type = ConfigNode.changedTypeToConfigKeyValueType(rootSection.ConfigKeyNameValueList[ConfigKeyName].ValueType);
-                    if (type == null) return 4013;
-                    return 4000;
+                    if (type == null) return (int)ReturnValue.ConfigValueTypeChangeError;
+                    return (int)ReturnValue.Sucess;
                 }
                 catch
                 {
-                    return 4013;
+                    return (int)ReturnValue.ConfigValueTypeChangeError;
                 }
             }
             else
-                return 4008;
+                return (int)ReturnValue.ConfigKeyValueNotExist;
         }
 
         #region 获取配置项相关
@@ -219,7 +219,7 @@ namespace DralaTix.LocalSetting
                 }
                 else
                 {
-                    return 4001;
+                    return (int)ReturnValue.LocalConfigNotInitial;
                 }
             }
 
@@ -232,7 +232,7 @@ namespace DralaTix.LocalSetting
                     // gives 4013.
                     T value2 = (T)rootSection.ConfigKeyNameValueList[ConfigKeyName].Value;
                     getValue = value2;
-                    return 4000;
+                    return (int)ReturnValue.Sucess;
                 }
                 catch (Exception x)
                 {
@@ -242,7 +242,7 @@ namespace DralaTix.LocalSetting
                     }
                     else
                     {
-                        return 4013;
+                        return (int)ReturnValue.ConfigValueTypeChangeError;
                     }
                 }
             }
@@ -254,7 +254,7 @@ namespace DralaTix.LocalSetting
                 }
                 else
                 {
-                    return 4008;
+                    return (int)ReturnValue.ConfigKeyValueNotExist;
                 }
             }
         }
@@ -267,7 +267,7 @@ namespace DralaTix.LocalSetting
         {
             T t;
             int iReturn = GetSettingValue<T>(out t, ConfigKeyName);
-            if (iReturn != 4000)
+            if (iReturn != (int)ReturnValue.Sucess)
             {
                 Console.WriteLine("获取配置错误，错误代码【" + iReturn + "】");
                 // Any non-4000 code is turned into an exception, so this overload never returns a
@@ -288,12 +288,12 @@ namespace DralaTix.LocalSetting
         {
             ConfigKeyValue obj = rootSection.getConfigKeyValue(KeyName);
 
-            if (obj == null) return 4008;
+            if (obj == null) return (int)ReturnValue.ConfigKeyValueNotExist;
 
             Type valueType;
             // The type check below runs only when the declared type is found; the value must then
             // match that type.
-            if (getTypeByConfigKeyName(out valueType, KeyName) == 4000)
+            if (getTypeByConfigKeyName(out valueType, KeyName) == (int)ReturnValue.Sucess)
             {
                 if (Value != null && Value.GetType() != valueType)
                 {
@@ -303,20 +303,20 @@ namespace DralaTix.LocalSetting
                     }
                     else
                     {
-                        return 4018;
+                        return (int)ReturnValue.EditConfigKeyValueTypeError;
                     }
                 }
             }
 
             obj.Value = Value;
 
-            return 4000;
+            return (int)ReturnValue.Sucess;
         }
 
         internal int AddNewConfigKeyValueWithSaveFile(string ParentKeyName, string ConfigKeyName, ConfigKeyValueType Type, object Value, bool IsUsed, bool AllwaysReload, string Description, string Remark)
         {
             int iRetrun = AddNewConfigKeyValueWithoutSaveFile(ParentKeyName, ConfigKeyName, Type, Value, IsUsed, AllwaysReload, Description, Remark);
-            if (iRetrun == 4000)
+            if (iRetrun == (int)ReturnValue.Sucess)
             {
                 SaveConfig();
             }
@@ -331,7 +331,7 @@ namespace DralaTix.LocalSetting
             // Only the key name is trimmed; the parent name is used as given.
             ConfigKeyName = ConfigKeyName.Trim();
 
-            if (rootSection.CheckExistConfigKeyValue(ConfigKeyName)) return 4007;
+            if (rootSection.CheckExistConfigKeyValue(ConfigKeyName)) return (int)ReturnValue.ConfigKeyValueAlreadyExist;
 
             ConfigKeyValue kv = new ConfigKeyValue(ParentKeyName, ConfigKeyName, Type, Value, IsUsed, AllwaysReload, Description, Remark);
 
@@ -356,7 +356,7 @@ namespace DralaTix.LocalSetting
         internal int AddNewConfigKeyValueWithSaveFile(ConfigKeyValue configKeyValue)
         {
             int iRetrun = AddNewConfigKeyValueWithoutSaveFile(configKeyValue);
-            if (iRetrun == 4000)
+            if (iRetrun == (int)ReturnValue.Sucess)
             {
                 SaveConfig();
             }
@@ -388,7 +388,7 @@ namespace DralaTix.LocalSetting
                 }
                 else
                 {
-                    return 4015;
+                    return (int)ReturnValue.AddNewConfigNodeError;
                 }
             }
 
@@ -417,7 +417,7 @@ namespace DralaTix.LocalSetting
                 }
                 else
                 {
-                    return 4015;
+                    return (int)ReturnValue.AddNewConfigNodeError;
                 }
             }
 
@@ -431,7 +431,7 @@ namespace DralaTix.LocalSetting
         internal int ChangeConfigKeyValuetSaveFile(ConfigKeyValue configKeyValue)
         {
             int iReturn = ChangeConfigKeyValueWithoutSaveFile(configKeyValue);
-            if (iReturn == 4000) SaveConfig();
+            if (iReturn == (int)ReturnValue.Sucess) SaveConfig();
             return iReturn;
         }
 
@@ -493,7 +493,7 @@ namespace DralaTix.LocalSetting
                     parentConfigSection.KeyValuesList.Add(configKeyValue);
                 }
             }
-            return 4000;
+            return (int)ReturnValue.Sucess;
         }
 
         /// <summary>
@@ -504,7 +504,7 @@ namespace DralaTix.LocalSetting
         internal int DeleteConfigSectionWithSaveFile(string KeyName)
         {
             int iReturn = DeleteConfigSectionWithoutSaveFile(KeyName);
-            if (iReturn == 4000)
+            if (iReturn == (int)ReturnValue.Sucess)
             {
                 SaveConfig();
             }
@@ -520,7 +520,7 @@ namespace DralaTix.LocalSetting
         {
             try
             {
-                if (!rootSection.CheckExistSectionKeyName(KeyName)) return 4010;
+                if (!rootSection.CheckExistSectionKeyName(KeyName)) return (int)ReturnValue.ConfigSectionNotExist;
 
                 return rootSection.removeConfigSection(KeyName);
             }
@@ -530,7 +530,7 @@ namespace DralaTix.LocalSetting
                 {
                     throw new Exception("删除错误！[" + x.Message + "]");
                 }
-                return 4016;
+                return (int)ReturnValue.DeleteConfigSectionError;
             }
         }
 
@@ -544,7 +544,7 @@ namespace DralaTix.LocalSetting
         {
             try
             {
-                if (!rootSection.CheckExistConfigKeyValue(KeyName)) return 4008;
+                if (!rootSection.CheckExistConfigKeyValue(KeyName)) return (int)ReturnValue.ConfigKeyValueNotExist;
 
                 return rootSection.removeConfigKeyValue(KeyName);
             }
@@ -554,7 +554,7 @@ namespace DralaTix.LocalSetting
                 {
                     throw new Exception("删除错误！[" + x.Message + "]");
                 }
-                return 4017;
+                return (int)ReturnValue.DeleteConfigKeyValueError;
             }
         }
 
@@ -566,7 +566,7 @@ namespace DralaTix.LocalSetting
         internal int DeleteConfigKeyValueWithSaveFile(string KeyName)
         {
             int iReturn = DeleteConfigKeyValueWithoutSaveFile(KeyName);
-            if (iReturn == 4000)
+            if (iReturn == (int)ReturnValue.Sucess)
             {
                 SaveConfig();
             }
@@ -700,7 +700,7 @@ namespace DralaTix.LocalSetting
         internal int AddNewConfigSectionWithSaveFile(ConfigSection configSection)
         {
             int iReturn = AddNewConfigSectionWithoutSaveFile(configSection);
-            if (iReturn == 4000)
+            if (iReturn == (int)ReturnValue.Sucess)
             {
                 SaveConfig();
             }
@@ -851,11 +851,11 @@ namespace DralaTix.LocalSetting
                 }
                 else
                 {
-                    return 4005;
+                    return (int)ReturnValue.SaveError;
                 }
             }
 
-            return 4000;
+            return (int)ReturnValue.Sucess;
         }
 
     }
