@@ -256,7 +256,7 @@ namespace Bravilia.Report.Biz.Report
                     if (sshos != "" || sshos != string.Empty)
                     {
                         string hname = "", hcode = "";
-                        string[] myArray=null;
+                        string[] hospitalConfig=null;
                         string strName = "";
                         string strValue = "";
                         hcode = sshos.Substring(0, 1);
@@ -270,34 +270,34 @@ namespace Bravilia.Report.Biz.Report
                         switch (hcode.ToUpper())
                         {
                             case "1":
-                                myArray = conf.Hangzhou.Split("$".ToCharArray());
+                                hospitalConfig = conf.Hangzhou.Split("$".ToCharArray());
 
                                 break;
                             case "2":
                                 // For the codes excluded here and in the X/8/Z, H and K cases,
-                                // myArray stays null, and so does any code that matches no case.
+                                // hospitalConfig stays null, and so does any code that matches no case.
                                 // The branch contact cells are then left as the template has them.
                                 if (sshos != "2K1002")
                                 {
-                                    myArray = conf.Nanjing.Split("$".ToCharArray());
+                                    hospitalConfig = conf.Nanjing.Split("$".ToCharArray());
                                 }
                                 break;
                             case "3":
-                                myArray = conf.Fuzhou.Split("$".ToCharArray());
+                                hospitalConfig = conf.Fuzhou.Split("$".ToCharArray());
                                 break;
                             case "4":
-                                myArray = conf.Jinan.Split("$".ToCharArray());
+                                hospitalConfig = conf.Jinan.Split("$".ToCharArray());
 
                                 break;
                             case "5":
-                                myArray = conf.Hefei.Split("$".ToCharArray());
+                                hospitalConfig = conf.Hefei.Split("$".ToCharArray());
 
                                 break;
                             case "6":
-                                myArray = conf.Shanghai.Split("$".ToCharArray());
+                                hospitalConfig = conf.Shanghai.Split("$".ToCharArray());
                                 break;
                             case "7":
-                                myArray = conf.Nanchang.Split("$".ToCharArray());
+                                hospitalConfig = conf.Nanchang.Split("$".ToCharArray());
 
                                 break;
                             case "X":
@@ -305,46 +305,46 @@ namespace Bravilia.Report.Biz.Report
                             case "Z":
                                 if (sshos != "XZZ995" && sshos != "XZZ996" && sshos != "XZZ997" && sshos != "XZZ998" && sshos != "XZZ999")
                                 {
-                                    myArray = conf.Changsha.Split("$".ToCharArray());
+                                    hospitalConfig = conf.Changsha.Split("$".ToCharArray());
                                 }
 
                                 break;
 
                             case "F":
-                                myArray = conf.Changchun.Split("$".ToCharArray());
+                                hospitalConfig = conf.Changchun.Split("$".ToCharArray());
 
                                 break;
                             case "G":
-                                myArray = conf.Changchun.Split("$".ToCharArray());
+                                hospitalConfig = conf.Changchun.Split("$".ToCharArray());
 
                                 break;
 
                             case "N":
-                                myArray = conf.Zhengzhou.Split("$".ToCharArray());
+                                hospitalConfig = conf.Zhengzhou.Split("$".ToCharArray());
                                 break;
 
 
                             case "B":
-                                myArray = conf.Beijing.Split("$".ToCharArray());
+                                hospitalConfig = conf.Beijing.Split("$".ToCharArray());
 
                                 break;
                             case "C":
-                                myArray = conf.Beijing.Split("$".ToCharArray());
+                                hospitalConfig = conf.Beijing.Split("$".ToCharArray());
 
                                 break;
                             case "D":
-                                myArray = conf.Beijing.Split("$".ToCharArray());
+                                hospitalConfig = conf.Beijing.Split("$".ToCharArray());
 
                                 break;
 
                             case "W":
-                                myArray = conf.Wuhan.Split("$".ToCharArray());
+                                hospitalConfig = conf.Wuhan.Split("$".ToCharArray());
                                 break;
 
                             case "H":
                                 if (sshos != "HZ1001" && sshos != "HZ9001")
                                 {
-                                    myArray = conf.Shenyang.Split("$".ToCharArray());
+                                    hospitalConfig = conf.Shenyang.Split("$".ToCharArray());
                                 }
 
 
@@ -353,13 +353,13 @@ namespace Bravilia.Report.Biz.Report
                             case "K":
                                 if (sshos != "KZ0001")
                                 {
-                                    myArray = conf.Chengdu.Split("$".ToCharArray());
+                                    hospitalConfig = conf.Chengdu.Split("$".ToCharArray());
                                 }
 
 
                                 break;
                             case "R":
-                                myArray = conf.Guangzhou.Split("$".ToCharArray());
+                                hospitalConfig = conf.Guangzhou.Split("$".ToCharArray());
                                 break;
 
                             default:
@@ -368,33 +368,33 @@ namespace Bravilia.Report.Biz.Report
 			// Runs after the switch, so the prefix "8A" always uses Changsha whatever the first
 			// character selected.
 			if(prefix=="8A"){
-			myArray = conf.Changsha.Split("$".ToCharArray());
+			hospitalConfig = conf.Changsha.Split("$".ToCharArray());
 			}
-                        if (myArray != null)
+                        if (hospitalConfig != null)
                         {
                             XRTableCell cellHosNameCN = (XRTableCell)reportModel.FindControl("cellHosNameCN", true);
                             XRTableCell cellHosNameEN = (XRTableCell)reportModel.FindControl("cellHosNameEN", true);
                             // Name, address, postcode and phone cells are assumed to exist in every
                             // template; fax and website are optional.
-                            cellHosNameCN.Text = myArray[0].ToString().Trim();
-                            cellHosNameEN.Text = myArray[1].ToString().Trim();
+                            cellHosNameCN.Text = hospitalConfig[0].ToString().Trim();
+                            cellHosNameEN.Text = hospitalConfig[1].ToString().Trim();
 
 
                             XRTableCell CellAddress = (XRTableCell)reportModel.FindControl("CellAddress", true);
-                            CellAddress.Text = myArray[2].ToString().Trim();
+                            CellAddress.Text = hospitalConfig[2].ToString().Trim();
 
                             XRTableCell CellYouBian = (XRTableCell)reportModel.FindControl("CellYouBian", true);
-                            CellYouBian.Text = myArray[3].ToString().Trim();
+                            CellYouBian.Text = hospitalConfig[3].ToString().Trim();
 
                             XRTableCell CellPhone = (XRTableCell)reportModel.FindControl("CellPhone", true);
-                            CellPhone.Text = myArray[7].ToString().Trim();
+                            CellPhone.Text = hospitalConfig[7].ToString().Trim();
                             XRTableCell CellFax = (XRTableCell)reportModel.FindControl("CellFax", true);
                             if (CellFax != null)
-                                CellFax.Text = myArray[5].ToString().Trim();
+                                CellFax.Text = hospitalConfig[5].ToString().Trim();
 
                             XRTableCell CellWebAddress = (XRTableCell)reportModel.FindControl("CellWebAddress", true);
                             if(CellWebAddress!=null)
-                                CellWebAddress.Text = myArray[6].ToString().Trim();
+                                CellWebAddress.Text = hospitalConfig[6].ToString().Trim();
                         }
 
                         //----加载自定义------
