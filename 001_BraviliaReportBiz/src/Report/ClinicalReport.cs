@@ -2245,7 +2245,7 @@ namespace Bravilia.Report.Biz.Report
                 #region 相关项目重新赋值
                 if (khdh1 != "" || khdh1 != string.Empty)
                 {
-                    string[] str7 = null;
+                    string[] customerInfo = null;
                     string[] str7Xian = null;
 
                     GroupHeaderBand GroupHeader0 = (GroupHeaderBand)reportModel.FindControl("GroupHeader1", true);
@@ -2953,7 +2953,7 @@ namespace Bravilia.Report.Biz.Report
                     if (printype == "1")
                     {
                         #region 医院抬头
-                        str7 = ReadXml.GetXmlRptConfig(context, areaSource, khdh1, ds);
+                        customerInfo = ReadXml.GetXmlRptConfig(context, areaSource, khdh1, ds);
                         #region 广州中心指定客户走医院抬头配置
                         if (areaSource == "广州")
                         {
@@ -2964,11 +2964,11 @@ namespace Bravilia.Report.Biz.Report
                                 List<string> objList = jcffmx.Split(',').ToList<string>();
                                 var xmdhFilter = objList.Where(p => p.Equals(khdh, StringComparison.CurrentCultureIgnoreCase));
                                 if (xmdhFilter.Count() > 0)
-                                    str7 = ReadXml.ReadRptConfig(ds, node);
+                                    customerInfo = ReadXml.ReadRptConfig(ds, node);
                             }
                         }
                         #endregion
-                        if (str7 != null && str7.Length > 6)
+                        if (customerInfo != null && customerInfo.Length > 6)
                         {
 
                             DataTable dtHos = reportDa.GetHospitalInfoByKhdh(khdh1);
@@ -2978,10 +2978,10 @@ namespace Bravilia.Report.Biz.Report
                                 setFormat = dtHos.Rows[0]["stt"].ToString();
                             }
                             //检验报告标题
-                            if (cellHosNameCN != null) cellHosNameCN.Text = str7[0].ToString().Trim();
+                            if (cellHosNameCN != null) cellHosNameCN.Text = customerInfo[0].ToString().Trim();
                             if (khdh == "B71152")
                             {
-                                cellHosNameCN.Text = str7[0].ToString().Trim() + " 示例门诊部";
+                                cellHosNameCN.Text = customerInfo[0].ToString().Trim() + " 示例门诊部";
                             }
                             else
                             {
@@ -2989,13 +2989,13 @@ namespace Bravilia.Report.Biz.Report
                                 {
                                     if (cellHosNameEN != null)
                                     {
-                                        cellHosNameCN.Text = str7[0].ToString().Trim();
+                                        cellHosNameCN.Text = customerInfo[0].ToString().Trim();
                                         cellHosNameEN.Font = new System.Drawing.Font(cellHosNameCN.Font.Name, cellHosNameCN.Font.Size - 2, System.Drawing.FontStyle.Bold);
                                         cellHosNameEN.Text = dtHos.Rows[0]["mc"].ToString();
                                     }
                                     else
                                     {
-                                        cellHosNameCN.Text = str7[0].ToString().Trim() + "检验报告";
+                                        cellHosNameCN.Text = customerInfo[0].ToString().Trim() + "检验报告";
                                         if (cellHosNameCN1 != null)
                                         {
                                             cellHosNameCN1.Font = new System.Drawing.Font(cellHosNameCN.Font.Name, cellHosNameCN.Font.Size - 2, System.Drawing.FontStyle.Bold);
@@ -3009,7 +3009,7 @@ namespace Bravilia.Report.Biz.Report
                                     {
                                         cellHosNameCN.Text = dtHos.Rows[0]["mc"].ToString();
                                         cellHosNameEN.Font = new System.Drawing.Font(cellHosNameCN.Font.Name, cellHosNameCN.Font.Size - 2, System.Drawing.FontStyle.Bold);
-                                        cellHosNameEN.Text = str7[0].ToString().Trim();
+                                        cellHosNameEN.Text = customerInfo[0].ToString().Trim();
                                     }
                                     else
                                     {
@@ -3017,7 +3017,7 @@ namespace Bravilia.Report.Biz.Report
                                         if (cellHosNameCN1 != null)
                                         {
                                             cellHosNameCN1.Font = new System.Drawing.Font(cellHosNameCN.Font.Name, cellHosNameCN.Font.Size - 2, System.Drawing.FontStyle.Bold);
-                                            cellHosNameCN1.Text = str7[0].ToString().Trim();
+                                            cellHosNameCN1.Text = customerInfo[0].ToString().Trim();
                                         }
                                     }
                                 }
@@ -3025,30 +3025,30 @@ namespace Bravilia.Report.Biz.Report
                                 {
                                     if (cellHosNameEN != null)
                                     {
-                                        cellHosNameCN.Text = str7[0].ToString().Trim();
-                                        cellHosNameEN.Text = str7[1].ToString().Trim();
+                                        cellHosNameCN.Text = customerInfo[0].ToString().Trim();
+                                        cellHosNameEN.Text = customerInfo[1].ToString().Trim();
                                     }
                                 }
                             }
                             XRTableCell CellAddress = (XRTableCell)reportModel.FindControl("CellAddress", true);
                             if (CellAddress != null)
                             {
-                                if (str7[2].ToString().Trim() == "示例市示例路1号示例园A区,B1和B2栋")
-                                    str7[2] = "示例市示例路1号示例园A区,B1&和B2栋";
-                                CellAddress.Text = str7[2].ToString().Trim();
+                                if (customerInfo[2].ToString().Trim() == "示例市示例路1号示例园A区,B1和B2栋")
+                                    customerInfo[2] = "示例市示例路1号示例园A区,B1&和B2栋";
+                                CellAddress.Text = customerInfo[2].ToString().Trim();
                             }
 
                             XRTableCell CellYouBian = (XRTableCell)reportModel.FindControl("CellYouBian", true);
-                            if (CellYouBian != null) CellYouBian.Text = str7[3].ToString().Trim();
+                            if (CellYouBian != null) CellYouBian.Text = customerInfo[3].ToString().Trim();
 
                             XRTableCell CellPhone = (XRTableCell)reportModel.FindControl("CellPhone", true);
-                            if (CellPhone != null) CellPhone.Text = str7[4].ToString().Trim(); ;
+                            if (CellPhone != null) CellPhone.Text = customerInfo[4].ToString().Trim(); ;
 
                             XRTableCell CellFax = (XRTableCell)reportModel.FindControl("CellFax", true);
-                            if (CellFax != null) CellFax.Text = str7[5].ToString().Trim(); ;
+                            if (CellFax != null) CellFax.Text = customerInfo[5].ToString().Trim(); ;
 
                             XRTableCell CellWebAddress = (XRTableCell)reportModel.FindControl("CellWebAddress", true);
-                            if (CellWebAddress != null) CellWebAddress.Text = str7[6].ToString().Trim();
+                            if (CellWebAddress != null) CellWebAddress.Text = customerInfo[6].ToString().Trim();
                         }
                         #endregion
                     }
@@ -3075,8 +3075,8 @@ namespace Bravilia.Report.Biz.Report
                         }
                         #region 个性化客户
                         node = xmldoc.SelectSingleNode("/rptConfigInfo/individuation/customer[@key='" + khdh1 + "']");
-                        str7 = ReadXml.ReadRptConfig(ds, node);
-                        if (str7 != null)
+                        customerInfo = ReadXml.ReadRptConfig(ds, node);
+                        if (customerInfo != null)
                         {
                             #region X项目代号客户信息添加(#WZYIDEAL-32325413)
                             if (khdh1.ToLower().StartsWith("x"))
@@ -3111,21 +3111,21 @@ namespace Bravilia.Report.Biz.Report
                                 }
                                 else
                                 {
-                                    cellHosNameCN.Text = str7[0].ToString().Trim();
+                                    cellHosNameCN.Text = customerInfo[0].ToString().Trim();
                                 }
                                 #endregion
-                                if (str7.Length > 5)
+                                if (customerInfo.Length > 5)
                                 {
                                     foreach (DataRow dr in ds.Tables[0].Rows)//利用for each循环遍历
                                     {
-                                        if (str7[1].ToString().Trim().ToLower() == "true")
+                                        if (customerInfo[1].ToString().Trim().ToLower() == "true")
                                         {
-                                            if (str7[2].ToString().Trim().ToLower() == "true")
+                                            if (customerInfo[2].ToString().Trim().ToLower() == "true")
                                             {
-                                                if (str7[5].ToString() != null && str7[5].ToString() != "")
+                                                if (customerInfo[5].ToString() != null && customerInfo[5].ToString() != "")
                                                 {
                                                     dr["IsPZRDisp"] = "1";
-                                                    dr["pzr"] = settings.SignPath + str7[5].ToString().Trim() + settings.Signature;
+                                                    dr["pzr"] = settings.SignPath + customerInfo[5].ToString().Trim() + settings.Signature;
                                                 }
                                             }
                                             else
@@ -3142,12 +3142,12 @@ namespace Bravilia.Report.Biz.Report
                                                 }
                                             }
 
-                                            if (str7[7].ToString().Trim().ToLower() == "true")
+                                            if (customerInfo[7].ToString().Trim().ToLower() == "true")
                                             {
-                                                if (str7[3].ToString() != null && str7[3].ToString() != "")
+                                                if (customerInfo[3].ToString() != null && customerInfo[3].ToString() != "")
                                                 {
                                                     dr["IsJYYSDisp"] = "1";
-                                                    dr["jyys"] = settings.SignPath + str7[3].ToString().Trim() + settings.Signature;
+                                                    dr["jyys"] = settings.SignPath + customerInfo[3].ToString().Trim() + settings.Signature;
                                                 }
                                             }
                                             else
@@ -3156,12 +3156,12 @@ namespace Bravilia.Report.Biz.Report
                                                 dr["jyys"] = "";
                                             }
 
-                                            if (str7[6].ToString().Trim().ToLower() == "true")
+                                            if (customerInfo[6].ToString().Trim().ToLower() == "true")
                                             {
-                                                if (str7[4].ToString() != null && str7[4].ToString() != "")
+                                                if (customerInfo[4].ToString() != null && customerInfo[4].ToString() != "")
                                                 {
                                                     dr["IsSHYSDisp"] = "1";
-                                                    dr["shys"] = settings.SignPath + str7[4].ToString().Trim() + settings.Signature;
+                                                    dr["shys"] = settings.SignPath + customerInfo[4].ToString().Trim() + settings.Signature;
                                                 }
                                             }
                                             else
@@ -3193,7 +3193,7 @@ namespace Bravilia.Report.Biz.Report
                                 }
                                 #endregion
                                 cellHosNameCN = (XRTableCell)reportModel.FindControl("cellHosNameCN", true);
-                                cellHosNameCN.Text = str7[0].ToString().Trim();
+                                cellHosNameCN.Text = customerInfo[0].ToString().Trim();
                                 if (reportModel.FindControl("adiconlogo", true) != null)
                                 {
                                     XRPictureBox bar = (XRPictureBox)reportModel.FindControl("adiconlogo", true);
@@ -3346,12 +3346,12 @@ namespace Bravilia.Report.Biz.Report
                             }
                             if (!string.IsNullOrEmpty(jcdw) && jcdw == "1")
                             {
-                                if (str7 == null)
+                                if (customerInfo == null)
                                 {
-                                    str7 = ReadXml.GetXmlRptConfig(context, areaSource, khdh1, ds);
+                                    customerInfo = ReadXml.GetXmlRptConfig(context, areaSource, khdh1, ds);
                                 }
                                 var xrcellSendCom = (XRTableCell)reportModel.FindControl("xrcellSendCom", true);
-                                if (str7 != null && xrcellSendComValue != null && xrcellSendCom != null)
+                                if (customerInfo != null && xrcellSendComValue != null && xrcellSendCom != null)
                                 {
                                     string sType = "";
                                     if (!string.IsNullOrEmpty(context.Request["tag"]))
@@ -3367,7 +3367,7 @@ namespace Bravilia.Report.Biz.Report
                                     {
                                         xrcellSendComValue.Visible = true;
                                         xrcellSendComValue.DataBindings.Clear();
-                                        xrcellSendComValue.Text = str7[0].ToString().Trim();
+                                        xrcellSendComValue.Text = customerInfo[0].ToString().Trim();
 
                                         string cell = xrcellSendCom.Text;
                                         if (cell == "送 检 单 位:")
