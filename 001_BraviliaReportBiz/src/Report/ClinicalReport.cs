@@ -2003,7 +2003,7 @@ namespace Bravilia.Report.Biz.Report
         /// <summary>
         /// Retypes the column as a string column, each row keeping its value as text.
         /// </summary>
-        private static void ToStringColumn(DataTable dt, string columnName)
+        internal static void ToStringColumn(DataTable dt, string columnName)
         {
             DataColumn oldColumn = dt.Columns[columnName];
             oldColumn.ColumnName = columnName + "_src";

@@ -289,24 +289,14 @@ namespace Bravilia.Report.Biz.Report
                     {
                         if (ds != null && ds.Tables.Count > 0)
                         {
-                            DataTable ybxxOriginal = ds.Tables["lis_ybxx"].Copy();
+                            // brxb becomes a string column, whatever type the query gave it, so
+                            // the "中(En)"-style text can be stored; the column moves last.
+                            ClinicalReport.ToStringColumn(ds.Tables["lis_ybxx"], "brxb");
                             foreach (DataRow dr in ds.Tables["lis_ybxx"].Rows)
                             {
-                                int rowIndex = ds.Tables["lis_ybxx"].Rows.IndexOf(dr);
-                                string brxb = ReportDataConverHelper.BaseInfoToCHSEnglish(ybxxOriginal.Rows[rowIndex]["brxb"].ToString(), dr_Type: "()");
+                                string brxb = ReportDataConverHelper.BaseInfoToCHSEnglish(dr["brxb"].ToString(), dr_Type: "()");
                                 string nllx = ReportDataConverHelper.BaseInfoToCHSEnglish(dr["nllx"].ToString(), dr_Type: "()");
                                 dr["nllx"] = nllx;
-                                // Dropping and re-adding brxb turns the column into a string,
-                                // whatever type the query gave it, so the "中(En)"-style text can
-                                // be stored. Re-adding puts the column last and clears its value
-                                // in every row, so it is done once, at the first row, and each
-                                // row's original value is read from a copy taken before the loop.
-                                if (rowIndex == 0)
-                                {
-                                    ds.Tables["lis_ybxx"].Columns.Remove("brxb");
-                                    ds.Tables["lis_ybxx"].Columns.Add("brxb");
-                                    ds.Tables["lis_ybxx"].Columns["brxb"].DataType = Type.GetType("System.String");
-                                }
                                 dr["brxb"] = brxb;
                                 // IndexOf > 0, not >= 0, so a column at index 0 is treated as
                                 // missing. When the table supplies no English name, only the
@@ -439,30 +429,24 @@ namespace Bravilia.Report.Biz.Report
                             // when a bgd_Korean parameter row exists. Otherwise those columns stay
                             // empty.
                             DataTable typeEn = report.GetBraviliaReportParmInfo(",1,", "bgd_Korean");
+                            // The Korean sample columns are added once before the loop, so any
+                            // number of lis_ybxx rows works.
+                            ds.Tables["lis_ybxx"].Columns.Add("nllx_Korean");
+                            ds.Tables["lis_ybxx"].Columns["nllx_Korean"].DataType = Type.GetType("System.String");
+                            ds.Tables["lis_ybxx"].Columns.Add("brxb_Korean");
+                            ds.Tables["lis_ybxx"].Columns["brxb_Korean"].DataType = Type.GetType("System.String");
+                            ds.Tables["lis_ybxx"].Columns.Add("brxz_Korean");
+                            ds.Tables["lis_ybxx"].Columns["brxz_Korean"].DataType = Type.GetType("System.String");
+                            ds.Tables["lis_ybxx"].Columns.Add("bblx_Korean");
+                            ds.Tables["lis_ybxx"].Columns["bblx_Korean"].DataType = Type.GetType("System.String");
                             foreach (DataRow dr in ds.Tables["lis_ybxx"].Rows)
                             {
                                 //韩语
 
                                 string brxb = ReportDataConverHelper.BaseInfoToKorean(dr["brxb"].ToString(), dr_Type: "()");
                                 string nllx = ReportDataConverHelper.BaseInfoToKorean(dr["nllx"].ToString(), dr_Type: "()");
-                                // The Korean columns are added only at the first row, when they
-                                // are still missing, so any number of lis_ybxx rows works.
-                                if (!ds.Tables["lis_ybxx"].Columns.Contains("nllx_Korean"))
-                                {
-                                    ds.Tables["lis_ybxx"].Columns.Add("nllx_Korean");
-                                    ds.Tables["lis_ybxx"].Columns["nllx_Korean"].DataType = Type.GetType("System.String");
-                                    ds.Tables["lis_ybxx"].Columns.Add("brxb_Korean");
-                                    ds.Tables["lis_ybxx"].Columns["brxb_Korean"].DataType = Type.GetType("System.String");
-                                }
                                 dr["nllx_Korean"] = nllx;
                                 dr["brxb_Korean"] = brxb;
-                                if (!ds.Tables["lis_ybxx"].Columns.Contains("brxz_Korean"))
-                                {
-                                    ds.Tables["lis_ybxx"].Columns.Add("brxz_Korean");
-                                    ds.Tables["lis_ybxx"].Columns["brxz_Korean"].DataType = Type.GetType("System.String");
-                                    ds.Tables["lis_ybxx"].Columns.Add("bblx_Korean");
-                                    ds.Tables["lis_ybxx"].Columns["bblx_Korean"].DataType = Type.GetType("System.String");
-                                }
                                 if (typeEn != null && typeEn.Rows.Count > 0)
                                 {
                                     dr["bblx_Korean"] = ReportDataConverHelper.BaseInfoToKorean(dr["bblx"].ToString());
@@ -495,21 +479,14 @@ namespace Bravilia.Report.Biz.Report
                 case "21":
                     if (ds != null && ds.Tables.Count > 0)
                     {
-                        DataTable ybxxOriginal = ds.Tables["lis_ybxx"].Copy();
+                        // Same string-retyping of brxb as the bilingual branch, but with English
+                        // only.
+                        ClinicalReport.ToStringColumn(ds.Tables["lis_ybxx"], "brxb");
                         foreach (DataRow dr in ds.Tables["lis_ybxx"].Rows)
                         {
-                            int rowIndex = ds.Tables["lis_ybxx"].Rows.IndexOf(dr);
-                            string brxb = ReportDataConverHelper.BaseInfoToEnglish(ybxxOriginal.Rows[rowIndex]["brxb"].ToString());
+                            string brxb = ReportDataConverHelper.BaseInfoToEnglish(dr["brxb"].ToString());
                             string nllx = ReportDataConverHelper.BaseInfoToEnglish(dr["nllx"].ToString());
                             dr["nllx"] = nllx;
-                            // Same string-retyping of brxb as the bilingual branch, but with
-                            // English only.
-                            if (rowIndex == 0)
-                            {
-                                ds.Tables["lis_ybxx"].Columns.Remove("brxb");
-                                ds.Tables["lis_ybxx"].Columns.Add("brxb");
-                                ds.Tables["lis_ybxx"].Columns["brxb"].DataType = Type.GetType("System.String");
-                            }
                             dr["brxb"] = brxb;
 
                         }
