@@ -3641,7 +3641,7 @@ on a.ybid=b.barcode where a.Sjrq>=@dataTime and b.PatientPhone=@PatientPhone ";
         #endregion
         #region 质控监测
 
-        private static readonly Database hzdb = Database.CreateDatabase("Data Source=192.168.31.251;Persist Security info=True;Initial Catalog=BraviliaReportServer;User ID=web_report_user;Password=<password>");
+        private static readonly Database hzdb = Database.CreateDatabase(ConfigurationManager.AppSettings["hzConnection"]);
 
 
         /// <summary>
@@ -3701,7 +3701,7 @@ on a.ybid=b.barcode where a.Sjrq>=@dataTime and b.PatientPhone=@PatientPhone ";
         #endregion
 
 
-        private static readonly Database Accountdb = Database.CreateDatabase("Data Source=192.168.31.252;Persist Security info=True;Initial Catalog=braviliaCRM;User ID=web_report_user;Password=<password>");
+        private static readonly Database Accountdb = Database.CreateDatabase(ConfigurationManager.AppSettings["crmConnection"]);
 
 
         #region web端用
@@ -3805,7 +3805,7 @@ on a.ybid=b.barcode where a.Sjrq>=@dataTime and b.PatientPhone=@PatientPhone ";
             {
                 DataTable dt = null;
                 //主要是从远端拿到数据
-                string connString = "Data Source=192.168.31.252;Persist Security info=True;Initial Catalog=braviliaCRM;User ID=web_report_user;Password=<password>";
+                string connString = ConfigurationManager.AppSettings["crmConnection"];
                 Database conn = Database.CreateDatabase(connString);
                 {
                     string sql = string.Empty;
