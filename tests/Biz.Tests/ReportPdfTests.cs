@@ -76,6 +76,13 @@ namespace Bravilia.Report.Tests
             }
         }
 
+        [Fact]
+        public void PdfServiceOfABranchIsFoundByItsFullName()
+        {
+            Assert.Equal("http://127.0.0.1:18931/nj/PDFService.asmx", app.Requests.PdfServiceUrl("南京艾迪康医学检验中心有限公司"));
+            Assert.Equal("http://127.0.0.1:18931/sh/PDFService.asmx", app.Requests.PdfServiceUrl("上海锦测医学检验所有限公司"));
+        }
+
         private string NewPdf(string name, params string[] pages)
         {
             string path = Path.Combine(app.Folder, name);

@@ -56,6 +56,11 @@ namespace Bravilia.Report.Tests
             return PDFWS.GetBLTCTReportByWebService(simpleid, barCode, NewContext(), reportType);
         }
 
+        public string PdfServiceUrl(string code)
+        {
+            return Bravilia.WebService.PDFWebServiceFactory.ServiceUrl(code);
+        }
+
         public string GetReportParmValue(string reportKey, bool isApplyCache, string group1)
         {
             NewContext();

@@ -21,9 +21,9 @@ namespace Bravilia.WebService
         public static string ServiceUrl(string code, string reporttype = "")
         {
             // Only the first five characters are used for matching, so a longer value matches only
-            // if its first five characters equal a case label. A five-character branch name is
-            // matched unchanged.
-            if (code.Length >= 5)
+            // if its first five characters equal a case label. A five-character branch name, and
+            // the full Shanghai Jince name, which has a label of its own, are matched unchanged.
+            if (code.Length >= 5 && code != "上海锦测医学检验所有限公司")
             {
                 code = code.Substring(0, 5);
             }
