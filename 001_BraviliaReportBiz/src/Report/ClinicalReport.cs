@@ -9,6 +9,7 @@ using DevExpress.XtraReports.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Configuration;
 using System.Data;
 using System.Drawing;
@@ -16,6 +17,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Web;
+using System.Web.Hosting;
 using System.Xml;
 
 namespace Bravilia.Report.Biz.Report
@@ -1997,7 +1999,13 @@ namespace Bravilia.Report.Biz.Report
         /// <returns>PDF文件路径</returns>
         public string GetClinicalReport(string yqdhs, string cdrqs, string ybbhs, string pagetype, string bglx, HttpContext context, string title, string merage = "1")
         {
-            return GetClinicalReport(yqdhs, cdrqs, ybbhs, pagetype, bglx, context, "");
+            // The report reads the title and print mode from the request, so they are handed on in
+            // a request of their own, beside the other values of this one.
+            NameValueCollection query = HttpUtility.ParseQueryString(context.Request.Url.Query);
+            query["title"] = title;
+            query["merage"] = merage;
+            HttpContext request = new HttpContext(new SimpleWorkerRequest(context.Request.AppRelativeCurrentExecutionFilePath.Substring(2), query.ToString(), TextWriter.Null)) { User = context.User };
+            return GetClinicalReport(yqdhs, cdrqs, ybbhs, pagetype, bglx, request, "");
         }
 
         /// <summary>
