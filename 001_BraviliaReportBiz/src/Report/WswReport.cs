@@ -508,6 +508,9 @@ namespace Bravilia.Report.Biz.Report
         {
             if (ds != null)
             {
+                // Each template group binds a copy, so the names the next group reads stay as they
+                // came from the database.
+                ds = ds.Copy();
                 XtraReport myReport = new XtraReport();
                 var setting = new WebConfigApplicationSettings();
 
@@ -567,8 +570,8 @@ namespace Bravilia.Report.Biz.Report
                     // call share the same branding.
                     string byh = ds.Tables[0].Rows[0]["byh"].ToString().Substring(0, 6);
 
-                    // The configureInfo table is added only once. A later call with the same
-                    // DataSet reuses the existing table, so its schema must match these columns.
+                    // The configureInfo table is added only when the data set has none. One it
+                    // already holds is reused, so its schema must match these columns.
                     if (ds.Tables.IndexOf("configureInfo") < 0)
                     {
                         DataTable dt = new DataTable("configureInfo");
