@@ -40,9 +40,12 @@ namespace Bravilia.Report.Biz
                 if (!dsSource.Tables.Contains("Hospital"))
                 {
                     DataTable _dt = _dsHospital.Hospital.Clone();
-                    // If the database has no row for this code and type, the lookup returns null and
-                    // this line throws.
-                    _dt.Rows.Add(_dsHospital.Hospital.FindByCodeReportType(hospitalCode, reportType.Substring(0, 2)).ItemArray);
+                    // If the database has no row for this code and type, no Hospital table is added
+                    // and false is returned.
+                    DataRow hospital = _dsHospital.Hospital.FindByCodeReportType(hospitalCode, reportType.Substring(0, 2));
+                    if (hospital == null)
+                        return false;
+                    _dt.Rows.Add(hospital.ItemArray);
                     dsSource.Tables.Add(_dt);
                 }
             }

@@ -60,6 +60,7 @@ namespace Bravilia.Report.Tests
 
             Assert.Equal("一院", app.Requests.LoadReportHospital("T12h01", "BL病理").Tables["Hospital"].Rows[0]["Name"]);
             Assert.Equal("X", app.Requests.LoadReportHospital("T12h01").Rows[0]["Name"]);
+            Assert.False(app.Requests.LoadReportHospital("T12h01", "TS").Tables.Contains("Hospital"));
         }
 
         [Fact]
