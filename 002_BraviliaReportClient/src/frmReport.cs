@@ -244,8 +244,8 @@ namespace Bravilia.Report.Client
                     ids = ids.TrimEnd(',');
                     // The window title doubles as the lookup key for Pub.GetForm. Printtype "2" is
                     // prefixed 客户 and anything else 中心, so the same selection can be open once
-                    // under each letterhead.
-                    string fromName = (printtype == "2" ? "[客户]" : "[中心]") + brxm + "--合并打印";
+                    // under each letterhead; the ids give each selection a window of its own.
+                    string fromName = (printtype == "2" ? "[客户]" : "[中心]") + brxm + "--合并打印 " + ids;
                     Form form = Pub.GetForm(typeof(frmPdfBrowser), fromName);
                     if (form == null)
                     {
@@ -288,12 +288,11 @@ namespace Bravilia.Report.Client
 
                 string name = (printtype == "2" ? "[客户]" : "[中心]");
                 // With one row the title names the patient and id. With several rows it uses the
-                // first barcode plus "...", so different multi-selections that share a first
-                // barcode reuse the same window.
+                // first barcode plus "..." and the ids, so each multi-selection has its own window.
                 if (drs.Length == 1)
                     name = name + drs[0]["Brxm"].ToString() + " " + sbids.ToString();
                 else
-                    name = name + drs[0]["Ybid"].ToString() + "...";
+                    name = name + drs[0]["Ybid"].ToString() + "... " + sbids.ToString();
 
                 Form form2 = null;
                 form2 = Pub.GetForm(typeof(frmPdfBrowser), name);
